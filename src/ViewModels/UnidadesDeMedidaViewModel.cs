@@ -8,7 +8,7 @@ namespace PelviZa.ViewModels {
    using Facilities.Caches;
    using Facilities.classes;
 
-   using IxsaVan.viewModel;
+   using GRBase.viewModel;
 
    using PelviZa.Interfaces;
 
@@ -36,7 +36,7 @@ namespace PelviZa.ViewModels {
             }
 
             this.textoBusca = value;
-            this.NotifyChanged(cd.TextoBusca);
+            this.notify(cd.TextoBusca);
             // Search runs over the items already loaded and does not call the service again.
             this.Unidades.Search(this.textoBusca);
          }
@@ -48,7 +48,7 @@ namespace PelviZa.ViewModels {
                return;
             }
             this.isListarAtivas = value;
-            this.NotifyChanged(cd.IsListarAtivas);
+            this.notify(cd.IsListarAtivas);
             // Changing a status flag fetches the whole list from the service again.
             this.Atualiza();
          }
@@ -60,7 +60,7 @@ namespace PelviZa.ViewModels {
                return;
             }
             this.isListarInativas = value;
-            this.NotifyChanged(cd.IsListarInativas);
+            this.notify(cd.IsListarInativas);
             this.Atualiza();
          }
       }

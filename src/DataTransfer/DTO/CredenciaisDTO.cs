@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class CredenciaisDTO
+    {
+        public string Usuario { get; set; }
+        public string Senha { get; set; }
+    }
+}

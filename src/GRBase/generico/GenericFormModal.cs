@@ -1,0 +1,46 @@
+using System;
+using System.Windows.Forms;
+
+namespace GRBase.generico
+{
+    /// <summary>
+    /// Base of the dialogs: a fixed, centred window that the caller opens with ShowDialog.
+    /// </summary>
+    public class GenericFormModal : GenericFormChild
+    {
+        public GenericFormModal()
+        {
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            StartPosition = FormStartPosition.CenterParent;
+            MinimizeBox = false;
+            MaximizeBox = false;
+            ShowInTaskbar = false;
+            AutoSize = true;
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+        }
+
+        /// <summary>
+        /// Lays out one labelled row per field, then OK (Enter), which runs confirma, and Cancelar
+        /// (Esc), which closes the dialog.
+        /// </summary>
+        protected void MontaCampos(EventHandler confirma, params (string rotulo, Control controle)[] campos)
+        {
+            var tabela = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Padding = new Padding(8) };
+            foreach (var (rotulo, controle) in campos)
+            {
+                tabela.Controls.Add(new Label { Text = rotulo, AutoSize = true, Anchor = AnchorStyles.Left });
+                tabela.Controls.Add(controle);
+            }
+            var btOk = new Button { Name = "btOk", Text = "OK" };
+            var btCancelar = new Button { Name = "btCancelar", Text = "Cancelar", DialogResult = DialogResult.Cancel };
+            btOk.Click += confirma;
+            var botoes = new FlowLayoutPanel { AutoSize = true };
+            botoes.Controls.AddRange(new Control[] { btOk, btCancelar });
+            tabela.Controls.Add(botoes);
+            tabela.SetColumnSpan(botoes, 2);
+            Controls.Add(tabela);
+            AcceptButton = btOk;
+            CancelButton = btCancelar;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+
+namespace Infra.Type
+{
+    /// <summary>
+    /// A BindingList that keeps every item added through AddItem and shows only those that match
+    /// the last search.
+    /// </summary>
+    public class ExtendedBindingList<T> : BindingList<T>
+    {
+        private readonly List<T> todos = new List<T>();
+
+        public void AddItem(T item)
+        {
+            todos.Add(item);
+            Add(item);
+        }
+
+        public void RemoveItem(T item)
+        {
+            todos.Remove(item);
+            Remove(item);
+        }
+
+        public void ClearAll()
+        {
+            todos.Clear();
+            Clear();
+        }
+
+        /// <summary>
+        /// Shows the items whose text or number properties contain the text, ignoring case; an
+        /// empty text shows them all.
+        /// </summary>
+        public void Search(string texto)
+        {
+            var isNotificar = RaiseListChangedEvents;
+            RaiseListChangedEvents = false;
+            Clear();
+            foreach (var item in todos.Where(i => contem(i, texto)))
+                Add(item);
+            RaiseListChangedEvents = isNotificar;
+            ResetBindings();
+        }
+
+        private static bool contem(T item, string texto)
+        {
+            return string.IsNullOrEmpty(texto)
+                || TypeDescriptor.GetProperties(item).Cast<PropertyDescriptor>()
+                    .Select(p => p.GetValue(item))
+                    .Any(v => (v is string || v is IFormattable) && v.ToString().IndexOf(texto, StringComparison.CurrentCultureIgnoreCase) >= 0);
+        }
+    }
+}

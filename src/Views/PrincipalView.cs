@@ -1,0 +1,30 @@
+using System.Windows.Forms;
+using Facilities.classes;
+
+namespace PelviZa.Views
+{
+    /// <summary>
+    /// The main MDI window: its menu opens each screen inside it.
+    /// </summary>
+    public class PrincipalView : Form
+    {
+        public PrincipalView()
+        {
+            Text = $"PelviZa - {Login.Usuario.Nome}";
+            IsMdiContainer = true;
+            Size = new System.Drawing.Size(1024, 720);
+            WindowState = FormWindowState.Maximized;
+            var cadastros = new ToolStripMenuItem("Cadastros");
+            cadastros.DropDownItems.Add("Unidades de medida", null, (s, e) => abre(new UnidadesDeMedidaView()));
+            MainMenuStrip = new MenuStrip();
+            MainMenuStrip.Items.Add(cadastros);
+            Controls.Add(MainMenuStrip);
+        }
+
+        private void abre(Form tela)
+        {
+            tela.MdiParent = this;
+            tela.Show();
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using DataTransfer.DTO;
+using Facilities.Caches;
+using Facilities.classes;
+using Servidor;
+using WebserviceClients.Rest;
+using WebserviceClients.Services;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PelviZa.Tests
+{
+    /// <summary>
+    /// Each test gets its own server replacement, loaded from the data file, on a free loopback
+    /// port that the client's UrlDoServidor setting is pointed at; then it signs in.
+    /// </summary>
+    public abstract class ComServidor : IDisposable
+    {
+        private readonly ServidorHttp servidor;
+
+        protected ComServidor(string usuario = "admin")
+        {
+            var ouvinte = new TcpListener(IPAddress.Loopback, 0);
+            ouvinte.Start();
+            var porta = ((IPEndPoint)ouvinte.LocalEndpoint).Port;
+            ouvinte.Stop();
+            RestClient.Url = $"http://localhost:{porta}/";
+            servidor = new ServidorHttp(Dados.Carrega(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dados.json")));
+            servidor.Inicia(RestClient.Url);
+            Entra(usuario, usuario);
+            Cache.UnidadeDeMedidaCache.Carrega();
+        }
+
+        protected static void Entra(string usuario, string senha)
+        {
+            Login.Credenciais = new CredenciaisDTO { Usuario = usuario, Senha = senha };
+            Login.Session = Autenticacao.Autentica(Login.Credenciais, false);
+            RestClient.SessionId = Login.SessionId;
+        }
+
+        public void Dispose() => servidor.Dispose();
+    }
+}
