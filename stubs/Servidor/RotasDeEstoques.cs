@@ -33,12 +33,12 @@ namespace Servidor
                 if (unidade.UnidadeBasica != null)
                 {
                     // Following the basic units from the chosen one must never lead back to this unit.
-                    for (var basica = unidade.UnidadeBasica; basica != null; basica = unidades.FirstOrDefault(u => u.Id == basica.Id)?.UnidadeBasica)
+                    for (var basica = unidade.UnidadeBasica; basica != null;)
                     {
-                        if (unidades.All(u => u.Id != basica.Id))
-                            throw new RecusaException("Unidade básica não encontrada!");
-                        if (basica.Id == unidade.Id)
+                        var guardada = unidades.FirstOrDefault(u => u.Id == basica.Id) ?? throw new RecusaException("Unidade básica não encontrada!");
+                        if (guardada.Id == unidade.Id)
                             throw new RecusaException("A unidade não pode conter a si mesma!");
+                        basica = guardada.UnidadeBasica;
                     }
                     if (unidade.Multiplo <= 0)
                         throw new RecusaException("Informe o múltiplo da unidade básica!");
