@@ -12,13 +12,11 @@ using Facilities.classes;
 
 using GRBase.viewModel;
 
-using Infra.Properties;
 
 using static Constants.Constants;
 using static Infra.TypeExtension.StringExtension;
 
-using cd = PelviZa.Constants.ChangeDataGrupoDeEstoqueVO;
-using grp = Facilities.Caches.Cache.GrupoDeEstoqueCache;
+using cd = PelviZa.ViewModels.cd;
 
 namespace PelviZa.ViewModels
 {
@@ -42,7 +40,7 @@ namespace PelviZa.ViewModels
         if (IsAtivo == value)
           return;
         grupo.Ativo = value;
-        notificaAlteracao(cd.IsAtivo);
+        notify(cd.IsAtivo);
       }
     }
 
@@ -59,7 +57,7 @@ namespace PelviZa.ViewModels
         // above compares against the untrimmed input, so " A" and "A" count as different.
         grupo.Nome = string.IsNullOrEmpty(value) ? null : value.Trim();
         validaNome();
-        notificaAlteracao(cd.Nome);
+        notify(cd.Nome);
       }
     }
 
@@ -72,7 +70,7 @@ namespace PelviZa.ViewModels
         if (string.Equals(Classe, value, StringComparison.Ordinal))
           return;
         grupo.Classe = value;
-        notificaAlteracao(cd.Classe);
+        notify(cd.Classe);
       }
     }
     /// <summary>
@@ -100,7 +98,7 @@ namespace PelviZa.ViewModels
         grupo.IdContaContabil = grupo.ContaDeEstoque?.Id ?? 0;
         notify(nameof(NomeDaContaDeEstoque));
         validaContaDeEstoque();
-        notificaAlteracao(cd.ContaDeEstoque);
+        notify(cd.ContaDeEstoque);
       }
     }
 
@@ -120,7 +118,7 @@ namespace PelviZa.ViewModels
         grupo.IdContaOrcamento = grupo.ContaDeCustoDespesa?.Id;
         notify(nameof(NomeDaContaDeCusto));
         validaContaDeCusto();
-        notificaAlteracao(cd.ContaDeCusto);
+        notify(cd.ContaDeCusto);
       }
     }
 
@@ -136,7 +134,7 @@ namespace PelviZa.ViewModels
         grupo.IdContaMercadoriasAReceber = grupo.ContaMercadoriasAReceber?.Id;
         notify(nameof(NomeDaContaDeMercadoriasAReceber));
         validaContaDeMercadoriasAReceber();
-        notificaAlteracao(cd.ContaDeMercadoriasAReceber);
+        notify(cd.ContaDeMercadoriasAReceber);
       }
     }
 
@@ -152,7 +150,7 @@ namespace PelviZa.ViewModels
         grupo.ContaTransferencias = value;
         grupo.IdContaTransferencias = grupo.ContaTransferencias?.Id;
         notify(nameof(NomeDaContaDeTransferencias));
-        notificaAlteracao(cd.ContaDeTransferencias);
+        notify(cd.ContaDeTransferencias);
       }
     }
 
@@ -214,7 +212,7 @@ namespace PelviZa.ViewModels
     {
       // The name must be unique among cached groups, ignoring case and surrounding spaces. The
       // group's own Id is excluded so that resaving it does not clash with itself.
-      bool isNomeEmUso() => grp.Grupos.Where(g => g.Id != grupo.Id && g.Nome.Trim().ToUpper() == grupo.Nome.Trim().ToUpper()).Any();
+      bool isNomeEmUso() => Cache.GrupoDeEstoqueCache.Grupos.Where(g => g.Id != grupo.Id && g.Nome.Trim().ToUpper() == grupo.Nome.Trim().ToUpper()).Any();
       RemoveErrors(nameof(Nome));
       // Checks run in order and stop at the first failure, so only one name error is shown at a
       // time.

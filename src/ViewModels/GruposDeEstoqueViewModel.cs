@@ -5,41 +5,14 @@ using Facilities.Caches;
 using GRBase.viewModel;
 using WebserviceClients.Services;
 using Facilities.classes;
-using DataTransfer.Helper;
-using DataTransfer.extension;
 using Constants;
 using PelviZa.Views;
-using Infra.Helper;
 using System.Data.OleDb;
-using OfficeOpenXml;
-using OfficeOpenXml.Drawing;
-using PdfWorker;
 using System.Windows.Forms;
 using Facilities;
 using Infra.Type;
-using Facilities.converter;
-using Framework.Utilities;
-using WebserviceClients.Services.Tesouraria;
-using Facilities.caches.helper;
-using Facilities.extension;
-using DataTransfer.common;
-using Facilities.security;
-using DataTransfer.DTO.Factory;
-using Infra.Entidades;
-using Infra.Repositorio.Base;
-using DataTransfer.Entidades;
-using Infra.Suporte;
-using Infra.interfaces.security;
-using RestSharp;
 using GRBase.generico;
-using Facilities.Expression.Property;
-using Facilities.Expression;
-using Facilities.Expression.Atomic;
-using Facilities.Expression.Base;
 using PelviZa.Interfaces;
-using DataTransfer.Entities;
-using Domain.Helper;
-using Facilities.Contabil;
 
 namespace PelviZa.ViewModels
 {
@@ -61,7 +34,7 @@ namespace PelviZa.ViewModels
                 // changed.
                 if (carregando == value) return;
                 carregando = value;
-                Notify(prop.Carregando);
+                notify(nameof(Carregando));
             }
         }
         public GruposDeEstoqueViewModel(IGruposDeEstoqueView view)

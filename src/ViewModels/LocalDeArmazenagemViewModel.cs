@@ -39,7 +39,7 @@ namespace PelviZa.ViewModels
                 // The denormalised name becomes null when the id is not found in the cache.
                 local.NomeDaEmpresa = Empresa?.Nome;
                 notify(@"NomeDaEmpresa");
-                Notify();
+                notify();
             }
         }
 
@@ -54,7 +54,7 @@ namespace PelviZa.ViewModels
                 local.IdUnidadeDeNegocio = value;
                 local.NomeDaUnidadeDeNegocio = UnidadeDeNegocio?.Nome;
                 notify(@"NomeDaUnidadeDeNegocio");
-                Notify();
+                notify();
             }
         }
 
@@ -75,7 +75,7 @@ namespace PelviZa.ViewModels
             {
                 if (Nome == value) return;
                 local.Nome = value;
-                Notify();
+                notify();
             }
         }
 
@@ -86,7 +86,7 @@ namespace PelviZa.ViewModels
             {
                 if (InscricaoEstadual == value) return;
                 local.InscricaoEstadual = value;
-                Notify();
+                notify();
             }
         }
 
@@ -97,8 +97,8 @@ namespace PelviZa.ViewModels
                 if (ArmazenaGraos == value) return;
                 local.ArmazenaGraos = value;
                 // Visibility of the storage-cost option depends on this flag.
-                Notify(@"IsCalculaCustosDeArmazenagemVisivel");
-                Notify();
+                notify(@"IsCalculaCustosDeArmazenagemVisivel");
+                notify();
             }
         }
 
@@ -108,7 +108,7 @@ namespace PelviZa.ViewModels
             set {
                 if (ArmazenaInsumos == value) return;
                 local.ArmazenaInsumos = value;
-                Notify();
+                notify();
             }
         }
 
@@ -118,7 +118,7 @@ namespace PelviZa.ViewModels
             set {
                 if (ArmazenaCombustivel == value) return;
                 local.ArmazenaCombustivel = value;
-                Notify();
+                notify();
             }
         }
 
@@ -128,7 +128,7 @@ namespace PelviZa.ViewModels
             set {
                 if (ArmazenaRacoes == value) return;
                 local.ArmazenaRacoes = value;
-                Notify();
+                notify();
             }
         }
 
@@ -138,7 +138,7 @@ namespace PelviZa.ViewModels
             set {
                 if (ArmazenaEmbalagens == value) return;
                 local.ArmazenaEmbalagens = value;
-                Notify();
+                notify();
             }
         }
 
@@ -149,7 +149,7 @@ namespace PelviZa.ViewModels
             {
                 if (CalculaCustosDeArmazenagem == value) return;
                 local.CalculaCustosDeArmazenagem = value;
-                Notify();
+                notify();
             }
         }
 
@@ -163,7 +163,7 @@ namespace PelviZa.ViewModels
                 if(Equals(IdsUsuariosAutorizados, value)) return;
                 local.IdsUsuariosAutorizados = value;
                 notify(@"NomesDosUsuariosAutorizados");
-                Notify();
+                notify();
             }
         }
 
@@ -189,7 +189,7 @@ namespace PelviZa.ViewModels
                 if (CodigoNuntec == value) return;
                 // Blank or whitespace input clears the code to null.
                 local.CodigoNuntec = !string.IsNullOrWhiteSpace(value) ? value.ToInt() : (int?)null;
-                Notify();
+                notify();
             }
         }
 
@@ -270,7 +270,7 @@ namespace PelviZa.ViewModels
             {
                 valida();
                 view.showWaitCursor();
-                var identificador = Services.Estoques.SalvaLocalDeArmazenagem(Login.SessionId, local);
+                var identificador = Estoques.SalvaLocalDeArmazenagem(Login.SessionId, local);
                 // Writes back the id and timestamp the service returns, so the caller sees the
                 // saved identity.
                 local.Id = identificador.Id;

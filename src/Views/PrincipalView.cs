@@ -16,6 +16,8 @@ namespace PelviZa.Views
             WindowState = FormWindowState.Maximized;
             var cadastros = new ToolStripMenuItem("Cadastros");
             cadastros.DropDownItems.Add("Unidades de medida", null, (s, e) => abre(new UnidadesDeMedidaView()));
+            cadastros.DropDownItems.Add("Grupos de estoque", null, (s, e) => abre(new GruposDeEstoqueView()));
+            cadastros.DropDownItems.Add("Locais de armazenagem", null, (s, e) => abre(new LocaisDeArmazenagemView()));
             MainMenuStrip = new MenuStrip();
             MainMenuStrip.Items.Add(cadastros);
             Controls.Add(MainMenuStrip);

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using DataTransfer.DTO;
 using GRBase.generico;
+using GRBase.grid;
 using PelviZa.Interfaces;
 using PelviZa.ViewModels;
 
@@ -20,17 +21,7 @@ namespace PelviZa.Views
         private readonly Button btIncluir = new Button { Name = "btIncluir", Text = "Incluir" };
         private readonly Button btAlterar = new Button { Name = "btAlterar", Text = "Alterar" };
         private readonly Button btExcluir = new Button { Name = "btExcluir", Text = "Excluir" };
-        private readonly DataGridView gridUnidades = new DataGridView
-        {
-            Name = "gridUnidades",
-            Dock = DockStyle.Fill,
-            AutoGenerateColumns = false,
-            ReadOnly = true,
-            AllowUserToAddRows = false,
-            AllowUserToDeleteRows = false,
-            MultiSelect = false,
-            SelectionMode = DataGridViewSelectionMode.FullRowSelect
-        };
+        private readonly DataGridView gridUnidades = Grade.Cria("gridUnidades");
 
         public UnidadesDeMedidaView()
         {
@@ -39,15 +30,12 @@ namespace PelviZa.Views
             Height = 480;
             KeyPreview = true;
             gridUnidades.Columns.AddRange(
-                coluna("Abreviatura", "Abreviatura"),
-                coluna("AbreviaturaNF", "Abreviatura NF"),
-                coluna("DescricaoConteudo", "Conteúdo"),
-                coluna("FatorDeConversaoParaKg", "Fator de conversão para Kg"),
-                coluna("Situacao", "Situação"));
-            var barra = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
-            barra.Controls.AddRange(new Control[] { btIncluir, btAlterar, btExcluir, new Label { Text = "Localizar", AutoSize = true, Anchor = AnchorStyles.Left }, tbLocalizar, ckListarAtivas, ckListarInativas });
-            Controls.Add(gridUnidades);
-            Controls.Add(barra);
+                Grade.Coluna("Abreviatura", "Abreviatura"),
+                Grade.Coluna("AbreviaturaNF", "Abreviatura NF"),
+                Grade.Coluna("DescricaoConteudo", "Conteúdo"),
+                Grade.Coluna("FatorDeConversaoParaKg", "Fator de conversão para Kg"),
+                Grade.Coluna("Situacao", "Situação"));
+            MontaLista(gridUnidades, btIncluir, btAlterar, btExcluir, new Label { Text = "Localizar", AutoSize = true, Anchor = AnchorStyles.Left }, tbLocalizar, ckListarAtivas, ckListarInativas);
 
             btIncluir.Click += btIncluir_Click;
             btAlterar.Click += btAlterar_Click;
@@ -81,12 +69,7 @@ namespace PelviZa.Views
                 return view.ShowDialog(this) == DialogResult.OK;
         }
 
-        private static DataGridViewTextBoxColumn coluna(string propriedade, string titulo)
-        {
-            return new DataGridViewTextBoxColumn { DataPropertyName = propriedade, HeaderText = titulo, Name = propriedade, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells };
-        }
-
-        private int indiceSelecionado => gridUnidades.CurrentRow?.Index ?? -1;
+        private int indiceSelecionado => Grade.IndiceSelecionado(gridUnidades);
 
         private void view_Load(object sender, EventArgs e)
         {

@@ -1,6 +1,8 @@
 // Stand-in for the backend server's database: what the data file holds, kept in memory.
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using DataTransfer.DTO;
 using Newtonsoft.Json;
 
@@ -10,13 +12,60 @@ namespace Servidor
     {
         public List<Usuario> Usuarios { get; set; } = new List<Usuario>();
         public List<ParametroDeSistemaDTO> ParametrosDeSistema { get; set; } = new List<ParametroDeSistemaDTO>();
+        public List<EmpresaDTO> Empresas { get; set; } = new List<EmpresaDTO>();
+        public List<UnidadeDeNegocioDTO> UnidadesDeNegocio { get; set; } = new List<UnidadeDeNegocioDTO>();
+        public List<ContaContabilDTO> ContasContabeis { get; set; } = new List<ContaContabilDTO>();
         /// <summary>
         /// Each unit's UnidadeBasica holds only the Id of the basic unit.
         /// </summary>
         public List<UnidadeDeMedidaDTO> UnidadesDeMedida { get; set; } = new List<UnidadeDeMedidaDTO>();
+        /// <summary>
+        /// Each group holds only the Ids of its accounts.
+        /// </summary>
+        public List<GrupoDeEstoqueDTO> GruposDeEstoque { get; set; } = new List<GrupoDeEstoqueDTO>();
         public List<ItemDeEstoqueDTO> ItensDeEstoque { get; set; } = new List<ItemDeEstoqueDTO>();
+        public List<LocalDeArmazenagemDTO> LocaisDeArmazenagem { get; set; } = new List<LocalDeArmazenagemDTO>();
+        /// <summary>
+        /// The stock ledger: every entry and exit of an item at a location.
+        /// </summary>
+        public List<MovimentoDeEstoque> MovimentosDeEstoque { get; set; } = new List<MovimentoDeEstoque>();
+        /// <summary>
+        /// The change log of the records that have one; it starts empty.
+        /// </summary>
+        public List<Transacao> HistoricoDeTransacoes { get; } = new List<Transacao>();
 
         public static Dados Carrega(string arquivo) => JsonConvert.DeserializeObject<Dados>(File.ReadAllText(arquivo));
+
+        public void RegistraTransacao(string tabela, int id, Usuario usuario, string operacao)
+        {
+            HistoricoDeTransacoes.Add(new Transacao { Tabela = tabela, IdRegistro = id, DataEHora = DateTime.Now, NomeDoUsuario = usuario.Nome, Operacao = operacao });
+        }
+
+        /// <summary>
+        /// Inserts a record with Id 0 under a new Id, else replaces the stored one while nobody
+        /// else has changed it; either way the record gets a new TimeStamp. Answers the Id and
+        /// TimeStamp, and whether it was an insert.
+        /// </summary>
+        public static (IdentificadorDTO identificador, bool isInclusao) Salva<T>(List<T> registros, T registro)
+        {
+            var pId = typeof(T).GetProperty("Id");
+            var pTimeStamp = typeof(T).GetProperty("TimeStamp");
+            var id = (int)pId.GetValue(registro);
+            var atual = registros.FirstOrDefault(r => (int)pId.GetValue(r) == id);
+            if (id == 0)
+                pId.SetValue(registro, id = registros.Select(r => (int)pId.GetValue(r)).DefaultIfEmpty().Max() + 1);
+            else if (atual == null)
+                throw new RecusaException("Registro não encontrado!");
+            else if ((DateTime)pTimeStamp.GetValue(atual) != (DateTime)pTimeStamp.GetValue(registro))
+                throw new RecusaException("O registro foi alterado por outro usuário! Atualize a lista e tente novamente.");
+            var timeStamp = DateTime.Now;
+            pTimeStamp.SetValue(registro, timeStamp);
+            if (atual == null)
+                registros.Add(registro);
+            else
+                registros[registros.IndexOf(atual)] = registro;
+            return (new IdentificadorDTO { Id = id, TimeStamp = timeStamp }, atual == null);
+        }
     }
 
     public class Usuario : UsuarioDTO
@@ -25,5 +74,32 @@ namespace Servidor
         public string Senha { get; set; }
         public List<int> Privilegios { get; set; } = new List<int>();
         public Dictionary<string, string> Preferencias { get; set; } = new Dictionary<string, string>();
+    }
+
+    /// <summary>
+    /// An entry (ENTRADA) or exit (SAIDA) of an item at a location: Quantidade is positive and
+    /// Valor is its total cost; Origem and IdOrigem name the document that made it.
+    /// </summary>
+    public class MovimentoDeEstoque
+    {
+        public int Id { get; set; }
+        public DateTime Data { get; set; }
+        public string Natureza { get; set; }
+        public int IdItem { get; set; }
+        public int IdLocal { get; set; }
+        public int? IdLote { get; set; }
+        public decimal Quantidade { get; set; }
+        public decimal Valor { get; set; }
+        public string Origem { get; set; }
+        public int IdOrigem { get; set; }
+        public string NumeroDocumento { get; set; }
+        public int IdUsuario { get; set; }
+        public string Historico { get; set; }
+    }
+
+    public class Transacao : HistoricoDeTransacaoDTO
+    {
+        public string Tabela { get; set; }
+        public int IdRegistro { get; set; }
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for the backend server's sign-in, user preferences and system parameters. Sign-in
-// is a plain check against the users, passwords and privileges of the data file.
+// Stand-in for the backend server's sign-in, user preferences, system parameters, companies,
+// business units, users, accounts and change log. Sign-in is a plain check against the users,
+// passwords and privileges of the data file.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +36,18 @@ namespace Servidor
                 return null;
             };
             rotas["SistemaAPI/ParametrosDeSistema"] = r => dados.ParametrosDeSistema;
+            rotas["SistemaAPI/Empresas"] = r => dados.Empresas;
+            rotas["SistemaAPI/UnidadesDeNegocio"] = r => dados.UnidadesDeNegocio;
+            rotas["SistemaAPI/Usuarios"] = r => dados.Usuarios.Select(u => new UsuarioDTO { Id = u.Id, Nome = u.Nome, Ativo = u.Ativo }).ToList();
+            rotas["ContabilidadeAPI/ContasContabeis"] = r => dados.ContasContabeis;
+
+            // The change log of one record, oldest first.
+            rotas["SistemaAPI/HistoricoDeTransacoes"] = r =>
+            {
+                var registro = r.Le<Transacao>();
+                return dados.HistoricoDeTransacoes.Where(t => t.Tabela == registro.Tabela && t.IdRegistro == registro.IdRegistro)
+                    .Select(t => new HistoricoDeTransacaoDTO { DataEHora = t.DataEHora, NomeDoUsuario = t.NomeDoUsuario, Operacao = t.Operacao }).ToList();
+            };
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using DataTransfer.DTO;
@@ -32,7 +33,10 @@ namespace PelviZa.Tests
             servidor = new ServidorHttp(Dados.Carrega(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dados.json")));
             servidor.Inicia(RestClient.Url);
             Entra(usuario, usuario);
-            Cache.UnidadeDeMedidaCache.Carrega();
+            // The caches outlive a test: each test reads them again from its own server.
+            foreach (var cache in typeof(Cache).GetProperties().Select(p => p.GetValue(null)).OfType<CacheBase>())
+                cache.Carrega();
+            CacheLocal.Usuarios = null;
         }
 
         protected static void Entra(string usuario, string senha)

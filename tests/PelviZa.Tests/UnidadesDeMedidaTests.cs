@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DataTransfer.DTO;
 using PelviZa.Interfaces;
@@ -17,9 +16,8 @@ namespace PelviZa.Tests
         /// Stands in for the screen: opens the real unit dialog, lets the test fill it, and
         /// confirms it without showing it.
         /// </summary>
-        private class Tela : IUnidadesDeMedidaView
+        private class Tela : TelaDeTeste, IUnidadesDeMedidaView
         {
-            public readonly List<string> Mensagens = new List<string>();
             public Action<Form> Preenche;
 
             public bool EditaUnidade(UnidadeDeMedidaDTO unidade)
@@ -27,19 +25,9 @@ namespace PelviZa.Tests
                 using (var dialog = new UnidadeDeMedidaView(unidade))
                 {
                     Preenche(dialog);
-                    // PerformClick does nothing on a form that is not shown, so the click is raised
-                    // directly.
-                    typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog.AcceptButton, new object[] { EventArgs.Empty });
-                    return dialog.DialogResult == DialogResult.OK;
+                    return ConfirmaDialogo(dialog);
                 }
             }
-
-            public void showWaitCursor() { }
-            public void showDefaultCursor() { }
-            public void showMessage(Exception ex) => Mensagens.Add(ex.Message);
-            public void showMessage(string mensagem) => Mensagens.Add(mensagem);
-            public void showInfo(string mensagem) => Mensagens.Add(mensagem);
-            public bool Confirma(string pergunta) => true;
         }
 
         private readonly Tela tela = new Tela();

@@ -5,5 +5,6 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public string Nome { get; set; }
         public int IdUnidade { get; set; }
+        public int IdGrupo { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace DataTransfer.DTO
     {
         public int Id { get; set; }
         public string Nome { get; set; }
+        public bool Ativo { get; set; }
     }
 }

@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using DataTransfer.DTO;
+using Domain.selectable;
+using Facilities.Caches;
+using GRBase.selecao;
 
 namespace GRBase.generico
 {
@@ -13,11 +19,68 @@ namespace GRBase.generico
         public virtual void AtribuiDataBindings() { }
         public virtual void AtribuiPermissoes() { }
 
+        /// <summary>
+        /// Lays out a list screen: the toolbar on top and the grid filling the rest.
+        /// </summary>
+        protected void MontaLista(DataGridView grade, params Control[] barra)
+        {
+            var painel = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+            painel.Controls.AddRange(barra);
+            Controls.Add(grade);
+            Controls.Add(painel);
+        }
+
+        /// <summary>
+        /// Each key presses its button; Esc closes the screen.
+        /// </summary>
+        protected void AtribuiAtalhos(params (Keys tecla, Button botao)[] atalhos)
+        {
+            KeyPreview = true;
+            KeyDown += (s, e) =>
+            {
+                if (e.KeyCode == Keys.Escape)
+                    Close();
+                foreach (var (tecla, botao) in atalhos)
+                    if (e.KeyCode == tecla)
+                        botao.PerformClick();
+            };
+        }
+
         public void showWaitCursor() => Cursor = Cursors.WaitCursor;
         public void showDefaultCursor() => Cursor = Cursors.Default;
         public void showMessage(Exception ex) => showMessage(ex.Message);
         public void showMessage(string mensagem) => MessageBox.Show(this, mensagem, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
         public void showInfo(string mensagem) => MessageBox.Show(this, mensagem, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         public bool Confirma(string pergunta) => MessageBox.Show(this, pergunta, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+
+        public void Fecha(bool isConfirmado)
+        {
+            DialogResult = isConfirmado ? DialogResult.OK : DialogResult.Cancel;
+            if (!Modal)
+                Close();
+        }
+
+        public void ApresentaHistoricoDeTransacoes(string tabela, int id, string descricao)
+        {
+            using (var view = new HistoricoDeTransacoesView(tabela, id, descricao))
+                view.ShowDialog(this);
+        }
+
+        public ContaContabilDTO SelecionaContaContabil(bool isPermiteSintetica) => SelecionaContaContabil(Cache.ContaContabilCache.Contas, isPermiteSintetica);
+
+        public ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica)
+        {
+            var todas = Cache.ContaContabilCache.Contas;
+            var opcoes = new ExtendedSelectableList();
+            foreach (var conta in contas.Where(c => isPermiteSintetica || !todas.Any(o => o.Classificacao.StartsWith(c.Classificacao + "."))))
+                opcoes.AddItem(new SelectableItem(false, conta.Id, $"{conta.Classificacao} - {conta.Nome} ({conta.CodigoReduzido})", null) { Objeto = conta });
+            return (ContaContabilDTO)SelecionaItem("Selecione a conta contábil", opcoes)?.Objeto;
+        }
+
+        public virtual SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes)
+        {
+            using (var view = new SelecaoDeItemView(titulo, opcoes))
+                return view.ShowDialog(this) == DialogResult.OK ? view.ItemSelecionado : null;
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace GRBase.generico
         }
 
         /// <summary>
-        /// Lays out one labelled row per field, then OK (Enter), which runs confirma, and Cancelar
+        /// Lays out one labelled row per field (a field hidden beforehand hides its label too), then OK (Enter), which runs confirma, and Cancelar
         /// (Esc), which closes the dialog.
         /// </summary>
         protected void MontaCampos(EventHandler confirma, params (string rotulo, Control controle)[] campos)
@@ -28,7 +28,7 @@ namespace GRBase.generico
             var tabela = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Padding = new Padding(8) };
             foreach (var (rotulo, controle) in campos)
             {
-                tabela.Controls.Add(new Label { Text = rotulo, AutoSize = true, Anchor = AnchorStyles.Left });
+                tabela.Controls.Add(new Label { Text = rotulo, AutoSize = true, Anchor = AnchorStyles.Left, Visible = controle.Visible });
                 tabela.Controls.Add(controle);
             }
             var btOk = new Button { Name = "btOk", Text = "OK" };

@@ -1,7 +1,12 @@
+using System.Collections.Generic;
+using DataTransfer.DTO;
+using Domain.selectable;
+
 namespace GRBase.generico
 {
     /// <summary>
-    /// What a ViewModel asks of its screen: cursor, messages and confirmations.
+    /// What a ViewModel asks of its screen: cursor, messages, confirmations, closing, the change
+    /// log and the pickers.
     /// </summary>
     public interface IView
     {
@@ -11,5 +16,23 @@ namespace GRBase.generico
         void showMessage(string mensagem);
         void showInfo(string mensagem);
         bool Confirma(string pergunta);
+        /// <summary>
+        /// Closes a dialog, confirmed or not.
+        /// </summary>
+        void Fecha(bool isConfirmado);
+        /// <summary>
+        /// Shows who included, altered or deleted the record, and when.
+        /// </summary>
+        void ApresentaHistoricoDeTransacoes(string tabela, int id, string descricao);
+        /// <summary>
+        /// Picks one of the accounts, or none (null). Synthetic accounts (those with accounts
+        /// under them) are offered only when isPermiteSintetica.
+        /// </summary>
+        ContaContabilDTO SelecionaContaContabil(bool isPermiteSintetica);
+        ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica);
+        /// <summary>
+        /// Picks one option of the list, or none (null).
+        /// </summary>
+        SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes);
     }
 }

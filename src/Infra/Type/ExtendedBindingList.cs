@@ -13,6 +13,11 @@ namespace Infra.Type
     {
         private readonly List<T> todos = new List<T>();
 
+        /// <summary>
+        /// Every item added, whether the last search shows it or not.
+        /// </summary>
+        public IReadOnlyList<T> Todos => todos;
+
         public void AddItem(T item)
         {
             todos.Add(item);

@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+
+namespace GRBase.grid
+{
+    /// <summary>
+    /// The read-only, whole-row grids of the list screens, with columns bound by property name.
+    /// </summary>
+    public static class Grade
+    {
+        public static DataGridView Cria(string nome)
+        {
+            var grade = new DataGridView
+            {
+                Name = nome,
+                Dock = DockStyle.Fill,
+                AutoGenerateColumns = false,
+                ReadOnly = true,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                MultiSelect = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect
+            };
+            // The columns fit their contents once the rows are bound.
+            grade.DataBindingComplete += (s, e) => grade.AutoResizeColumns();
+            return grade;
+        }
+
+        public static DataGridViewTextBoxColumn Coluna(string propriedade, string titulo)
+        {
+            return new DataGridViewTextBoxColumn { DataPropertyName = propriedade, HeaderText = titulo, Name = propriedade, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells };
+        }
+
+        /// <summary>
+        /// The index of the current row, or -1 with none.
+        /// </summary>
+        public static int IndiceSelecionado(DataGridView grade) => grade.CurrentRow?.Index ?? -1;
+    }
+}

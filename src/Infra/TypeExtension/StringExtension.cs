@@ -1,0 +1,21 @@
+using System.Globalization;
+using System.Linq;
+
+namespace Infra.TypeExtension
+{
+    public static class StringExtension
+    {
+        /// <summary>
+        /// The first n characters, or the whole text when it is shorter.
+        /// </summary>
+        public static string Left(this string texto, int n) => texto.Length <= n ? texto : texto.Substring(0, n);
+
+        /// <summary>
+        /// Whether the text holds only the printable ASCII characters that the tax authority's
+        /// files accept (no accents or other special characters).
+        /// </summary>
+        public static bool IsAsciiReceitaFederal(this string texto) => texto.All(c => c >= ' ' && c <= '~');
+
+        public static int ToInt(this string texto) => int.Parse(texto.Trim(), NumberStyles.Integer, CultureInfo.CurrentCulture);
+    }
+}

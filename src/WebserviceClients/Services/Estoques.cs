@@ -1,0 +1,20 @@
+using DataTransfer.DTO;
+using WebserviceClients.Rest;
+
+namespace WebserviceClients.Services
+{
+    /// <summary>
+    /// The server's stock operations. The session goes with every call (RestClient.SessionId);
+    /// the sessionId argument the callers pass is that same session.
+    /// </summary>
+    public static class Estoques
+    {
+        public static IdentificadorDTO SalvaGrupoDeEstoque(string sessionId, GrupoDeEstoqueDTO grupo) => RestClient.Post<IdentificadorDTO>("EstoquesAPI/GruposDeEstoque/Salva", grupo);
+
+        public static void ExcluiGrupoDeEstoque(string sessionId, int id) => RestClient.Post("EstoquesAPI/GruposDeEstoque/Exclui", id);
+
+        public static IdentificadorDTO SalvaLocalDeArmazenagem(string sessionId, LocalDeArmazenagemDTO local) => RestClient.Post<IdentificadorDTO>("EstoquesAPI/LocaisDeArmazenagem/Salva", local);
+
+        public static void ExcluiLocalDeArmazenagem(string sessionId, int id) => RestClient.Post("EstoquesAPI/LocaisDeArmazenagem/Exclui", id);
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DataTransfer.DTO;
+using Domain.selectable;
+using GRBase.generico;
+
+namespace PelviZa.Tests
+{
+    /// <summary>
+    /// Stands in for a screen: keeps the messages it is given, answers the confirmations, and
+    /// lets the test choose what the pickers answer.
+    /// </summary>
+    public class TelaDeTeste : IView
+    {
+        public readonly List<string> Mensagens = new List<string>();
+        public readonly List<string> Historicos = new List<string>();
+        public bool Resposta = true;
+        public bool? Fechada;
+        public Func<ExtendedSelectableList, SelectableItem> Escolhe = opcoes => null;
+
+        public void showWaitCursor() { }
+        public void showDefaultCursor() { }
+        public void showMessage(Exception ex) => Mensagens.Add(ex.Message);
+        public void showMessage(string mensagem) => Mensagens.Add(mensagem);
+        public void showInfo(string mensagem) => Mensagens.Add(mensagem);
+        public bool Confirma(string pergunta) => Resposta;
+        public void Fecha(bool isConfirmado) => Fechada = isConfirmado;
+        public void ApresentaHistoricoDeTransacoes(string tabela, int id, string descricao) => Historicos.Add($"{tabela} {id} {descricao}");
+        public ContaContabilDTO SelecionaContaContabil(bool isPermiteSintetica) => null;
+        public ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica) => null;
+        public SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes) => Escolhe(opcoes);
+
+        /// <summary>
+        /// Confirms a dialog without showing it: PerformClick does nothing on a form that is not
+        /// shown, so the OK button's click is raised directly.
+        /// </summary>
+        public static bool ConfirmaDialogo(Form dialogo)
+        {
+            clica(dialogo.AcceptButton);
+            return dialogo.DialogResult == DialogResult.OK;
+        }
+
+        public static void Clica(Form dialogo, string botao) => clica(Campo<Button>(dialogo, botao));
+
+        public static T Campo<T>(Form dialogo, string nome) where T : Control => (T)dialogo.Controls.Find(nome, true).Single();
+
+        private static void clica(IButtonControl botao) => typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(botao, new object[] { EventArgs.Empty });
+    }
+}
