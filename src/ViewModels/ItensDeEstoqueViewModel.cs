@@ -7,7 +7,6 @@ using Constants;
 using Constants.VO;
 
 using DataTransfer.DTO;
-using DataTransfer.Proxy;
 
 using Facilities.Caches;
 using Facilities.classes;
@@ -366,7 +365,7 @@ namespace PelviZa.ViewModels
       {
         get
         {
-          if (!Item.IdServicoISS.HasValue)
+          if (Item.CodigoServicoISS == null)
             return null;
           // A code such as "1.5" is shown as "01.05". A code without a dot gives null.
           var f = Item.CodigoServicoISS.Split('.');

@@ -1,10 +1,10 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DataTransfer.DTO;
 using Facilities.Caches;
 using GRBase.generico;
+using Infra.TypeExtension;
 using WebserviceClients.Rest;
 
 namespace PelviZa.Views
@@ -79,13 +79,6 @@ namespace PelviZa.Views
             }
         }
 
-        private static decimal? leDecimal(TextBox campo, string nome)
-        {
-            if (string.IsNullOrWhiteSpace(campo.Text))
-                return null;
-            if (!decimal.TryParse(campo.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out var valor))
-                throw new Exception($"{nome} inválido!");
-            return valor;
-        }
+        private static decimal? leDecimal(TextBox campo, string nome) => campo.Text.ToNullableDecimal(nome);
     }
 }

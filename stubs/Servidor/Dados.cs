@@ -25,6 +25,8 @@ namespace Servidor
         public List<GrupoDeEstoqueDTO> GruposDeEstoque { get; set; } = new List<GrupoDeEstoqueDTO>();
         public List<ItemDeEstoqueDTO> ItensDeEstoque { get; set; } = new List<ItemDeEstoqueDTO>();
         public List<LocalDeArmazenagemDTO> LocaisDeArmazenagem { get; set; } = new List<LocalDeArmazenagemDTO>();
+        public List<BalancaDTO> Balancas { get; set; } = new List<BalancaDTO>();
+        public List<CulturaDTO> Culturas { get; set; } = new List<CulturaDTO>();
         /// <summary>
         /// The stock ledger: every entry and exit of an item at a location.
         /// </summary>

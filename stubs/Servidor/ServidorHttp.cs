@@ -24,6 +24,7 @@ namespace Servidor
             this.dados = dados;
             RotasDeSistema.Registra(rotas, dados, sessoes);
             RotasDeEstoques.Registra(rotas, dados);
+            RotasDeItensDeEstoque.Registra(rotas, dados);
         }
 
         public void Inicia(string url)

@@ -11,6 +11,7 @@ namespace Facilities.Caches
         public static LocalDeArmazenagemCache LocalDeArmazenagemCache { get; } = new LocalDeArmazenagemCache();
         public static EmpresaCache EmpresaCache { get; } = new EmpresaCache();
         public static UnidadeDeNegocioCache UnidadeDeNegocioCache { get; } = new UnidadeDeNegocioCache();
+        public static ItemDeEstoqueCache ItemDeEstoqueCache { get; } = new ItemDeEstoqueCache();
 
         /// <summary>
         /// Reads the caches again from the server.

@@ -59,6 +59,15 @@ namespace Facilities.Caches
             CalculaVersao();
         }
 
+        /// <summary>
+        /// Forgets the records: the next read fetches them again.
+        /// </summary>
+        public void Limpa()
+        {
+            registros = null;
+            Versao = null;
+        }
+
         public T Consulta(int? idRegistro) => Registros.FirstOrDefault(r => id(r) == idRegistro);
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DataTransfer.DTO;
 using WebserviceClients.Rest;
 
@@ -11,11 +12,35 @@ namespace Facilities.Caches
     public static class CacheLocal
     {
         private static List<UsuarioDTO> usuarios;
+        private static List<BalancaDTO> balancas;
+        private static List<CulturaDTO> culturas;
+        private static List<ItemDeEstoqueDTO> racoes;
 
         public static List<UsuarioDTO> Usuarios
         {
             get => usuarios ?? (usuarios = RestClient.Get<List<UsuarioDTO>>("SistemaAPI/Usuarios"));
             set => usuarios = value;
+        }
+
+        public static List<BalancaDTO> Balancas
+        {
+            get => balancas ?? (balancas = RestClient.Get<List<BalancaDTO>>("EstoquesAPI/Balancas"));
+            set => balancas = value;
+        }
+
+        public static List<CulturaDTO> Culturas
+        {
+            get => culturas ?? (culturas = RestClient.Get<List<CulturaDTO>>("ControleAgricolaAPI/Culturas"));
+            set => culturas = value;
+        }
+
+        /// <summary>
+        /// The items of the feed groups (class "Rações").
+        /// </summary>
+        public static List<ItemDeEstoqueDTO> Racoes
+        {
+            get => racoes ?? (racoes = Cache.ItemDeEstoqueCache.Itens.Where(i => i.Grupo?.Classe == "Rações").ToList());
+            set => racoes = value;
         }
     }
 }

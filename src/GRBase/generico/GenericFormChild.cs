@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using DataTransfer.DTO;
 using Domain.selectable;
 using Facilities.Caches;
+using Facilities.classes;
 using GRBase.selecao;
+using PdfUtility;
 
 namespace GRBase.generico
 {
@@ -44,6 +46,14 @@ namespace GRBase.generico
                     if (e.KeyCode == tecla)
                         botao.PerformClick();
             };
+        }
+
+        /// <summary>
+        /// Exports the grid to a PDF on A4 paper and opens it with the viewer of the settings.
+        /// </summary>
+        public void exportToPdf(DataGridView grade, string titulo, Dictionary<string, string> filtros, string aplicativo, bool isPaisagem)
+        {
+            PdfViewer.View(FileWriter.Write(PdfBuilder.Build(0, grade, titulo, filtros, aplicativo, isPaisagem)));
         }
 
         public void showWaitCursor() => Cursor = Cursors.WaitCursor;

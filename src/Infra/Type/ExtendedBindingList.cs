@@ -40,12 +40,30 @@ namespace Infra.Type
         /// Shows the items whose text or number properties contain the text, ignoring case; an
         /// empty text shows them all.
         /// </summary>
-        public void Search(string texto)
+        public void Search(string texto) => mostra(todos.Where(i => contem(i, texto)));
+
+        /// <summary>
+        /// Orders the items, those shown and all of them, by the value of the property.
+        /// </summary>
+        public void Sort(string propriedade)
         {
+            var descritor = TypeDescriptor.GetProperties(typeof(T))[propriedade];
+            var ordenados = todos.OrderBy(i => descritor.GetValue(i)).ToList();
+            todos.Clear();
+            todos.AddRange(ordenados);
+            mostra(this.OrderBy(i => descritor.GetValue(i)));
+        }
+
+        /// <summary>
+        /// Shows only these items, telling the bindings once.
+        /// </summary>
+        private void mostra(IEnumerable<T> itens)
+        {
+            var lista = itens.ToList();
             var isNotificar = RaiseListChangedEvents;
             RaiseListChangedEvents = false;
             Clear();
-            foreach (var item in todos.Where(i => contem(i, texto)))
+            foreach (var item in lista)
                 Add(item);
             RaiseListChangedEvents = isNotificar;
             ResetBindings();

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Linq;
 
@@ -17,5 +18,17 @@ namespace Infra.TypeExtension
         public static bool IsAsciiReceitaFederal(this string texto) => texto.All(c => c >= ' ' && c <= '~');
 
         public static int ToInt(this string texto) => int.Parse(texto.Trim(), NumberStyles.Integer, CultureInfo.CurrentCulture);
+
+        /// <summary>
+        /// The number a user typed in the field named nome; a blank text gives null.
+        /// </summary>
+        public static decimal? ToNullableDecimal(this string texto, string nome)
+        {
+            if (string.IsNullOrWhiteSpace(texto))
+                return null;
+            if (!decimal.TryParse(texto, NumberStyles.Number, CultureInfo.CurrentCulture, out var valor))
+                throw new Exception($"{nome} inválido!");
+            return valor;
+        }
     }
 }

@@ -16,5 +16,7 @@ namespace WebserviceClients.Services
         public static IdentificadorDTO SalvaLocalDeArmazenagem(string sessionId, LocalDeArmazenagemDTO local) => RestClient.Post<IdentificadorDTO>("EstoquesAPI/LocaisDeArmazenagem/Salva", local);
 
         public static void ExcluiLocalDeArmazenagem(string sessionId, int id) => RestClient.Post("EstoquesAPI/LocaisDeArmazenagem/Exclui", id);
+
+        public static IdentificadorDTO SalvaItemDeEstoque(string sessionId, ItemDeEstoqueDTO item) => RestClient.Post<IdentificadorDTO>("EstoquesAPI/ItensDeEstoque/Salva", item);
     }
 }

@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class CategoriaDeRacaoDTO
+    {
+        public int Id { get; set; }
+        public string Nome { get; set; }
+    }
+}

@@ -1,0 +1,64 @@
+// Stand-in for the backend server's stock-item routes (EstoquesAPI/ItensDeEstoque), and the
+// lists the items screen reads beside them (scales, crops), working on the data in memory.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataTransfer.DTO;
+
+namespace Servidor
+{
+    public static class RotasDeItensDeEstoque
+    {
+        public static void Registra(Dictionary<string, Func<Requisicao, object>> rotas, Dados dados)
+        {
+            const string Tabela = "ITENS DE ESTOQUE";
+            var itens = dados.ItensDeEstoque;
+
+            // Every item, active or not, each with a copy of its group and of its unit.
+            rotas["EstoquesAPI/ItensDeEstoque"] = r => itens.Select(i =>
+            {
+                var copia = i.Clona();
+                copia.Grupo = dados.GruposDeEstoque.FirstOrDefault(g => g.Id == i.IdGrupo)?.Clona();
+                copia.Unidade = dados.UnidadesDeMedida.FirstOrDefault(u => u.Id == i.IdUnidade)?.Clona();
+                if (copia.Unidade != null)
+                    copia.Unidade.UnidadeBasica = null;
+                return copia;
+            }).ToList();
+
+            // Checks again what the item editor checks, then stores only the Ids of group and unit.
+            rotas["EstoquesAPI/ItensDeEstoque/Salva"] = r =>
+            {
+                var item = r.Le<ItemDeEstoqueDTO>();
+                item.Nome = item.Nome?.Trim();
+                if (string.IsNullOrEmpty(item.Nome))
+                    throw new RecusaException("Informe o nome do item!");
+                if (itens.Any(i => i.Id != item.Id && string.Equals(i.Nome.Trim(), item.Nome, StringComparison.OrdinalIgnoreCase)))
+                    throw new RecusaException($"Já existe um item com o nome {item.Nome}!");
+                if (!dados.GruposDeEstoque.Any(g => g.Id == item.IdGrupo))
+                    throw new RecusaException("Informe o grupo do item!");
+                if (!dados.UnidadesDeMedida.Any(u => u.Id == item.IdUnidade))
+                    throw new RecusaException("Unidade de medida não encontrada!");
+                item.Grupo = null;
+                item.Unidade = null;
+                var (identificador, isInclusao) = Dados.Salva(itens, item);
+                dados.RegistraTransacao(Tabela, identificador.Id, r.Usuario, isInclusao ? "Inclusão" : "Alteração");
+                return identificador;
+            };
+
+            // Refused while the stock ledger holds a movement of the item.
+            rotas["EstoquesAPI/ItensDeEstoque/Exclui"] = r =>
+            {
+                var id = r.Le<int>();
+                var item = itens.FirstOrDefault(i => i.Id == id) ?? throw new RecusaException("Item não encontrado!");
+                if (dados.MovimentosDeEstoque.Any(m => m.IdItem == id))
+                    throw new RecusaException($"O item {item.Nome} possui movimentações de estoque e não pode ser excluído!");
+                itens.Remove(item);
+                dados.RegistraTransacao(Tabela, id, r.Usuario, "Exclusão");
+                return null;
+            };
+
+            rotas["EstoquesAPI/Balancas"] = r => dados.Balancas;
+            rotas["ControleAgricolaAPI/Culturas"] = r => dados.Culturas;
+        }
+    }
+}
