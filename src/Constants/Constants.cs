@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Constants
 {
@@ -10,6 +11,67 @@ namespace Constants
         public static class ClassesDeEstoque
         {
             public static List<string> Classes => new List<string> { "Não Especificada", "Insumos", "Combustíveis", "Peças", "Rações", "Grãos", "Embalagens" };
+        }
+
+        /// <summary>
+        /// How a scale is read: a serial port or a TCP connection to its IP address.
+        /// </summary>
+        public static class ComunicacoesBalanca
+        {
+            public static List<string> Valores => new List<string> { "Serial", "TCP-IP" };
+        }
+
+        public static class PortasSeriais
+        {
+            public static List<string> Valores => Enumerable.Range(1, 16).Select(n => $"COM{n}").ToList();
+        }
+
+        /// <summary>
+        /// Bits per second, written as the port settings show them ("4.800" is 4800).
+        /// </summary>
+        public static class TaxasDeTransmissao
+        {
+            public static List<string> Valores => new List<string> { "1.200", "2.400", "4.800", "9.600", "14.400", "19.200", "38.400", "57.600", "115.200" };
+        }
+
+        public static class BitsDeDados
+        {
+            public static List<string> Valores => new List<string> { "5", "6", "7", "8" };
+        }
+
+        /// <summary>
+        /// The names of System.IO.Ports.Parity.
+        /// </summary>
+        public static class Paridades
+        {
+            public static List<string> Valores => new List<string> { "None", "Odd", "Even", "Mark", "Space" };
+        }
+
+        public static class BitsDeParada
+        {
+            public static List<string> Valores => new List<string> { "1", "1,5", "2" };
+        }
+
+        /// <summary>
+        /// The names of System.IO.Ports.Handshake.
+        /// </summary>
+        public static class ControlesDeFluxo
+        {
+            public static List<string> Valores => new List<string> { "None", "XOnXOff", "RequestToSend", "RequestToSendXOnXOff" };
+        }
+
+        /// <summary>
+        /// "Linha": the scale sends lines of text, and the first number of a line is the weight in
+        /// kg (decimal point or comma).
+        /// </summary>
+        public static class PadroesDeLeituraDeBalanca
+        {
+            public static List<string> Padroes => new List<string> { "Linha" };
+        }
+
+        public static class LayoutsTicketsDePesagem
+        {
+            public static List<string> Layouts => new List<string> { "A4", "79mm" };
         }
     }
 }

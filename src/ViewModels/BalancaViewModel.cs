@@ -3,7 +3,6 @@ using DataTransfer.DTO;
 using DataTransfer.Proxy;
 using Domain.selectable;
 using Facilities.Caches;
-using GRBase.facilities;
 using GRBase.generico;
 using GRBase.viewModel;
 using Infra.Service;

@@ -15,5 +15,20 @@ namespace PelviZa.ViewModels
         public const string ContaDeCusto = nameof(ContaDeCusto);
         public const string ContaDeMercadoriasAReceber = nameof(ContaDeMercadoriasAReceber);
         public const string ContaDeTransferencias = nameof(ContaDeTransferencias);
+        public const string Ativa = nameof(Ativa);
+        public const string Prefixo = nameof(Prefixo);
+        public const string IdEmpresa = nameof(IdEmpresa);
+        public const string Comunicacao = nameof(Comunicacao);
+        public const string EnderecoIP = nameof(EnderecoIP);
+        public const string NumeroDaPorta = nameof(NumeroDaPorta);
+        public const string Porta = nameof(Porta);
+        public const string TaxaDeTransmissao = nameof(TaxaDeTransmissao);
+        public const string BitsDeDados = nameof(BitsDeDados);
+        public const string Paridade = nameof(Paridade);
+        public const string BitsDeParada = nameof(BitsDeParada);
+        public const string ControleDeFluxo = nameof(ControleDeFluxo);
+        public const string PadraoDeLeitura = nameof(PadraoDeLeitura);
+        public const string IdBalancaAuxiliar = nameof(IdBalancaAuxiliar);
+        public const string LayoutTicket = nameof(LayoutTicket);
     }
 }

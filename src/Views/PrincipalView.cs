@@ -19,6 +19,7 @@ namespace PelviZa.Views
             cadastros.DropDownItems.Add("Grupos de estoque", null, (s, e) => abre(new GruposDeEstoqueView()));
             cadastros.DropDownItems.Add("Locais de armazenagem", null, (s, e) => abre(new LocaisDeArmazenagemView()));
             cadastros.DropDownItems.Add("009 - Itens de estoque", null, (s, e) => abre(new ItensDeEstoqueView()));
+            cadastros.DropDownItems.Add("Balanças", null, (s, e) => abre(new BalancasView()));
             MainMenuStrip = new MenuStrip();
             MainMenuStrip.Items.Add(cadastros);
             Controls.Add(MainMenuStrip);

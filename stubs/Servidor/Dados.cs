@@ -31,6 +31,8 @@ namespace Servidor
         /// The stock ledger: every entry and exit of an item at a location.
         /// </summary>
         public List<MovimentoDeEstoque> MovimentosDeEstoque { get; set; } = new List<MovimentoDeEstoque>();
+        public List<FazendaDTO> Fazendas { get; set; } = new List<FazendaDTO>();
+        public List<PesagemDTO> Pesagens { get; set; } = new List<PesagemDTO>();
         /// <summary>
         /// The change log of the records that have one; it starts empty.
         /// </summary>

@@ -1,5 +1,6 @@
 // Stand-in for the backend server's stock-item routes (EstoquesAPI/ItensDeEstoque), and the
-// lists the items screen reads beside them (scales, crops), working on the data in memory.
+// crops the items screen reads beside them (its scales come from RotasDeBalancas), working on the
+// data in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +58,6 @@ namespace Servidor
                 return null;
             };
 
-            rotas["EstoquesAPI/Balancas"] = r => dados.Balancas;
             rotas["ControleAgricolaAPI/Culturas"] = r => dados.Culturas;
         }
     }

@@ -25,11 +25,7 @@ namespace PelviZa.Tests
 
         protected ComServidor(string usuario = "admin")
         {
-            var ouvinte = new TcpListener(IPAddress.Loopback, 0);
-            ouvinte.Start();
-            var porta = ((IPEndPoint)ouvinte.LocalEndpoint).Port;
-            ouvinte.Stop();
-            RestClient.Url = $"http://localhost:{porta}/";
+            RestClient.Url = $"http://localhost:{PortaLivre()}/";
             servidor = new ServidorHttp(Dados.Carrega(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dados.json")));
             servidor.Inicia(RestClient.Url);
             Entra(usuario, usuario);
@@ -37,6 +33,17 @@ namespace PelviZa.Tests
             foreach (var cache in typeof(Cache).GetProperties().Select(p => p.GetValue(null)).OfType<CacheBase>())
                 cache.Carrega();
             CacheLocal.Usuarios = null;
+            CacheLocal.Balancas = null;
+            CacheLocal.Fazendas = null;
+        }
+
+        protected static int PortaLivre()
+        {
+            var ouvinte = new TcpListener(IPAddress.Loopback, 0);
+            ouvinte.Start();
+            var porta = ((IPEndPoint)ouvinte.LocalEndpoint).Port;
+            ouvinte.Stop();
+            return porta;
         }
 
         protected static void Entra(string usuario, string senha)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using DataTransfer.DTO;
+using DataTransfer.Proxy;
 using WebserviceClients.Rest;
 
 namespace Facilities.Caches
@@ -12,7 +13,8 @@ namespace Facilities.Caches
     public static class CacheLocal
     {
         private static List<UsuarioDTO> usuarios;
-        private static List<BalancaDTO> balancas;
+        private static List<BalancaProxy> balancas;
+        private static List<FazendaDTO> fazendas;
         private static List<CulturaDTO> culturas;
         private static List<ItemDeEstoqueDTO> racoes;
 
@@ -22,10 +24,16 @@ namespace Facilities.Caches
             set => usuarios = value;
         }
 
-        public static List<BalancaDTO> Balancas
+        public static List<BalancaProxy> Balancas
         {
-            get => balancas ?? (balancas = RestClient.Get<List<BalancaDTO>>("EstoquesAPI/Balancas"));
+            get => balancas ?? (balancas = RestClient.Get<List<BalancaProxy>>("EstoquesAPI/Balancas"));
             set => balancas = value;
+        }
+
+        public static List<FazendaDTO> Fazendas
+        {
+            get => fazendas ?? (fazendas = RestClient.Get<List<FazendaDTO>>("ControleAgricolaAPI/Fazendas"));
+            set => fazendas = value;
         }
 
         public static List<CulturaDTO> Culturas

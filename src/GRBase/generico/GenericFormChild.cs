@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using DataTransfer.DTO;
@@ -20,6 +21,43 @@ namespace GRBase.generico
         public virtual void AtribuiDataSources() { }
         public virtual void AtribuiDataBindings() { }
         public virtual void AtribuiPermissoes() { }
+
+        /// <summary>
+        /// Under Mono a binding neither follows its source's PropertyChanged nor writes back a
+        /// ComboBox's SelectedItem (that has no changed event), and a null SelectedValue selects
+        /// the first option. Once the screen has loaded, each binding reads again when its source
+        /// names its property (a null value clears the list's selection, which takes setting the
+        /// index twice: the first only moves to the first option), and a combo writes its
+        /// SelectedItem back when the selection changes.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            foreach (var controle in controles(this))
+                foreach (Binding binding in controle.DataBindings)
+                {
+                    var campo = binding.BindingMemberInfo.BindingField;
+                    if (binding.DataSource is INotifyPropertyChanged fonte)
+                        fonte.PropertyChanged += (s, a) =>
+                        {
+                            if (a.PropertyName != campo && a.PropertyName != string.Empty)
+                                return;
+                            if (controle is ListControl lista && binding.PropertyName == nameof(ListControl.SelectedValue) && TypeDescriptor.GetProperties(fonte)[campo].GetValue(fonte) == null)
+                            {
+                                var modo = binding.DataSourceUpdateMode;
+                                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                                lista.SelectedIndex = lista.SelectedIndex = -1;
+                                binding.DataSourceUpdateMode = modo;
+                            }
+                            else
+                                binding.ReadValue();
+                        };
+                    if (controle is ComboBox combo && binding.PropertyName == nameof(ComboBox.SelectedItem))
+                        combo.SelectedIndexChanged += (s, a) => binding.WriteValue();
+                }
+        }
+
+        private static IEnumerable<Control> controles(Control pai) => pai.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(controles(c)));
 
         /// <summary>
         /// Lays out a list screen: the toolbar on top and the grid filling the rest.

@@ -20,6 +20,30 @@ namespace GRBase.generico
         }
 
         /// <summary>
+        /// View-only mode of the dialogs that have one; each calls AplicaModoConsulta(this) and
+        /// shows again the buttons it keeps.
+        /// </summary>
+        public virtual void AplicaModoConsulta() { }
+
+        /// <summary>
+        /// Makes the fields under the control read-only or disabled and hides its buttons.
+        /// </summary>
+        public void AplicaModoConsulta(Control controle)
+        {
+            foreach (Control filho in controle.Controls)
+            {
+                if (filho is TextBoxBase texto)
+                    texto.ReadOnly = true;
+                else if (filho is Button)
+                    filho.Visible = false;
+                else if (filho is ComboBox || filho is CheckBox || filho is DataGridView)
+                    filho.Enabled = false;
+                else
+                    AplicaModoConsulta(filho);
+            }
+        }
+
+        /// <summary>
         /// Lays out one labelled row per field (a field hidden beforehand hides its label too), then OK (Enter), which runs confirma, and Cancelar
         /// (Esc), which closes the dialog.
         /// </summary>

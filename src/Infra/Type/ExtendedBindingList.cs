@@ -24,6 +24,12 @@ namespace Infra.Type
             Add(item);
         }
 
+        public void Add(IEnumerable<T> itens)
+        {
+            foreach (var item in itens)
+                AddItem(item);
+        }
+
         public void RemoveItem(T item)
         {
             todos.Remove(item);
