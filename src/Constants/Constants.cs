@@ -73,5 +73,29 @@ namespace Constants
         {
             public static List<string> Layouts => new List<string> { "A4", "79mm" };
         }
+
+        /// <summary>
+        /// The documents that post stock movements: the code a movement stores as its Origem,
+        /// and the name the reports show.
+        /// </summary>
+        public static class OrigensDeMovimentosDeEstoque
+        {
+            private static readonly Dictionary<string, string> nomes = new Dictionary<string, string>
+            {
+                { "IMPLANTACAO", "Implantação de estoque" },
+                { "COMPRA", "Compra" },
+                { "RETIRADA", "Retirada de material" },
+                { "DEVOLUCAO", "Devolução de material" },
+                { "TRANSFERENCIA", "Transferência" },
+                { "FABRICACAO", "Fabricação" },
+                { "QUEBRA_TECNICA", "Quebra técnica" },
+                { "AJUSTE", "Ajuste de inventário" },
+            };
+
+            /// <summary>
+            /// The name of the code; an unknown code shows as it is.
+            /// </summary>
+            public static string Format(string origem) => origem != null && nomes.TryGetValue(origem, out var nome) ? nome : origem;
+        }
     }
 }

@@ -12,7 +12,6 @@ using Facilities.classes;
 using Facilities.Caches;
 using Newtonsoft.Json;
 using WebserviceClients.Rest;
-using Constants;
 using Domain.selectable;
 using GRBase.viewModel;
 
@@ -490,9 +489,11 @@ namespace PelviZa.ViewModels
             try
             {
                 view.showWaitCursor();
-                // Sorting runs over the whole bound list, which includes the totals row. Its
-                // position after sorting depends on how ExtendedBindingList orders null keys.
+                // The totals row stays last.
+                var sumarios = Itens.OfType<SumarioVM>().ToList();
+                sumarios.ForEach(Itens.RemoveItem);
                 Itens.Sort(nomeDaPropriedade, ListSortDirection.Descending);
+                sumarios.ForEach(Itens.AddItem);
             }
             catch (Exception ex)
             {

@@ -122,8 +122,11 @@ namespace PelviZa.ViewModels
             try
             {
                 view.showWaitCursor();
-                // Always descending; the totals row takes part in the sort like any other item.
+                // Always descending; the totals row stays last.
+                var sumarios = Itens.OfType<SumarioVM>().ToList();
+                sumarios.ForEach(Itens.RemoveItem);
                 Itens.Sort(nomeDaPropriedade, ListSortDirection.Descending);
+                sumarios.ForEach(Itens.AddItem);
             }
             catch (Exception ex)
             {

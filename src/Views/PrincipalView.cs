@@ -20,8 +20,11 @@ namespace PelviZa.Views
             cadastros.DropDownItems.Add("Locais de armazenagem", null, (s, e) => abre(new LocaisDeArmazenagemView()));
             cadastros.DropDownItems.Add("009 - Itens de estoque", null, (s, e) => abre(new ItensDeEstoqueView()));
             cadastros.DropDownItems.Add("Balanças", null, (s, e) => abre(new BalancasView()));
+            var relatorios = new ToolStripMenuItem("Relatórios");
+            relatorios.DropDownItems.Add("Movimentação de estoque PEPS", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoquePepsView()));
             MainMenuStrip = new MenuStrip();
             MainMenuStrip.Items.Add(cadastros);
+            MainMenuStrip.Items.Add(relatorios);
             Controls.Add(MainMenuStrip);
         }
 

@@ -26,6 +26,7 @@ namespace Servidor
             RotasDeEstoques.Registra(rotas, dados);
             RotasDeItensDeEstoque.Registra(rotas, dados);
             RotasDeBalancas.Registra(rotas, dados);
+            RotasDeRelatoriosDeEstoque.Registra(rotas, dados);
         }
 
         public void Inicia(string url)

@@ -26,7 +26,8 @@ namespace PelviZa.Tests
         protected ComServidor(string usuario = "admin")
         {
             RestClient.Url = $"http://localhost:{PortaLivre()}/";
-            servidor = new ServidorHttp(Dados.Carrega(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dados.json")));
+            Dados = Dados.Carrega(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dados.json"));
+            servidor = new ServidorHttp(Dados);
             servidor.Inicia(RestClient.Url);
             Entra(usuario, usuario);
             // The caches outlive a test: each test reads them again from its own server.
@@ -45,6 +46,11 @@ namespace PelviZa.Tests
             ouvinte.Stop();
             return porta;
         }
+
+        /// <summary>
+        /// The data the server works on, for a test to post its own movements.
+        /// </summary>
+        protected Dados Dados { get; }
 
         protected static void Entra(string usuario, string senha)
         {

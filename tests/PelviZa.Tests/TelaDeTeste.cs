@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DataTransfer.DTO;
 using Domain.selectable;
 using GRBase.generico;
+using GRBase.selecao;
 
 namespace PelviZa.Tests
 {
@@ -20,6 +21,7 @@ namespace PelviZa.Tests
         public bool Resposta = true;
         public bool? Fechada;
         public Func<ExtendedSelectableList, SelectableItem> Escolhe = opcoes => null;
+        public Action<SelectableList> Marca = opcoes => { };
 
         public void showWaitCursor() { }
         public void showDefaultCursor() { }
@@ -32,6 +34,18 @@ namespace PelviZa.Tests
         public ContaContabilDTO SelecionaContaContabil(bool isPermiteSintetica) => null;
         public ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica) => null;
         public SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes) => Escolhe(opcoes);
+
+        /// <summary>
+        /// Opens the real auto-filter dialog, lets the test tick the options, and confirms it.
+        /// </summary>
+        public bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes)
+        {
+            using (var dialogo = new SelecaoDeOpcoesDeAutoFiltroView(opcoes))
+            {
+                Marca(opcoes);
+                return ConfirmaDialogo(dialogo);
+            }
+        }
 
         /// <summary>
         /// Confirms a dialog without showing it: PerformClick does nothing on a form that is not

@@ -130,5 +130,11 @@ namespace GRBase.generico
             using (var view = new SelecaoDeItemView(titulo, opcoes))
                 return view.ShowDialog(this) == DialogResult.OK ? view.ItemSelecionado : null;
         }
+
+        public bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes)
+        {
+            using (var view = new SelecaoDeOpcoesDeAutoFiltroView(opcoes))
+                return view.ShowDialog(this) == DialogResult.OK;
+        }
     }
 }

@@ -34,5 +34,9 @@ namespace GRBase.generico
         /// Picks one option of the list, or none (null).
         /// </summary>
         SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes);
+        /// <summary>
+        /// Lets the user tick the values of a column's auto-filter; false when cancelled.
+        /// </summary>
+        bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes);
     }
 }

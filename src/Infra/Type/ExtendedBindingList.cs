@@ -9,7 +9,7 @@ namespace Infra.Type
     /// A BindingList that keeps every item added through AddItem and shows only those that match
     /// the last search.
     /// </summary>
-    public class ExtendedBindingList<T> : BindingList<T>
+    public class ExtendedBindingList<T> : BindingList<T>, ITypedList
     {
         private readonly List<T> todos = new List<T>();
 
@@ -17,6 +17,15 @@ namespace Infra.Type
         /// Every item added, whether the last search shows it or not.
         /// </summary>
         public IReadOnlyList<T> Todos => todos;
+
+        public ExtendedBindingList() { }
+
+        public ExtendedBindingList(List<T> itens) => Add(itens);
+
+        /// <summary>
+        /// The index of the last item shown, -1 with none.
+        /// </summary>
+        public int LastIndex => Count - 1;
 
         public void AddItem(T item)
         {
@@ -49,15 +58,31 @@ namespace Infra.Type
         public void Search(string texto) => mostra(todos.Where(i => contem(i, texto)));
 
         /// <summary>
+        /// Keeps and shows just these items, telling the bindings once.
+        /// </summary>
+        public void Replace(List<T> itens)
+        {
+            todos.Clear();
+            todos.AddRange(itens);
+            mostra(itens);
+        }
+
+        /// <summary>
         /// Orders the items, those shown and all of them, by the value of the property.
         /// </summary>
-        public void Sort(string propriedade)
+        public void Sort(string propriedade) => Sort(propriedade, ListSortDirection.Ascending);
+
+        /// <summary>
+        /// The same in either direction; a null value counts as the smallest.
+        /// </summary>
+        public void Sort(string propriedade, ListSortDirection direcao)
         {
             var descritor = TypeDescriptor.GetProperties(typeof(T))[propriedade];
-            var ordenados = todos.OrderBy(i => descritor.GetValue(i)).ToList();
+            List<T> ordena(IEnumerable<T> itens) => (direcao == ListSortDirection.Ascending ? itens.OrderBy(i => descritor.GetValue(i)) : itens.OrderByDescending(i => descritor.GetValue(i))).ToList();
+            var ordenados = ordena(todos);
             todos.Clear();
             todos.AddRange(ordenados);
-            mostra(this.OrderBy(i => descritor.GetValue(i)));
+            mostra(ordena(this));
         }
 
         /// <summary>
@@ -74,6 +99,14 @@ namespace Infra.Type
             RaiseListChangedEvents = isNotificar;
             ResetBindings();
         }
+
+        /// <summary>
+        /// The columns of T, whatever the first item is: Mono's grids would otherwise read the
+        /// properties of the first item's own type, and a subclass orders them otherwise.
+        /// </summary>
+        public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) => TypeDescriptor.GetProperties(typeof(T));
+
+        public string GetListName(PropertyDescriptor[] listAccessors) => typeof(T).Name;
 
         private static bool contem(T item, string texto)
         {
