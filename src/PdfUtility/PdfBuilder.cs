@@ -19,7 +19,10 @@ namespace PdfUtility
         /// </summary>
         private static readonly Rectangle[] papeis = { PageSize.A4, PageSize.Letter, PageSize.Legal };
 
-        public static MemoryStream Build(int papel, DataGridView grid, string titulo, Dictionary<string, string> filtros, string aplicativo, bool isPaisagem)
+        /// <summary>
+        /// With isUltimaLinhaEmNegrito the last row (a totals row) is written in bold.
+        /// </summary>
+        public static MemoryStream Build(int papel, DataGridView grid, string titulo, Dictionary<string, string> filtros, string aplicativo, bool isPaisagem, bool isUltimaLinhaEmNegrito = false)
         {
             var tamanho = papel >= 0 && papel < papeis.Length ? papeis[papel] : PageSize.A4;
             var documento = new Document(isPaisagem ? tamanho.Rotate() : tamanho, 20, 20, 20, 20);
@@ -38,7 +41,7 @@ namespace PdfUtility
                 tabela.AddCell(new PdfPCell(new Phrase(DataGridFacilities.Cabecalho(coluna), FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 7))) { BackgroundColor = BaseColor.LightGray });
             foreach (DataGridViewRow linha in grid.Rows)
                 foreach (var coluna in colunas)
-                    tabela.AddCell(new Phrase(linha.Cells[coluna.Index].FormattedValue?.ToString(), fonte));
+                    tabela.AddCell(new Phrase(linha.Cells[coluna.Index].FormattedValue?.ToString(), isUltimaLinhaEmNegrito && linha.Index == grid.Rows.Count - 1 ? FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 7) : fonte));
             documento.Add(tabela);
             documento.Close();
             conteudo.Position = 0;

@@ -21,6 +21,7 @@ namespace PelviZa.Views
             cadastros.DropDownItems.Add("009 - Itens de estoque", null, (s, e) => abre(new ItensDeEstoqueView()));
             cadastros.DropDownItems.Add("Balanças", null, (s, e) => abre(new BalancasView()));
             var relatorios = new ToolStripMenuItem("Relatórios");
+            relatorios.DropDownItems.Add("101 - Movimentação de estoque", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoqueView()));
             relatorios.DropDownItems.Add("Movimentação de estoque PEPS", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoquePepsView()));
             MainMenuStrip = new MenuStrip();
             MainMenuStrip.Items.Add(cadastros);

@@ -76,6 +76,8 @@ namespace PelviZa.Views
                 viewModel.Filtra((string)e.ClickedItem.Tag);
             };
             grid.ColumnHeaderMouseClick += (s, e) => viewModel.Ordena(grid.Columns[e.ColumnIndex].DataPropertyName);
+            // Mono fits the columns to the rows only when they are first bound, not on each reload.
+            viewModel.Itens.ListChanged += (s, e) => { if (e.ListChangedType == System.ComponentModel.ListChangedType.Reset) grid.AutoResizeColumns(); };
             grid.CellFormatting += (s, e) =>
             {
                 var item = viewModel.Itens[e.RowIndex];

@@ -1,4 +1,3 @@
-using GRBase.comboBox;
 using GRBase.generico;
 using PelviZa.ViewModels;
 
