@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using GRBase.generico;
 using PelviZa.UserControls;
-using GRBase.funcoes;
 using System.Windows.Forms.Integration;
 
 namespace PelviZa.MDIChilds
@@ -16,6 +15,33 @@ namespace PelviZa.MDIChilds
 
 		private void view_Load(object sender, EventArgs e)
 		{
+			// Where WPF cannot run (Mono), the screen shows why and the program goes on.
+			try
+			{
+				hospedaUserControl();
+			}
+			catch (Exception ex)
+			{
+				showMessage(ex);
+			}
+		}
+
+		/// <summary>
+		/// Every WPF use of the screen, its host included, stays in this method.
+		/// </summary>
+		private void hospedaUserControl()
+		{
+			var elementHost = new ElementHost
+			{
+				BackColor = System.Drawing.Color.Transparent,
+				BackColorTransparent = true,
+				Dock = DockStyle.Fill,
+				Name = "elementHost",
+				TabIndex = 12,
+				Visible = false
+			};
+			Controls.Add(elementHost);
+			elementHost.BringToFront();
 			// The window handle is passed to the WPF control, so this must run in Load once the
 			// handle exists.
 			var userControl = new ProcessosDeCadastroDeItensDeEstoqueUserControl(Handle);

@@ -3,10 +3,8 @@ using System.Linq;
 using DataTransfer.DTO;
 using Facilities.classes;
 using GRBase;
-using GRBase.exceptions;
 using GRBase.Interfaces;
 using GRBase.viewModel;
-using PelviZa.Dominio.classes;
 using PelviZa.Interfaces;
 using Newtonsoft.Json;
 using Presentation.Infra.Collections;
@@ -148,10 +146,13 @@ namespace PelviZa.ViewModels
 
                 this.notify(nameof(this.ItemSelecionado));
                 
-                // An empty list leaves the selection null. Return here so no detail request is
-                // made with no process id.
+                // An empty list leaves the selection null: no process is selected any more, and
+                // no detail request is made with no process id.
                 if (this.itemSelecionado is null)
+                {
+                    this.ProcessoSelecionado.Processo = null;
                     return;
+                }
 
                 this.AtualizaProcessoSelecionado();
             }
@@ -289,7 +290,7 @@ namespace PelviZa.ViewModels
                 this.AtualizaProcessoSelecionado();
 
                 this.ItemSelecionado.Item.DataEHoraAtualizacao = DateTime.Now;
-                this.ItemSelecionado.Notify(nameof(this.ItemSelecionado.DataAtualizacao));
+                this.ItemSelecionado.NotifyAll();
             }
             catch (ArgumentOutOfRangeException)
             {
@@ -661,11 +662,10 @@ namespace PelviZa.ViewModels
                     this.notify(nameof(this.IsPodeAdicionarComentarios));
                     this.notify(nameof(this.Processo));
 
-                    // Eventos is rebuilt from the new process. This assumes value is not null,
-                    // because processo.Eventos is read without a check.
+                    // Eventos is rebuilt from the new process (none without a process).
                     this.Eventos.ClearAll();
 
-                    foreach (var evento in processo.Eventos)
+                    foreach (var evento in processo?.Eventos ?? new System.Collections.Generic.List<ProcessoDeCadastroDeItemDeEstoqueDTO.EventoDTO>())
                     {
                         var eventoVm = new EventoVM(evento);
                         this.Eventos.Add(eventoVm);

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Facilities.classes;
+using PelviZa.MDIChilds;
 
 namespace PelviZa.Views
 {
@@ -19,6 +20,7 @@ namespace PelviZa.Views
             cadastros.DropDownItems.Add("Grupos de estoque", null, (s, e) => abre(new GruposDeEstoqueView()));
             cadastros.DropDownItems.Add("Locais de armazenagem", null, (s, e) => abre(new LocaisDeArmazenagemView()));
             cadastros.DropDownItems.Add("009 - Itens de estoque", null, (s, e) => abre(new ItensDeEstoqueView()));
+            cadastros.DropDownItems.Add("286 - Processos de cadastro de itens de estoque", null, (s, e) => abre(new ProcessosDeCadastroDeItensDeEstoqueMdiChildView()));
             cadastros.DropDownItems.Add("Balanças", null, (s, e) => abre(new BalancasView()));
             var relatorios = new ToolStripMenuItem("Relatórios");
             relatorios.DropDownItems.Add("101 - Movimentação de estoque", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoqueView()));

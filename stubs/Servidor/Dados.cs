@@ -33,6 +33,7 @@ namespace Servidor
         public List<MovimentoDeEstoque> MovimentosDeEstoque { get; set; } = new List<MovimentoDeEstoque>();
         public List<FazendaDTO> Fazendas { get; set; } = new List<FazendaDTO>();
         public List<PesagemDTO> Pesagens { get; set; } = new List<PesagemDTO>();
+        public List<ProcessoDeCadastroDeItemDeEstoqueDTO> ProcessosDeCadastroDeItensDeEstoque { get; set; } = new List<ProcessoDeCadastroDeItemDeEstoqueDTO>();
         /// <summary>
         /// The change log of the records that have one; it starts empty.
         /// </summary>

@@ -10,9 +10,10 @@ namespace Servidor
 {
     public static class RotasDeItensDeEstoque
     {
+        private const string Tabela = "ITENS DE ESTOQUE";
+
         public static void Registra(Dictionary<string, Func<Requisicao, object>> rotas, Dados dados)
         {
-            const string Tabela = "ITENS DE ESTOQUE";
             var itens = dados.ItensDeEstoque;
 
             // Every item, active or not, each with a copy of its group and of its unit.
@@ -26,25 +27,7 @@ namespace Servidor
                 return copia;
             }).ToList();
 
-            // Checks again what the item editor checks, then stores only the Ids of group and unit.
-            rotas["EstoquesAPI/ItensDeEstoque/Salva"] = r =>
-            {
-                var item = r.Le<ItemDeEstoqueDTO>();
-                item.Nome = item.Nome?.Trim();
-                if (string.IsNullOrEmpty(item.Nome))
-                    throw new RecusaException("Informe o nome do item!");
-                if (itens.Any(i => i.Id != item.Id && string.Equals(i.Nome.Trim(), item.Nome, StringComparison.OrdinalIgnoreCase)))
-                    throw new RecusaException($"Já existe um item com o nome {item.Nome}!");
-                if (!dados.GruposDeEstoque.Any(g => g.Id == item.IdGrupo))
-                    throw new RecusaException("Informe o grupo do item!");
-                if (!dados.UnidadesDeMedida.Any(u => u.Id == item.IdUnidade))
-                    throw new RecusaException("Unidade de medida não encontrada!");
-                item.Grupo = null;
-                item.Unidade = null;
-                var (identificador, isInclusao) = Dados.Salva(itens, item);
-                dados.RegistraTransacao(Tabela, identificador.Id, r.Usuario, isInclusao ? "Inclusão" : "Alteração");
-                return identificador;
-            };
+            rotas["EstoquesAPI/ItensDeEstoque/Salva"] = r => Salva(dados, r.Le<ItemDeEstoqueDTO>(), r.Usuario);
 
             // Refused while the stock ledger holds a movement of the item.
             rotas["EstoquesAPI/ItensDeEstoque/Exclui"] = r =>
@@ -59,6 +42,36 @@ namespace Servidor
             };
 
             rotas["ControleAgricolaAPI/Culturas"] = r => dados.Culturas;
+        }
+
+        /// <summary>
+        /// Checks again what the item editor checks: a name no other item has, an existing group
+        /// and unit.
+        /// </summary>
+        public static void Confere(Dados dados, ItemDeEstoqueDTO item)
+        {
+            item.Nome = item.Nome?.Trim();
+            if (string.IsNullOrEmpty(item.Nome))
+                throw new RecusaException("Informe o nome do item!");
+            if (dados.ItensDeEstoque.Any(i => i.Id != item.Id && string.Equals(i.Nome.Trim(), item.Nome, StringComparison.OrdinalIgnoreCase)))
+                throw new RecusaException($"Já existe um item com o nome {item.Nome}!");
+            if (!dados.GruposDeEstoque.Any(g => g.Id == item.IdGrupo))
+                throw new RecusaException("Informe o grupo do item!");
+            if (!dados.UnidadesDeMedida.Any(u => u.Id == item.IdUnidade))
+                throw new RecusaException("Unidade de medida não encontrada!");
+        }
+
+        /// <summary>
+        /// Checks the item, then stores it with only the Ids of group and unit, and logs it.
+        /// </summary>
+        public static IdentificadorDTO Salva(Dados dados, ItemDeEstoqueDTO item, Usuario usuario)
+        {
+            Confere(dados, item);
+            item.Grupo = null;
+            item.Unidade = null;
+            var (identificador, isInclusao) = Dados.Salva(dados.ItensDeEstoque, item);
+            dados.RegistraTransacao(Tabela, identificador.Id, usuario, isInclusao ? "Inclusão" : "Alteração");
+            return identificador;
         }
     }
 }

@@ -25,6 +25,7 @@ namespace Servidor
             RotasDeSistema.Registra(rotas, dados, sessoes);
             RotasDeEstoques.Registra(rotas, dados);
             RotasDeItensDeEstoque.Registra(rotas, dados);
+            RotasDeProcessosDeCadastroDeItensDeEstoque.Registra(rotas, dados);
             RotasDeBalancas.Registra(rotas, dados);
             RotasDeRelatoriosDeEstoque.Registra(rotas, dados);
         }

@@ -10,6 +10,7 @@ using DataTransfer.DTO;
 using ExcelUtility;
 using Facilities.Caches;
 using Facilities.classes;
+using GRBase.cadastro;
 using GRBase.selecao;
 using iTextSharp.text.pdf;
 using OfficeOpenXml;
@@ -27,9 +28,9 @@ namespace PelviZa.Tests
     {
         /// <summary>
         /// Stands in for the WPF item editor, which cannot run here: the test fills the item, and
-        /// OK saves it as the editor does (Id and TimeStamp written back).
+        /// OK saves it through the editor's own save (Id and TimeStamp written back).
         /// </summary>
-        private class Tela : TelaDeTeste, IItensDeEstoqueView
+        internal class Tela : TelaDeTeste, IItensDeEstoqueView
         {
             public Action<ItemDeEstoqueDTO> Preenche = item => { };
             public readonly List<bool> Modos = new List<bool>();
@@ -40,9 +41,7 @@ namespace PelviZa.Tests
                 if (isModoConsulta)
                     return false;
                 Preenche(item);
-                var identificador = Estoques.SalvaItemDeEstoque(Login.SessionId, item);
-                item.Id = identificador.Id;
-                item.TimeStamp = identificador.TimeStamp;
+                CadastroDeItemDeEstoque.Salva(item);
                 return true;
             }
         }

@@ -108,7 +108,7 @@ namespace Infra.Type
 
         public string GetListName(PropertyDescriptor[] listAccessors) => typeof(T).Name;
 
-        private static bool contem(T item, string texto)
+        internal static bool contem(T item, string texto)
         {
             return string.IsNullOrEmpty(texto)
                 || TypeDescriptor.GetProperties(item).Cast<PropertyDescriptor>()
