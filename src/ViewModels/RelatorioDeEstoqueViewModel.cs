@@ -30,8 +30,8 @@ namespace PelviZa.ViewModels
 				if (string.Equals(textoBusca, value, StringComparison.Ordinal))
 					return;
 				textoBusca = value;
-				Notify();
-				Detalhes.Search(textoBusca);
+				notify();
+				comSumarioNoFim(() => Detalhes.Search(textoBusca));
 				Detalhes.ResetBindings();
 			}
 		}
@@ -172,7 +172,7 @@ namespace PelviZa.ViewModels
 			try
 			{
 				view.showWaitCursor();
-				Detalhes.Sort(nomeDaPropriedade);
+				comSumarioNoFim(() => Detalhes.Sort(nomeDaPropriedade));
 			}
 			catch (Exception ex)
 			{
@@ -211,10 +211,10 @@ namespace PelviZa.ViewModels
 				Detalhes.RaiseListChangedEvents = false;
 				foreach (RelatorioDeEstoqueDTO.Detalhe detalhe in relatorio.Detalhes)
 					Detalhes.AddItem(new DetalheVM(detalhe));
-				Detalhes.AddItem(new SumarioVM(Detalhes));
 				// Reapplies the current search so a reload keeps the user's filter text.
 				if (!string.IsNullOrEmpty(textoBusca))
 					Detalhes.Search(textoBusca);
+				Detalhes.AddItem(new SumarioVM(Detalhes));
 				Detalhes.RaiseListChangedEvents = true;
 				Detalhes.ResetBindings();
 			}
@@ -226,6 +226,18 @@ namespace PelviZa.ViewModels
 			{
 				view.showDefaultCursor();
 			}
+		}
+
+		/// <summary>
+		/// Searching and sorting leave the totals row out, then put it back last, where SumarioVM
+		/// and ConsultaEstoquePorLocal expect it.
+		/// </summary>
+		private void comSumarioNoFim(Action acao)
+		{
+			var sumarios = Detalhes.Todos.OfType<SumarioVM>().ToList();
+			sumarios.ForEach(Detalhes.RemoveItem);
+			acao();
+			sumarios.ForEach(Detalhes.AddItem);
 		}
 
 		public class DetalheVM : VmBase

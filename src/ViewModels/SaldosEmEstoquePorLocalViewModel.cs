@@ -40,7 +40,7 @@ namespace PelviZa.ViewModels
                     return;
 
                 idsLocaisDeArmazenagem = value;
-                RaisePropertyChanged(nameof(IdsLocaisDeArmazenagem));
+                notify(nameof(IdsLocaisDeArmazenagem));
             }
         }
 
@@ -56,7 +56,7 @@ namespace PelviZa.ViewModels
                     return;
 
                 idItemDeEstoque = value;
-                RaisePropertyChanged(nameof(IdItemDeEstoque));
+                notify(nameof(IdItemDeEstoque));
             }
         }
 
@@ -72,7 +72,7 @@ namespace PelviZa.ViewModels
                     return;
 
                 nomeDoItemDeEstoque = value;
-                RaisePropertyChanged(nameof(NomeDoItemDeEstoque));
+                notify(nameof(NomeDoItemDeEstoque));
             }
         }
 
@@ -88,7 +88,7 @@ namespace PelviZa.ViewModels
                     return;
 
                 dataDeReferencia = value;
-                RaisePropertyChanged(nameof(DataDeReferencia));
+                notify(nameof(DataDeReferencia));
             }
         }
 

@@ -25,6 +25,7 @@ namespace PelviZa.Views
             var relatorios = new ToolStripMenuItem("Relatórios");
             relatorios.DropDownItems.Add("101 - Movimentação de estoque", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoqueView()));
             relatorios.DropDownItems.Add("Movimentação de estoque PEPS", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoquePepsView()));
+            relatorios.DropDownItems.Add("Relatório de estoque", null, (s, e) => abre(new RelatorioDeEstoqueView()));
             MainMenuStrip = new MenuStrip();
             MainMenuStrip.Items.Add(cadastros);
             MainMenuStrip.Items.Add(relatorios);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DataTransfer.DTO;
+using Domain.entity;
 using Newtonsoft.Json;
 
 namespace Servidor
@@ -27,6 +28,12 @@ namespace Servidor
         public List<LocalDeArmazenagemDTO> LocaisDeArmazenagem { get; set; } = new List<LocalDeArmazenagemDTO>();
         public List<BalancaDTO> Balancas { get; set; } = new List<BalancaDTO>();
         public List<CulturaDTO> Culturas { get; set; } = new List<CulturaDTO>();
+        public List<AnoAgricolaDTO> AnosAgricolas { get; set; } = new List<AnoAgricolaDTO>();
+        public List<LoteDeEstoqueDTO> LotesDeEstoque { get; set; } = new List<LoteDeEstoqueDTO>();
+        /// <summary>
+        /// The shelf address of an item at a location, at most one per pair.
+        /// </summary>
+        public List<EnderecoDeEstoque> EnderecosDeEstoque { get; set; } = new List<EnderecoDeEstoque>();
         /// <summary>
         /// The stock ledger: every entry and exit of an item at a location.
         /// </summary>

@@ -1,6 +1,6 @@
 // Stand-in for the backend server's sign-in, user preferences, system parameters, companies,
-// business units, users, accounts and change log. Sign-in is a plain check against the users,
-// passwords and privileges of the data file.
+// business units, users, accounts, agricultural years and change log. Sign-in is a plain check
+// against the users, passwords and privileges of the data file.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +40,7 @@ namespace Servidor
             rotas["SistemaAPI/UnidadesDeNegocio"] = r => dados.UnidadesDeNegocio;
             rotas["SistemaAPI/Usuarios"] = r => dados.Usuarios.Select(u => new UsuarioDTO { Id = u.Id, Nome = u.Nome, Ativo = u.Ativo }).ToList();
             rotas["ContabilidadeAPI/ContasContabeis"] = r => dados.ContasContabeis;
+            rotas["ControleAgricolaAPI/AnosAgricolas"] = r => dados.AnosAgricolas;
 
             // The change log of one record, oldest first.
             rotas["SistemaAPI/HistoricoDeTransacoes"] = r =>

@@ -28,6 +28,7 @@ namespace Servidor
             RotasDeProcessosDeCadastroDeItensDeEstoque.Registra(rotas, dados);
             RotasDeBalancas.Registra(rotas, dados);
             RotasDeRelatoriosDeEstoque.Registra(rotas, dados);
+            RotasDeSaldosDeEstoque.Registra(rotas, dados);
         }
 
         public void Inicia(string url)

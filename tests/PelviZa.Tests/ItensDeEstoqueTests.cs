@@ -194,10 +194,10 @@ namespace PelviZa.Tests
         {
             var viewModel = Lista();
 
-            viewModel.ExcluiItem(Indice(viewModel, "HERBICIDA GLIFOSATO 480"));
+            viewModel.ExcluiItem(Indice(viewModel, "MAO DE OBRA MECANICA"));
 
-            Assert.DoesNotContain("HERBICIDA GLIFOSATO 480", Nomes(viewModel));
-            Assert.DoesNotContain("HERBICIDA GLIFOSATO 480", Nomes(Lista()));
+            Assert.DoesNotContain("MAO DE OBRA MECANICA", Nomes(viewModel));
+            Assert.DoesNotContain("MAO DE OBRA MECANICA", Nomes(Lista()));
             Assert.Empty(tela.Mensagens);
         }
 

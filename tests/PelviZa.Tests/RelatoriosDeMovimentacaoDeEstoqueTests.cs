@@ -14,6 +14,12 @@ namespace PelviZa.Tests
         private const int Adubo = 1, Diesel = 2, Parafuso = 3;
         private const int Almoxarifado = 1, Tanque = 2, Armazem = 3;
         private readonly TelaDeTeste tela = new TelaDeTeste();
+        /// <summary>
+        /// The data file's last movement: the test's own movements take the Ids after it.
+        /// </summary>
+        private readonly int ultimo;
+
+        public RelatoriosDeMovimentacaoDeEstoqueTests() => ultimo = Dados.MovimentosDeEstoque.Max(m => m.Id);
 
         /// <summary>
         /// Posts a movement through the ledger, which values an exit at the average cost.
@@ -54,7 +60,7 @@ namespace PelviZa.Tests
             var viewModel = MovimentacaoDeAbril();
 
             var linhas = viewModel.Itens.Take(3).ToList();
-            Assert.Equal(new int?[] { 9, 10, 11 }, linhas.Select(l => l.Id));
+            Assert.Equal(new int?[] { ultimo + 1, ultimo + 2, ultimo + 3 }, linhas.Select(l => l.Id));
             Assert.Equal(new[] { "ENTRADA ADUBO NPK 04-14-08 ALMOXARIFADO CENTRAL Retirada de material", "SAIDA ADUBO NPK 04-14-08 ALMOXARIFADO CENTRAL Retirada de material", "SAIDA ÓLEO DIESEL S10 TANQUE DE DIESEL Retirada de material" },
                 linhas.Select(l => $"{l.Natureza} {l.NomeDoItem} {l.NomeDoLocalDeArmazenagem} {l.OrigemFormatada}"));
             Assert.Equal(new decimal[] { 1700, 3150, 597.5m }, linhas.Select(l => l.Valor));
@@ -84,13 +90,13 @@ namespace PelviZa.Tests
 
             Assert.True(viewModel.FiltroAtivado("NomeDoItem"));
             Assert.False(viewModel.FiltroAtivado("Natureza"));
-            Assert.Equal(new int?[] { 9, 10, null }, viewModel.Itens.Select(l => l.Id));
+            Assert.Equal(new int?[] { ultimo + 1, ultimo + 2, null }, viewModel.Itens.Select(l => l.Id));
             var totais = viewModel.Itens.Last();
             Assert.Equal(new decimal?[] { 30, 4850, 161.6667m }, new[] { totais.Quantidade, totais.Valor, totais.CustoMedio });
 
             viewModel.Atualiza();
 
-            Assert.Equal(new int?[] { 9, 10, null }, viewModel.Itens.Select(l => l.Id));
+            Assert.Equal(new int?[] { ultimo + 1, ultimo + 2, null }, viewModel.Itens.Select(l => l.Id));
         }
 
         [Fact]
@@ -117,10 +123,10 @@ namespace PelviZa.Tests
             var viewModel = Peps(Armazem);
 
             var saida = viewModel.Itens[1];
-            Assert.Equal(new int?[] { 10, 11, 12, null }, viewModel.Itens.Select(l => l.Id));
+            Assert.Equal(new int?[] { ultimo + 2, ultimo + 3, ultimo + 4, null }, viewModel.Itens.Select(l => l.Id));
             Assert.Equal(new decimal?[] { 1650, 110, 5, 650, 130 }, new[] { saida.ValorTotalDaMovimentacao, saida.ValorUnitarioDaMovimentacao, saida.QuantidadeDisponivelAposMovimentacao, saida.ValorTotalAposMovimentacao, saida.ValorUnitarioAposMovimentacao });
-            Assert.Equal("20/03/2026 mov 9: 10 × 100,00; 01/04/2026 mov 10: 5 × 130,00", saida.DescricaoDoSuprimento);
-            Assert.Equal(1725, Dados.MovimentosDeEstoque.Single(m => m.Id == 11).Valor);
+            Assert.Equal($"20/03/2026 mov {ultimo + 1}: 10 × 100,00; 01/04/2026 mov {ultimo + 2}: 5 × 130,00", saida.DescricaoDoSuprimento);
+            Assert.Equal(1725, Dados.MovimentosDeEstoque.Single(m => m.Id == ultimo + 3).Valor);
             Assert.Equal(viewModel.Itens[0].Cor, saida.Cor);
             Assert.NotEqual(saida.Cor, viewModel.Itens[2].Cor);
             Assert.Equal(2960, viewModel.Itens.Last().ValorTotalDaMovimentacao);

@@ -12,6 +12,7 @@ namespace Facilities.Caches
         public static EmpresaCache EmpresaCache { get; } = new EmpresaCache();
         public static UnidadeDeNegocioCache UnidadeDeNegocioCache { get; } = new UnidadeDeNegocioCache();
         public static ItemDeEstoqueCache ItemDeEstoqueCache { get; } = new ItemDeEstoqueCache();
+        public static AnoAgricolaCache AnoAgricolaCache { get; } = new AnoAgricolaCache();
 
         /// <summary>
         /// Reads the caches again from the server.

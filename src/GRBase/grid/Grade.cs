@@ -31,6 +31,17 @@ namespace GRBase.grid
         }
 
         /// <summary>
+        /// A number column, right-aligned, in the format given (e.g. "#,##0.00").
+        /// </summary>
+        public static DataGridViewTextBoxColumn Coluna(string propriedade, string titulo, string formato)
+        {
+            var coluna = Coluna(propriedade, titulo);
+            coluna.DefaultCellStyle.Format = formato;
+            coluna.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            return coluna;
+        }
+
+        /// <summary>
         /// The index of the current row, or -1 with none.
         /// </summary>
         public static int IndiceSelecionado(DataGridView grade) => grade.CurrentRow?.Index ?? -1;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using DataTransfer.DTO;
 using WebserviceClients.Rest;
 
@@ -18,5 +20,10 @@ namespace WebserviceClients.Services
         public static void ExcluiLocalDeArmazenagem(string sessionId, int id) => RestClient.Post("EstoquesAPI/LocaisDeArmazenagem/Exclui", id);
 
         public static IdentificadorDTO SalvaItemDeEstoque(string sessionId, ItemDeEstoqueDTO item) => RestClient.Post<IdentificadorDTO>("EstoquesAPI/ItensDeEstoque/Salva", item);
+
+        /// <summary>
+        /// The item's balances at the end of the date per location and lot, then the TOTAL row.
+        /// </summary>
+        public static IEnumerable<SaldoEmEstoquePorLocalDTO> ListaSaldosEmEstoquePorLocal(string sessionId, int[] idsLocais, int idItem, DateTime data) => RestClient.Post<List<SaldoEmEstoquePorLocalDTO>>("EstoquesAPI/SaldosEmEstoquePorLocal", new { IdsLocais = idsLocais, IdItem = idItem, Data = data });
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
+using Domain.entity;
 using WebserviceClients.Rest;
 
 namespace WebserviceClients.Services
@@ -18,5 +19,17 @@ namespace WebserviceClients.Services
         public static BalancaDTO ConsultaBalanca(string sessionId, int id) => RestClient.Get<BalancaDTO>("EstoquesAPI/Balancas/Balanca", id);
 
         public static void ExcluiBalanca(string sessionId, int id) => RestClient.Post("EstoquesAPI/Balancas/Exclui", id);
+
+        /// <summary>
+        /// The item's shelf address at the location, or null when it has none.
+        /// </summary>
+        public static EnderecoDeEstoque ConsultaEnderecoDeEstoque(string sessionId, int idItem, int idLocal) => RestClient.Post<EnderecoDeEstoque>("EstoquesAPI/EnderecosDeEstoque/Consulta", new EnderecoDeEstoque { IdItem = idItem, IdLocal = idLocal });
+
+        /// <summary>
+        /// Stores the address of the item at the location, replacing the one it had.
+        /// </summary>
+        public static void SalvaEnderecoDeEstoque(string sessionId, EnderecoDeEstoque endereco) => RestClient.Post("EstoquesAPI/EnderecosDeEstoque/Salva", endereco);
+
+        public static void ExcluiEnderecoDeEstoque(string sessionId, EnderecoDeEstoque endereco) => RestClient.Post("EstoquesAPI/EnderecosDeEstoque/Exclui", endereco);
     }
 }
