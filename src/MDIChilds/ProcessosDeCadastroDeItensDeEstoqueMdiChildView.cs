@@ -31,17 +31,7 @@ namespace PelviZa.MDIChilds
 		/// </summary>
 		private void hospedaUserControl()
 		{
-			var elementHost = new ElementHost
-			{
-				BackColor = System.Drawing.Color.Transparent,
-				BackColorTransparent = true,
-				Dock = DockStyle.Fill,
-				Name = "elementHost",
-				TabIndex = 12,
-				Visible = false
-			};
-			Controls.Add(elementHost);
-			elementHost.BringToFront();
+			var elementHost = CriaHospedeiroWpf();
 			// The window handle is passed to the WPF control, so this must run in Load once the
 			// handle exists.
 			var userControl = new ProcessosDeCadastroDeItensDeEstoqueUserControl(Handle);

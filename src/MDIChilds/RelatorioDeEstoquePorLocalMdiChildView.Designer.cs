@@ -17,7 +17,6 @@ namespace PelviZa.MDIChilds
 		{
 			this.tbLocalizar = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
-			this.elementHost = new System.Windows.Forms.Integration.ElementHost();
 			this.SuspendLayout();
 			// 
 			// tbLocalizar
@@ -40,24 +39,11 @@ namespace PelviZa.MDIChilds
 			this.label1.TabIndex = 11;
 			this.label1.Text = "Localizar:";
 			// 
-			// elementHost
-			// 
-			this.elementHost.BackColor = System.Drawing.Color.Transparent;
-			this.elementHost.BackColorTransparent = true;
-			this.elementHost.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.elementHost.Location = new System.Drawing.Point(0, 0);
-			this.elementHost.Name = "elementHost";
-			this.elementHost.Size = new System.Drawing.Size(848, 312);
-			this.elementHost.TabIndex = 12;
-			this.elementHost.Visible = false;
-			this.elementHost.Child = null;
-			// 
 			// RelatorioDeEstoquePorLocalMdiChildView
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(848, 312);
-			this.Controls.Add(this.elementHost);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.tbLocalizar);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -74,6 +60,5 @@ namespace PelviZa.MDIChilds
 
 		private System.Windows.Forms.TextBox tbLocalizar;
 		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Integration.ElementHost elementHost;
 	}
 }

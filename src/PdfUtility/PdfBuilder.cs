@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Facilities.classes;
 using iTextSharp.text;
@@ -24,6 +25,16 @@ namespace PdfUtility
         /// </summary>
         public static MemoryStream Build(int papel, DataGridView grid, string titulo, Dictionary<string, string> filtros, string aplicativo, bool isPaisagem, bool isUltimaLinhaEmNegrito = false)
         {
+            var colunas = DataGridFacilities.ColunasVisiveis(grid);
+            var linhas = grid.Rows.Cast<DataGridViewRow>().Select(l => colunas.ConvertAll(c => l.Cells[c.Index].FormattedValue?.ToString())).ToList();
+            return Build(papel, titulo, filtros, aplicativo, isPaisagem, colunas.ConvertAll(DataGridFacilities.Cabecalho), colunas.ConvertAll(c => (float)c.Width), linhas, isUltimaLinhaEmNegrito);
+        }
+
+        /// <summary>
+        /// The same of the headers, the columns' widths and the rows' texts.
+        /// </summary>
+        internal static MemoryStream Build(int papel, string titulo, Dictionary<string, string> filtros, string aplicativo, bool isPaisagem, List<string> cabecalhos, List<float> larguras, List<List<string>> linhas, bool isUltimaLinhaEmNegrito)
+        {
             var tamanho = papel >= 0 && papel < papeis.Length ? papeis[papel] : PageSize.A4;
             var documento = new Document(isPaisagem ? tamanho.Rotate() : tamanho, 20, 20, 20, 20);
             var conteudo = new MemoryStream();
@@ -34,14 +45,13 @@ namespace PdfUtility
             documento.Add(new Paragraph(titulo, FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 12)));
             foreach (var filtro in filtros ?? new Dictionary<string, string>())
                 documento.Add(new Paragraph(filtro.Key + filtro.Value, fonte));
-            var colunas = DataGridFacilities.ColunasVisiveis(grid);
-            var tabela = new PdfPTable(colunas.Count) { WidthPercentage = 100, HeaderRows = 1, SpacingBefore = 8 };
-            tabela.SetWidths(colunas.ConvertAll(c => (float)c.Width).ToArray());
-            foreach (var coluna in colunas)
-                tabela.AddCell(new PdfPCell(new Phrase(DataGridFacilities.Cabecalho(coluna), FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 7))) { BackgroundColor = BaseColor.LightGray });
-            foreach (DataGridViewRow linha in grid.Rows)
-                foreach (var coluna in colunas)
-                    tabela.AddCell(new Phrase(linha.Cells[coluna.Index].FormattedValue?.ToString(), isUltimaLinhaEmNegrito && linha.Index == grid.Rows.Count - 1 ? FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 7) : fonte));
+            var tabela = new PdfPTable(cabecalhos.Count) { WidthPercentage = 100, HeaderRows = 1, SpacingBefore = 8 };
+            tabela.SetWidths(larguras.ToArray());
+            foreach (var cabecalho in cabecalhos)
+                tabela.AddCell(new PdfPCell(new Phrase(cabecalho, FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 7))) { BackgroundColor = BaseColor.LightGray });
+            for (var i = 0; i < linhas.Count; i++)
+                foreach (var texto in linhas[i])
+                    tabela.AddCell(new Phrase(texto, isUltimaLinhaEmNegrito && i == linhas.Count - 1 ? FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 7) : fonte));
             documento.Add(tabela);
             documento.Close();
             conteudo.Position = 0;

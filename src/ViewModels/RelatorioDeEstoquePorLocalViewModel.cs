@@ -63,7 +63,7 @@ namespace PelviZa.ViewModels
 				if (Equals(im, value))
 					return;
 				im = value;
-				Notify();
+				notify();
 			}
 		}
 
@@ -77,7 +77,7 @@ namespace PelviZa.ViewModels
 				if (Equals(io, value))
 					return;
 				io = value;
-				Notify();
+				notify();
 			}
 		}
 
@@ -349,7 +349,7 @@ namespace PelviZa.ViewModels
 				if (string.Equals(textToSearch, value, StringComparison.Ordinal))
 					return;
 				textToSearch = value;
-				Notify();
+				notify();
 				try
 				{
 					viewServices.ShowWaitCursor();

@@ -1,8 +1,8 @@
 using Facilities.classes;
 using PelviZa.ViewModels;
-using IxsaVan.components;
-using IxsaVan.generico;
-using IxsaVan.selecao;
+using GRBase.components;
+using GRBase.generico;
+using GRBase.selecao;
 using Presentation.Infra.Context;
 using System;
 using System.ComponentModel;
@@ -107,7 +107,7 @@ namespace PelviZa.Views
         /// </summary>
         public void ConsultaMovimentacao(int idLocalDeArmazenagem, int idItemDeEstoque, string numeroDoLote, DateTime dataInicial, DateTime dataFinal)
         {
-            var view = new IxsaVan.estoques.Views.FichaDeEstoqueView(idLocalDeArmazenagem, idItemDeEstoque, numeroDoLote, dataInicial, dataFinal);
+            var view = new GRBase.estoques.Views.FichaDeEstoqueView(idLocalDeArmazenagem, idItemDeEstoque, numeroDoLote, dataInicial, dataFinal);
             view.ShowDialog();
         }
 
@@ -307,6 +307,8 @@ namespace PelviZa.Views
         /// </summary>
         private void mnFiltros_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
+            // Mono leaves the menu open over the screen when the item opens a dialog.
+            mnFiltros.Close();
             if (e.ClickedItem == miEmpresas)
             {
                 viewModel.SelecionaEmpresas();

@@ -26,6 +26,8 @@ namespace PelviZa.Views
             relatorios.DropDownItems.Add("101 - Movimentação de estoque", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoqueView()));
             relatorios.DropDownItems.Add("Movimentação de estoque PEPS", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoquePepsView()));
             relatorios.DropDownItems.Add("Relatório de estoque", null, (s, e) => abre(new RelatorioDeEstoqueView()));
+            relatorios.DropDownItems.Add("284 - Estoque por local", null, (s, e) => abre(new RelatorioDeEstoquePorLocalMdiChildView()));
+            relatorios.DropDownItems.Add("168 - Estoque por unidade de negócio", null, (s, e) => abre(new EstoquePorUnidadeDeNegocioView()));
             MainMenuStrip = new MenuStrip();
             MainMenuStrip.Items.Add(cadastros);
             MainMenuStrip.Items.Add(relatorios);

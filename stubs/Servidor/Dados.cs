@@ -42,6 +42,10 @@ namespace Servidor
         public List<PesagemDTO> Pesagens { get; set; } = new List<PesagemDTO>();
         public List<ProcessoDeCadastroDeItemDeEstoqueDTO> ProcessosDeCadastroDeItensDeEstoque { get; set; } = new List<ProcessoDeCadastroDeItemDeEstoqueDTO>();
         /// <summary>
+        /// The accounting entries of the documents (Contabilidade).
+        /// </summary>
+        public List<LancamentoContabilDTO> LancamentosContabeis { get; set; } = new List<LancamentoContabilDTO>();
+        /// <summary>
         /// The change log of the records that have one; it starts empty.
         /// </summary>
         public List<Transacao> HistoricoDeTransacoes { get; } = new List<Transacao>();

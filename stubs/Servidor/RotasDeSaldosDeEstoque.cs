@@ -24,8 +24,7 @@ namespace Servidor
         public static void Registra(Dictionary<string, Func<Requisicao, object>> rotas, Dados dados)
         {
             var enderecos = dados.EnderecosDeEstoque;
-            // Every balance is limited to the locations the user is authorised on.
-            IEnumerable<LocalDeArmazenagemDTO> locais(IEnumerable<int> ids, Usuario usuario) => dados.LocaisDeArmazenagem.Where(l => ids.Contains(l.Id) && l.IdsUsuariosAutorizados.Contains(usuario.Id));
+            IEnumerable<LocalDeArmazenagemDTO> locais(IEnumerable<int> ids, Usuario usuario) => LocaisPermitidos(dados, ids, usuario);
 
             // One row per item of the groups, its balance summed over the locations at the end of
             // the date; items without balance only when asked for, and then only the active ones.
@@ -70,12 +69,7 @@ namespace Servidor
                 foreach (var local in locais(consulta.IdsLocais, r.Usuario).OrderBy(l => l.Nome))
                 {
                     var endereco = enderecos.FirstOrDefault(e => e.IdItem == consulta.IdItem && e.IdLocal == local.Id);
-                    var lotes = dados.MovimentosDeEstoque.Where(m => m.IdItem == consulta.IdItem && m.IdLocal == local.Id && m.IdLote != null).Select(m => m.IdLote).Distinct()
-                        .Select(id => dados.LotesDeEstoque.First(l => l.Id == id)).OrderBy(l => l.Numero).ToList();
-                    var porLote = lotes.Select(l => (lote: l, saldo: Estoque.Saldo(dados, consulta.IdItem, local.Id, l.Id, consulta.Data))).ToList();
-                    var total = Estoque.Saldo(dados, consulta.IdItem, local.Id, null, consulta.Data);
-                    porLote.Insert(0, (null, (total.quantidade - porLote.Sum(l => l.saldo.quantidade), total.valor - porLote.Sum(l => l.saldo.valor))));
-                    saldos.AddRange(porLote.Where(l => l.saldo.quantidade != 0).Select(l => new SaldoEmEstoquePorLocalDTO
+                    saldos.AddRange(SaldosPorLote(dados, consulta.IdItem, local.Id, consulta.Data).Where(l => l.saldo.quantidade != 0).Select(l => new SaldoEmEstoquePorLocalDTO
                     {
                         IdLocal = local.Id,
                         NomeDoLocal = local.Nome,
@@ -120,6 +114,26 @@ namespace Servidor
                     throw new RecusaException("Item não está endereçado!");
                 return null;
             };
+        }
+
+        /// <summary>
+        /// The locations of the ids that the user is authorised on: every balance is limited to
+        /// them.
+        /// </summary>
+        public static IEnumerable<LocalDeArmazenagemDTO> LocaisPermitidos(Dados dados, IEnumerable<int> ids, Usuario usuario) => dados.LocaisDeArmazenagem.Where(l => ids.Contains(l.Id) && l.IdsUsuariosAutorizados.Contains(usuario.Id));
+
+        /// <summary>
+        /// The item's balance at the location at the end of the date: first the movements without
+        /// lot (lote null), then each lot by number.
+        /// </summary>
+        public static List<(LoteDeEstoqueDTO lote, (decimal quantidade, decimal valor) saldo)> SaldosPorLote(Dados dados, int idItem, int idLocal, DateTime data)
+        {
+            var lotes = dados.MovimentosDeEstoque.Where(m => m.IdItem == idItem && m.IdLocal == idLocal && m.IdLote != null).Select(m => m.IdLote).Distinct()
+                .Select(id => dados.LotesDeEstoque.First(l => l.Id == id)).OrderBy(l => l.Numero).ToList();
+            var porLote = lotes.Select(l => (lote: l, saldo: Estoque.Saldo(dados, idItem, idLocal, l.Id, data))).ToList();
+            var total = Estoque.Saldo(dados, idItem, idLocal, null, data);
+            porLote.Insert(0, (null, (total.quantidade - porLote.Sum(l => l.saldo.quantidade), total.valor - porLote.Sum(l => l.saldo.valor))));
+            return porLote;
         }
     }
 }

@@ -29,6 +29,8 @@ namespace Servidor
             RotasDeBalancas.Registra(rotas, dados);
             RotasDeRelatoriosDeEstoque.Registra(rotas, dados);
             RotasDeSaldosDeEstoque.Registra(rotas, dados);
+            RotasDeEstoquePorLocal.Registra(rotas, dados);
+            RotasDeEstoquePorUnidadeDeNegocio.Registra(rotas, dados);
         }
 
         public void Inicia(string url)

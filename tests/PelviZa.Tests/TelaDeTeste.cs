@@ -22,6 +22,8 @@ namespace PelviZa.Tests
         public bool? Fechada;
         public Func<ExtendedSelectableList, SelectableItem> Escolhe = opcoes => null;
         public Action<SelectableList> Marca = opcoes => { };
+        public Action<ExtendedSelectableList> MarcaItens = opcoes => { };
+        public Action<Form> PreencheDialogo = dialogo => { };
 
         public void showWaitCursor() { }
         public void showDefaultCursor() { }
@@ -43,6 +45,30 @@ namespace PelviZa.Tests
             using (var dialogo = new SelecaoDeOpcoesDeAutoFiltroView(opcoes))
             {
                 Marca(opcoes);
+                return ConfirmaDialogo(dialogo);
+            }
+        }
+
+        /// <summary>
+        /// Opens the real dialog of ticks, lets the test tick the options, and confirms it.
+        /// </summary>
+        public List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList opcoes, List<int> idsSelecionados, bool isPermiteNenhum)
+        {
+            using (var dialogo = new SelecaoDeOpcoesDeAutoFiltroView(opcoes, titulo))
+            {
+                MarcaItens(opcoes);
+                return ConfirmaDialogo(dialogo) ? opcoes.SelectedIds() : null;
+            }
+        }
+
+        /// <summary>
+        /// Opens the real period dialog, lets the test fill it, and confirms it.
+        /// </summary>
+        public bool EditaPeriodo(BasicPeriodoDTO periodo)
+        {
+            using (var dialogo = new SelecaoDePeriodoView(periodo))
+            {
+                PreencheDialogo(dialogo);
                 return ConfirmaDialogo(dialogo);
             }
         }

@@ -33,7 +33,7 @@ namespace Facilities.classes
                 grid.CurrentCell = celula;
         }
 
-        public static int SelectedIndex(DataGridView grid) => Grade.IndiceSelecionado(grid);
+        public static int SelectedIndex(this DataGridView grid) => Grade.IndiceSelecionado(grid);
 
         /// <summary>
         /// The visible columns in the order the user sees them.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -43,6 +44,19 @@ namespace Facilities.classes
         public static void SalvaPreferencias(string formulario, DataGridViewColumnCollection colunas)
         {
             Login.SetPreferencia(chave(formulario), string.Join(",", colunas.Cast<DataGridViewColumn>().Where(c => !c.Visible).Select(c => c.Name)));
+        }
+
+        /// <summary>
+        /// The same of a WPF grid; without lambdas, whose cached delegates would make Mono fail
+        /// to load this class's WinForms members.
+        /// </summary>
+        public static void SalvaPreferencias(string formulario, System.Windows.Controls.DataGrid grade)
+        {
+            var ocultas = new List<string>();
+            foreach (var coluna in grade.Columns)
+                if (coluna.Visibility != System.Windows.Visibility.Visible)
+                    ocultas.Add(coluna.SortMemberPath);
+            Login.SetPreferencia(chave(formulario), string.Join(",", ocultas));
         }
     }
 }

@@ -26,13 +26,18 @@ namespace GRBase.generico
         /// Under Mono a binding neither follows its source's PropertyChanged nor writes back a
         /// ComboBox's SelectedItem (that has no changed event), and a null SelectedValue selects
         /// the first option. Once the screen has loaded, each binding reads again when its source
-        /// names its property (a null value clears the list's selection, which takes setting the
+        /// names a property that a binding of the screen shows, as under .NET (a null value clears the list's selection, which takes setting the
         /// index twice: the first only moves to the first option), and a combo writes its
         /// SelectedItem back when the selection changes.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // Mono stacks the screen's controls as their windows were made, not by their order
+            // (a search box over the toolbar stays hidden under it): each takes its place again.
+            foreach (var controle in Controls.Cast<Control>().Reverse().ToList())
+                controle.BringToFront();
+            var bindings = controles(this).SelectMany(c => c.DataBindings.Cast<Binding>()).ToList();
             foreach (var controle in controles(this))
                 foreach (Binding binding in controle.DataBindings)
                 {
@@ -40,7 +45,7 @@ namespace GRBase.generico
                     if (binding.DataSource is INotifyPropertyChanged fonte)
                         fonte.PropertyChanged += (s, a) =>
                         {
-                            if (a.PropertyName != campo && a.PropertyName != string.Empty)
+                            if (a.PropertyName != string.Empty && !bindings.Any(b => b.DataSource == fonte && b.BindingMemberInfo.BindingField == a.PropertyName))
                                 return;
                             if (controle is ListControl lista && binding.PropertyName == nameof(ListControl.SelectedValue) && TypeDescriptor.GetProperties(fonte)[campo].GetValue(fonte) == null)
                             {
@@ -68,6 +73,18 @@ namespace GRBase.generico
             painel.Controls.AddRange(barra);
             Controls.Add(grade);
             Controls.Add(painel);
+        }
+
+        /// <summary>
+        /// The host of a WPF control over the whole screen, hidden until it gets its child. Called
+        /// from a method of its own inside a try: where WPF cannot run (Mono) that method fails.
+        /// </summary>
+        protected System.Windows.Forms.Integration.ElementHost CriaHospedeiroWpf()
+        {
+            var elementHost = new System.Windows.Forms.Integration.ElementHost { BackColor = System.Drawing.Color.Transparent, BackColorTransparent = true, Dock = DockStyle.Fill, Name = "elementHost", TabIndex = 12, Visible = false };
+            Controls.Add(elementHost);
+            elementHost.BringToFront();
+            return elementHost;
         }
 
         /// <summary>
@@ -134,6 +151,20 @@ namespace GRBase.generico
         public bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes)
         {
             using (var view = new SelecaoDeOpcoesDeAutoFiltroView(opcoes))
+                return view.ShowDialog(this) == DialogResult.OK;
+        }
+
+        public List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList opcoes, List<int> idsSelecionados, bool isPermiteNenhum)
+        {
+            foreach (var opcao in opcoes.Todos)
+                opcao.Selected = idsSelecionados.Contains(opcao.Id);
+            using (var view = new SelecaoDeOpcoesDeAutoFiltroView(opcoes, titulo))
+                return view.ShowDialog(this) == DialogResult.OK && (isPermiteNenhum || opcoes.SelectedIds().Any()) ? opcoes.SelectedIds() : null;
+        }
+
+        public bool EditaPeriodo(BasicPeriodoDTO periodo)
+        {
+            using (var view = new SelecaoDePeriodoView(periodo))
                 return view.ShowDialog(this) == DialogResult.OK;
         }
     }

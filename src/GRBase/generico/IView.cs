@@ -38,5 +38,14 @@ namespace GRBase.generico
         /// Lets the user tick the values of a column's auto-filter; false when cancelled.
         /// </summary>
         bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes);
+        /// <summary>
+        /// Lets the user tick options of the list (those of idsSelecionados come ticked): the ids
+        /// ticked, or null when cancelled or, unless isPermiteNenhum, when none is ticked.
+        /// </summary>
+        List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList opcoes, List<int> idsSelecionados, bool isPermiteNenhum);
+        /// <summary>
+        /// Edits the dates of the period; false when cancelled.
+        /// </summary>
+        bool EditaPeriodo(BasicPeriodoDTO periodo);
     }
 }

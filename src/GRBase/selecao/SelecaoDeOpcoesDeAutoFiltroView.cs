@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows.Forms;
 using Domain.selectable;
 using GRBase.generico;
@@ -7,14 +8,15 @@ namespace GRBase.selecao
 {
     /// <summary>
     /// The auto-filter of a column: one tick per value; OK keeps the rows of the ticked values.
+    /// Also ticks the options of any list (SelecionaMultiplosItens).
     /// </summary>
     public class SelecaoDeOpcoesDeAutoFiltroView : GenericFormModal
     {
         private readonly DataGridView gridOpcoes = Grade.Cria("gridOpcoes");
 
-        public SelecaoDeOpcoesDeAutoFiltroView(SelectableList opcoes)
+        public SelecaoDeOpcoesDeAutoFiltroView(BindingList<SelectableItem> opcoes, string titulo = "Filtrar")
         {
-            Text = "Filtrar";
+            Text = titulo;
             gridOpcoes.Dock = DockStyle.None;
             gridOpcoes.Width = 300;
             gridOpcoes.Height = 300;

@@ -58,6 +58,12 @@ namespace Infra.Type
         public void Search(string texto) => mostra(todos.Where(i => contem(i, texto)));
 
         /// <summary>
+        /// The same from the position inicio on (1 is the first item); the items before it always
+        /// show.
+        /// </summary>
+        public void Search(string texto, int inicio) => mostra(todos.Where((i, indice) => indice < inicio - 1 || contem(i, texto)));
+
+        /// <summary>
         /// Keeps and shows just these items, telling the bindings once.
         /// </summary>
         public void Replace(List<T> itens)
@@ -77,12 +83,16 @@ namespace Infra.Type
         /// </summary>
         public void Sort(string propriedade, ListSortDirection direcao)
         {
-            var descritor = TypeDescriptor.GetProperties(typeof(T))[propriedade];
-            List<T> ordena(IEnumerable<T> itens) => (direcao == ListSortDirection.Ascending ? itens.OrderBy(i => descritor.GetValue(i)) : itens.OrderByDescending(i => descritor.GetValue(i))).ToList();
-            var ordenados = ordena(todos);
+            var ordenados = ordena(todos, propriedade, direcao);
             todos.Clear();
             todos.AddRange(ordenados);
-            mostra(ordena(this));
+            mostra(ordena(this, propriedade, direcao));
+        }
+
+        internal static List<T> ordena(IEnumerable<T> itens, string propriedade, ListSortDirection direcao)
+        {
+            var descritor = TypeDescriptor.GetProperties(typeof(T))[propriedade];
+            return (direcao == ListSortDirection.Ascending ? itens.OrderBy(i => descritor.GetValue(i)) : itens.OrderByDescending(i => descritor.GetValue(i))).ToList();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DataTransfer.DTO;
+using Domain.dto;
 using WebserviceClients.Rest;
 
 namespace WebserviceClients.Services
@@ -25,5 +26,17 @@ namespace WebserviceClients.Services
         /// The item's balances at the end of the date per location and lot, then the TOTAL row.
         /// </summary>
         public static IEnumerable<SaldoEmEstoquePorLocalDTO> ListaSaldosEmEstoquePorLocal(string sessionId, int[] idsLocais, int idItem, DateTime data) => RestClient.Post<List<SaldoEmEstoquePorLocalDTO>>("EstoquesAPI/SaldosEmEstoquePorLocal", new { IdsLocais = idsLocais, IdItem = idItem, Data = data });
+
+        /// <summary>
+        /// The stock card of the item at the location in the period: of the lot (by id, else by
+        /// number), or of every lot when neither is given.
+        /// </summary>
+        public static FichaDeEstoqueDTO ConsultaFichaDeEstoque(string sessionId, int idLocal, int idItem, int? idLote, string numeroDoLote, DateTime dataInicial, DateTime dataFinal) => RestClient.Post<FichaDeEstoqueDTO>("EstoquesAPI/FichaDeEstoque", new { IdLocal = idLocal, IdItem = idItem, IdLote = idLote, NumeroDoLote = numeroDoLote, DataInicial = dataInicial, DataFinal = dataFinal });
+
+        /// <summary>
+        /// Posts the difference between the count and the balance at its date as an adjustment;
+        /// answers the adjustment as posted (nature, quantity, value and accounting entry).
+        /// </summary>
+        public static AjusteDeEstoqueDTO LancaInventario(string sessionId, ImplantacaoDeEstoqueDTO implantacao, AjusteDeEstoqueDTO ajuste) => RestClient.Post<AjusteDeEstoqueDTO>("EstoquesAPI/LancaInventario", new { Implantacao = implantacao, Ajuste = ajuste });
     }
 }

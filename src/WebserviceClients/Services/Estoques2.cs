@@ -31,5 +31,10 @@ namespace WebserviceClients.Services
         public static void SalvaEnderecoDeEstoque(string sessionId, EnderecoDeEstoque endereco) => RestClient.Post("EstoquesAPI/EnderecosDeEstoque/Salva", endereco);
 
         public static void ExcluiEnderecoDeEstoque(string sessionId, EnderecoDeEstoque endereco) => RestClient.Post("EstoquesAPI/EnderecosDeEstoque/Exclui", endereco);
+
+        /// <summary>
+        /// The stock of the filter's period per business unit, group, location and item.
+        /// </summary>
+        public static EstoquePorUnidadeDeNegocioDTO ConsultaEstoquePorUnidadeDeNegocio(string sessionId, FiltroEstoquePorUnidadeDeNegocioDTO filtro) => RestClient.Post<EstoquePorUnidadeDeNegocioDTO>("EstoquesAPI/ConsultaEstoquePorUnidadeDeNegocio", filtro);
     }
 }

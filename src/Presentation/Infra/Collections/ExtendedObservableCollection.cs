@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Linq;
 using Infra.Type;
 
@@ -23,6 +24,30 @@ namespace Presentation.Infra.Collections
         {
             todos.Clear();
             Clear();
+        }
+
+        /// <summary>
+        /// The direction of the last Sort, null before any.
+        /// </summary>
+        public ListSortDirection? SortDirection { get; private set; }
+
+        private string propriedadeOrdenada;
+
+        /// <summary>
+        /// Orders the items, those shown and all of them, by the value of the property: ascending,
+        /// or descending when the same property was last sorted ascending.
+        /// </summary>
+        public void Sort(string propriedade)
+        {
+            SortDirection = propriedade == propriedadeOrdenada && SortDirection == ListSortDirection.Ascending ? ListSortDirection.Descending : ListSortDirection.Ascending;
+            propriedadeOrdenada = propriedade;
+            var ordenados = ExtendedBindingList<T>.ordena(todos, propriedade, SortDirection.Value);
+            todos.Clear();
+            todos.AddRange(ordenados);
+            var mostrados = ExtendedBindingList<T>.ordena(this, propriedade, SortDirection.Value);
+            Clear();
+            foreach (var item in mostrados)
+                Add(item);
         }
 
         /// <summary>
