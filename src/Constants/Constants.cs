@@ -97,5 +97,19 @@ namespace Constants
             /// </summary>
             public static string Format(string origem) => origem != null && nomes.TryGetValue(origem, out var nome) ? nome : origem;
         }
+
+        /// <summary>
+        /// What a weighed truck does: brings a load in, takes one out, both, or neither (a weighing
+        /// with no stock movement).
+        /// </summary>
+        public static class TiposDeMovimentacaoDePesagem
+        {
+            public static List<string> Tipos => new List<string> { "Recepção", "Expedição", "Recepção/Expedição", "Pesagem avulsa" };
+        }
+
+        public static class NomeDeImposto
+        {
+            public static List<string> NomesDeImpostosComRetencao => new List<string> { "FUNRURAL", "SENAR", "IRRF", "INSS", "ISS", "PIS", "COFINS", "CSLL" };
+        }
     }
 }

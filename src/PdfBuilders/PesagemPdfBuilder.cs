@@ -5,7 +5,6 @@ using iTextSharp.text.pdf;
 using System.Collections.Generic;
 using PdfUtility;
 using DataTransfer.DTO;
-using System.Drawing.Imaging;
 
 namespace PelviZa.PdfBuilders
 {
@@ -172,9 +171,8 @@ namespace PelviZa.PdfBuilders
 			{
 				return null;
 			}
-			// The image is decoded through System.Drawing and handed to iTextSharp as BMP, so any
-			// format GDI+ reads is accepted.
-			Image img = Image.GetInstance(System.Drawing.Image.FromStream(new MemoryStream(array)), ImageFormat.Bmp);
+			// iTextSharp reads the image's bytes itself (PNG, JPEG, GIF, BMP).
+			Image img = Image.GetInstance(array);
 			return img;
 		}
 
@@ -184,7 +182,7 @@ namespace PelviZa.PdfBuilders
 			// after this call.
 			var retorno = new PdfPTable(largurasDasColunas.Length) { HeaderRows = 0, WidthPercentage = 100, SpacingBefore = 3 };
 			retorno.DefaultCell.BackgroundColor = TABLE_HEADER_BACKGROUND_COLOR;
-			retorno.DefaultCell.BorderColor = Color.BLACK;
+			retorno.DefaultCell.BorderColor = BaseColor.Black;
 			retorno.DefaultCell.BorderWidth = 0.5f;
 			retorno.DefaultCell.VerticalAlignment = VERTICAL_ALIGN_CENTER;
 			retorno.DefaultCell.HorizontalAlignment = HORIZONTAL_ALIGN_LEFT;

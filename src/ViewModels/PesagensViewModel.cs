@@ -7,13 +7,11 @@ using Constants.VO;
 using DataTransfer.DTO;
 using DataTransfer.Factory;
 using DataTransfer.Proxy;
-using Domain.entity;
 using Domain.selectable;
 using Facilities;
 using Facilities.Caches;
 using Facilities.classes;
 using GRBase.BusinessRules;
-using GRBase.facilities;
 using GRBase.generico;
 using PelviZa.Interfaces;
 using PelviZa.PdfBuilders;
@@ -212,9 +210,9 @@ namespace PelviZa.ViewModels
                 balanca = null;
                 lavouras = null;
                 carregaPesagens();
-                NotifyOfPropertyChange(cd.Balanca);
-                NotifyOfPropertyChange(cd.Lavouras);
-                NotifyOfPropertyChange(cd.IdBalanca);
+                notify(cd.Balanca);
+                notify(cd.Lavouras);
+                notify(cd.IdBalanca);
             }
         }
 
@@ -232,7 +230,7 @@ namespace PelviZa.ViewModels
                 if (string.Equals(DataInicial, value, StringComparison.Ordinal))
                     return;
                 dataInicial = value.FormatAndParse();
-                NotifyOfPropertyChange(cd.DataInicial);
+                notify(cd.DataInicial);
             }
         }
 
@@ -247,7 +245,7 @@ namespace PelviZa.ViewModels
                 if (string.Equals(DataFinal, value, StringComparison.Ordinal))
                     return;
                 dataFinal = value.FormatAndParse();
-                NotifyOfPropertyChange(cd.DataFinal);
+                notify(cd.DataFinal);
             }
         }
 
@@ -315,7 +313,7 @@ namespace PelviZa.ViewModels
                 if (string.Equals(textoBusca, value, StringComparison.Ordinal))
                     return;
                 textoBusca = value;
-                NotifyOfPropertyChange(cd.TextoBusca);
+                notify(cd.TextoBusca);
                 procuraPesagens();
             }
         }
@@ -599,7 +597,7 @@ namespace PelviZa.ViewModels
                 // The justification is added to any existing observations, keeping the earlier
                 // text.
                 pesagem.Observacoes = pesagem.Observacoes != null
-                    ? pesagem.Observacoes + "JUSTIFICATIVA CANCELAMENTO: " + justificativa
+                    ? pesagem.Observacoes + " - JUSTIFICATIVA CANCELAMENTO: " + justificativa
                     : "JUSTIFICATIVA CANCELAMENTO: " + justificativa;
                 view.showWaitCursor();
                 pesagem = DataLink.SalvaPesagem(pesagem);
@@ -1193,7 +1191,7 @@ namespace PelviZa.ViewModels
                 if (vinculos.Length > 1)
                 {
                     var selectableList = new ExtendedSelectableListFactory().Create(vinculos);
-                    var item = view.SelecionaItem("Selecione o documento desejado", null, selectableList);
+                    var item = view.SelecionaItem("Selecione o documento desejado", selectableList);
                     if (item == null)
                         return;
                     vinculo = (VinculoDePesagemDTO)item.Objeto;
@@ -1293,7 +1291,7 @@ namespace PelviZa.ViewModels
                 try
                 {
                     var itens = WebserviceClients.Services.Estoques.ListaItensDeEstoqueComPesagemHabilitada(Login.SessionId).ToList();
-                    var lavouras = DataLink.ListaLavourasParaPesagem();
+                    var lavouras = new RemoteDataLink().ListaLavourasParaPesagem(IdBalanca);
                     DataLink.SalvaItensDeEstoque(itens);
                     DataLink.SalvaLavourasParaPesagem(lavouras);
                     Cache.ItemDeEstoqueCache.Limpa();
@@ -1305,7 +1303,7 @@ namespace PelviZa.ViewModels
                 {
                     Login.Session = WebserviceClients.Services.Autenticacao.Autentica(Login.Credenciais, false);
                     var itens = WebserviceClients.Services.Estoques.ListaItensDeEstoqueComPesagemHabilitada(Login.SessionId).ToList();
-                    var lavouras = DataLink.ListaLavourasParaPesagem();
+                    var lavouras = new RemoteDataLink().ListaLavourasParaPesagem(IdBalanca);
                     DataLink.SalvaItensDeEstoque(itens);
                     DataLink.SalvaLavourasParaPesagem(lavouras);
                     Cache.ItemDeEstoqueCache.Limpa();

@@ -30,5 +30,10 @@ namespace PelviZa.ViewModels
         public const string PadraoDeLeitura = nameof(PadraoDeLeitura);
         public const string IdBalancaAuxiliar = nameof(IdBalancaAuxiliar);
         public const string LayoutTicket = nameof(LayoutTicket);
+        public const string Balanca = nameof(Balanca);
+        public const string Lavouras = nameof(Lavouras);
+        public const string IdBalanca = nameof(IdBalanca);
+        public const string DataInicial = nameof(DataInicial);
+        public const string DataFinal = nameof(DataFinal);
     }
 }

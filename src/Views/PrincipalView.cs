@@ -22,6 +22,8 @@ namespace PelviZa.Views
             cadastros.DropDownItems.Add("009 - Itens de estoque", null, (s, e) => abre(new ItensDeEstoqueView()));
             cadastros.DropDownItems.Add("286 - Processos de cadastro de itens de estoque", null, (s, e) => abre(new ProcessosDeCadastroDeItensDeEstoqueMdiChildView()));
             cadastros.DropDownItems.Add("Balanças", null, (s, e) => abre(new BalancasView()));
+            var movimentacao = new ToolStripMenuItem("Movimentação");
+            movimentacao.DropDownItems.Add("Pesagens", null, (s, e) => abre(new PesagensView()));
             var relatorios = new ToolStripMenuItem("Relatórios");
             relatorios.DropDownItems.Add("101 - Movimentação de estoque", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoqueView()));
             relatorios.DropDownItems.Add("Movimentação de estoque PEPS", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoquePepsView()));
@@ -30,6 +32,7 @@ namespace PelviZa.Views
             relatorios.DropDownItems.Add("168 - Estoque por unidade de negócio", null, (s, e) => abre(new EstoquePorUnidadeDeNegocioView()));
             MainMenuStrip = new MenuStrip();
             MainMenuStrip.Items.Add(cadastros);
+            MainMenuStrip.Items.Add(movimentacao);
             MainMenuStrip.Items.Add(relatorios);
             Controls.Add(MainMenuStrip);
         }

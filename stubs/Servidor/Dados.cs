@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using DataTransfer.DTO;
 using Domain.entity;
+using DataTransfer.Proxy;
 using Newtonsoft.Json;
 
 namespace Servidor
@@ -45,6 +46,15 @@ namespace Servidor
         /// The accounting entries of the documents (Contabilidade).
         /// </summary>
         public List<LancamentoContabilDTO> LancamentosContabeis { get; set; } = new List<LancamentoContabilDTO>();
+        /// <summary>
+        /// The documents that took weight from a weighing.
+        /// </summary>
+        public List<PesagemProxy.DocumentoVinculado> VinculosDePesagens { get; set; } = new List<PesagemProxy.DocumentoVinculado>();
+        /// <summary>
+        /// Each crop holds the Ids of its year, farm, producer company and culture.
+        /// </summary>
+        public List<LavouraProxy> Lavouras { get; set; } = new List<LavouraProxy>();
+        public List<ClienteFornecedorDTO> ClientesFornecedores { get; set; } = new List<ClienteFornecedorDTO>();
         /// <summary>
         /// The change log of the records that have one; it starts empty.
         /// </summary>

@@ -19,7 +19,7 @@ namespace Servidor
 
             rotas["ControleAgricolaAPI/Fazendas"] = r => dados.Fazendas;
 
-            rotas["EstoquesAPI/Balancas"] = r => balancas.Select(b => new BalancaProxy
+            BalancaProxy proxy(BalancaDTO b) => new BalancaProxy
             {
                 Id = b.Id,
                 Nome = b.Nome,
@@ -29,7 +29,12 @@ namespace Servidor
                 NomeDoUsuarioBloqueador = b.NomeDoUsuarioBloqueador,
                 DataEHoraDoBloqueio = b.DataEHoraDoBloqueio,
                 IdBalancaAuxiliar = b.IdBalancaAuxiliar
-            }).ToList();
+            };
+
+            rotas["EstoquesAPI/Balancas"] = r => balancas.Select(proxy).ToList();
+
+            // The scales whose authorised users include the user of the id.
+            rotas["EstoquesAPI/Balancas/Autorizadas"] = r => balancas.Where(b => b.IdsUsuariosAutorizados?.Contains(r.Id) == true).Select(proxy).ToList();
 
             rotas["EstoquesAPI/Balancas/Balanca"] = r => balancas.FirstOrDefault(b => b.Id == r.Id);
 
@@ -86,6 +91,22 @@ namespace Servidor
                 balanca.DataEHoraDoBloqueio = null;
                 return null;
             };
+
+            // An offline weighing station takes the scale: nobody else weighs on it until the
+            // station closes. Answers the scale's last ticket number, which the station goes on
+            // from.
+            rotas["EstoquesAPI/Balancas/Bloqueia"] = r =>
+            {
+                var balanca = procura(r.Le<int>());
+                if (balanca.DataEHoraDoBloqueio != null)
+                    throw new RecusaException($"A balança {balanca.Nome} já está bloqueada por {balanca.NomeDoUsuarioBloqueador}!");
+                balanca.NomeDoUsuarioBloqueador = r.Usuario.Nome;
+                balanca.DataEHoraDoBloqueio = DateTime.Now;
+                return dados.Pesagens.Where(p => p.IdBalanca == balanca.Id).Select(p => p.NumeroDoTicket).DefaultIfEmpty().Max();
+            };
+
+            // The station gives the scale back once its weighings are uploaded.
+            rotas["EstoquesAPI/Balancas/EncerraPesagemOffline"] = rotas["EstoquesAPI/Balancas/Desbloqueia"];
         }
     }
 }

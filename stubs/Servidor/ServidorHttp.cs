@@ -31,6 +31,7 @@ namespace Servidor
             RotasDeSaldosDeEstoque.Registra(rotas, dados);
             RotasDeEstoquePorLocal.Registra(rotas, dados);
             RotasDeEstoquePorUnidadeDeNegocio.Registra(rotas, dados);
+            RotasDePesagens.Registra(rotas, dados);
         }
 
         public void Inicia(string url)

@@ -7,5 +7,6 @@ namespace DataTransfer.DTO
         public string RazaoSocial { get; set; }
         public string CnpjCpf { get; set; }
         public bool Ativa { get; set; }
+        public byte[] Logotipo { get; set; }
     }
 }

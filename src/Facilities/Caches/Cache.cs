@@ -13,6 +13,7 @@ namespace Facilities.Caches
         public static UnidadeDeNegocioCache UnidadeDeNegocioCache { get; } = new UnidadeDeNegocioCache();
         public static ItemDeEstoqueCache ItemDeEstoqueCache { get; } = new ItemDeEstoqueCache();
         public static AnoAgricolaCache AnoAgricolaCache { get; } = new AnoAgricolaCache();
+        public static ClienteFornecedorCache ClienteFornecedorCache { get; } = new ClienteFornecedorCache();
 
         /// <summary>
         /// Reads the caches again from the server.

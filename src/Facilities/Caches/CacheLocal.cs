@@ -17,6 +17,9 @@ namespace Facilities.Caches
         private static List<FazendaDTO> fazendas;
         private static List<CulturaDTO> culturas;
         private static List<ItemDeEstoqueDTO> racoes;
+        private static List<LavouraProxy> lavouras;
+        private static List<InscricaoEstadualDTO> inscricoesEstaduais;
+        private static List<TabelaDeClassificacaoDeGraosDTO> tabelasDeClassificacaoDeGraos;
 
         public static List<UsuarioDTO> Usuarios
         {
@@ -40,6 +43,24 @@ namespace Facilities.Caches
         {
             get => culturas ?? (culturas = RestClient.Get<List<CulturaDTO>>("ControleAgricolaAPI/Culturas"));
             set => culturas = value;
+        }
+
+        public static List<LavouraProxy> Lavouras
+        {
+            get => lavouras ?? (lavouras = RestClient.Get<List<LavouraProxy>>("ControleAgricolaAPI/Lavouras"));
+            set => lavouras = value;
+        }
+
+        public static List<InscricaoEstadualDTO> InscricoesEstaduais
+        {
+            get => inscricoesEstaduais ?? (inscricoesEstaduais = RestClient.Get<List<InscricaoEstadualDTO>>("SistemaAPI/InscricoesEstaduais"));
+            set => inscricoesEstaduais = value;
+        }
+
+        public static List<TabelaDeClassificacaoDeGraosDTO> TabelasDeClassificacaoDeGraos
+        {
+            get => tabelasDeClassificacaoDeGraos ?? (tabelasDeClassificacaoDeGraos = RestClient.Get<List<TabelaDeClassificacaoDeGraosDTO>>("GraosAPI/TabelasDeClassificacao"));
+            set => tabelasDeClassificacaoDeGraos = value;
         }
 
         /// <summary>

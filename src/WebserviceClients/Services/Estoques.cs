@@ -38,5 +38,10 @@ namespace WebserviceClients.Services
         /// answers the adjustment as posted (nature, quantity, value and accounting entry).
         /// </summary>
         public static AjusteDeEstoqueDTO LancaInventario(string sessionId, ImplantacaoDeEstoqueDTO implantacao, AjusteDeEstoqueDTO ajuste) => RestClient.Post<AjusteDeEstoqueDTO>("EstoquesAPI/LancaInventario", new { Implantacao = implantacao, Ajuste = ajuste });
+
+        /// <summary>
+        /// The active items that a scale may weigh.
+        /// </summary>
+        public static IEnumerable<ItemDeEstoqueDTO> ListaItensDeEstoqueComPesagemHabilitada(string sessionId) => RestClient.Get<List<ItemDeEstoqueDTO>>("EstoquesAPI/ItensDeEstoque/ComPesagemHabilitada");
     }
 }

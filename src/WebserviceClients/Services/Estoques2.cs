@@ -36,5 +36,16 @@ namespace WebserviceClients.Services
         /// The stock of the filter's period per business unit, group, location and item.
         /// </summary>
         public static EstoquePorUnidadeDeNegocioDTO ConsultaEstoquePorUnidadeDeNegocio(string sessionId, FiltroEstoquePorUnidadeDeNegocioDTO filtro) => RestClient.Post<EstoquePorUnidadeDeNegocioDTO>("EstoquesAPI/ConsultaEstoquePorUnidadeDeNegocio", filtro);
+
+        public static PesagemDTO ConsultaPesagem(string sessionId, int id) => RestClient.Get<PesagemDTO>("EstoquesAPI/Pesagens/Pesagem", id);
+
+        /// <summary>
+        /// Answers the weighing as saved: with its Id, Guid, ticket number and new TimeStamp.
+        /// </summary>
+        public static PesagemDTO SalvaPesagem(string sessionId, PesagemDTO pesagem) => RestClient.Post<PesagemDTO>("EstoquesAPI/Pesagens/Salva", pesagem);
+
+        public static VinculoDePesagemDTO[] ListaVinculosDePesagem(string sessionId, int idPesagem) => RestClient.Get<VinculoDePesagemDTO[]>("EstoquesAPI/Pesagens/Vinculos", idPesagem);
+
+        public static JustificativaDeDiferencaDePesagemDTO ConsultaJustificativaDeDiferencaDePesagem(string sessionId, int id) => RestClient.Get<JustificativaDeDiferencaDePesagemDTO>("EstoquesAPI/Pesagens/JustificativaDeDiferenca", id);
     }
 }

@@ -1,0 +1,9 @@
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// Where an invoice item is booked in the accounts.
+    /// </summary>
+    public class ClassificacaoContabilDTO
+    {
+    }
+}

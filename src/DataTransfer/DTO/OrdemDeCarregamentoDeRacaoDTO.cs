@@ -1,0 +1,9 @@
+namespace DataTransfer.DTO
+{
+    /// <summary>
+    /// An order to load feed onto a truck.
+    /// </summary>
+    public class OrdemDeCarregamentoDeRacaoDTO
+    {
+    }
+}
