@@ -111,5 +111,13 @@ namespace Constants
         {
             public static List<string> NomesDeImpostosComRetencao => new List<string> { "FUNRURAL", "SENAR", "IRRF", "INSS", "ISS", "PIS", "COFINS", "CSLL" };
         }
+
+        /// <summary>
+        /// What the requested materials are for.
+        /// </summary>
+        public static class DestinosDeMateriais
+        {
+            public static List<string> Destinos => new List<string> { "Uso geral", "Manutenção corretiva de ativo fixo", "Manutenção preventiva de ativo fixo" };
+        }
     }
 }

@@ -129,7 +129,7 @@ namespace PelviZa.PdfBuilders
       // A line of 124 underscores draws a rule above the footer text, then the application name
       // and generation time are padded apart with 197 spaces.
       var fraseRodapeEsquerda = new Phrase(MyString.Complete(string.Empty, 124, "_"), ARIAL_8_NORMAL);
-      fraseRodapeEsquerda.Add(Context.NomeDoAplicativo + MyString.Complete(string.Empty, 197, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm"));
+      fraseRodapeEsquerda.Add(new Chunk(Context.NomeDoAplicativo + MyString.Complete(string.Empty, 197, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm"), ARIAL_8_NORMAL));
       pageFooter = new HeaderFooter(fraseRodapeEsquerda, false);
       pageFooter.BorderWidth = 0f;
       document.Footer = pageFooter;
@@ -143,7 +143,7 @@ namespace PelviZa.PdfBuilders
       table.SetWidths(largurasDasColunas);
 
       table.DefaultCell.BackgroundColor = TABLE_HEADER_BACKGROUND_COLOR;
-      table.DefaultCell.BorderColor = Color.BLACK;
+      table.DefaultCell.BorderColor = BaseColor.Black;
       table.DefaultCell.BorderWidth = 0.5f;
       table.DefaultCell.VerticalAlignment = VERTICAL_ALIGN_CENTER;
       table.DefaultCell.HorizontalAlignment = HORIZONTAL_ALIGN_LEFT;

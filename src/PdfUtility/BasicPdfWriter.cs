@@ -13,7 +13,9 @@ namespace PdfUtility
     {
         public const int HORIZONTAL_ALIGN_LEFT = Element.ALIGN_LEFT;
         public const int HORIZONTAL_ALIGN_CENTER = Element.ALIGN_CENTER;
+        public const int HORIZONTAL_ALIGN_RIGHT = Element.ALIGN_RIGHT;
         public const int VERTICAL_ALIGN_CENTER = Element.ALIGN_MIDDLE;
+        public static readonly Font ARIAL_12_BOLD = FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 12);
         public static readonly Font ARIAL_10_BOLD = FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 10);
         public static readonly Font ARIAL_8_BOLD = FontFactory.GetFont(FontFactory.HELVETICA_BOLD, 8);
         public static readonly Font ARIAL_8_NORMAL = FontFactory.GetFont(FontFactory.HELVETICA, 8);
@@ -23,6 +25,8 @@ namespace PdfUtility
         protected Document document;
         protected PdfPTable table;
         protected Font currentFont = ARIAL_8_NORMAL;
+        protected HeaderFooter pageFooter;
+        protected string reportTitle;
 
         /// <summary>
         /// Starts the document on the page size with its margins; it is opened by the caller.
@@ -51,6 +55,15 @@ namespace PdfUtility
         {
             var celula = new PdfPCell(table.DefaultCell) { Phrase = new Phrase(string.Join("\n", textos), currentFont), Border = borda };
             table.AddCell(celula);
+        }
+
+        /// <summary>
+        /// One cell of the table with the text so aligned, bordered as the table's cells are.
+        /// </summary>
+        protected void AddCell(string texto, int alinhamento)
+        {
+            table.DefaultCell.HorizontalAlignment = alinhamento;
+            table.AddCell(new Phrase(texto ?? string.Empty, currentFont));
         }
 
         /// <summary>

@@ -5,16 +5,16 @@ using System.Linq;
 using System.Text;
 
 using Facilities.Caches;
-using Facilities.Caches.Cache;
+using static Facilities.Caches.Cache;
 using Facilities.classes;
 
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
 
 using Domain.selectable;
-using IxsaVan.generico;
+using GRBase.generico;
 using PelviZa.Interfaces;
-using IxsaVan.viewModel;
+using GRBase.viewModel;
 using Infra.Type;
 using Infra.TypeExtension;
 using WebserviceClients.Rest;
@@ -50,7 +50,7 @@ namespace PelviZa.ViewModels {
                     return;
 
                 kg = value;
-                NotifyChanged(cd.GerarRecibo);
+                notify(cd.GerarRecibo);
             }
         }
 
@@ -72,7 +72,7 @@ namespace PelviZa.ViewModels {
                     return;
 
                 Devolucao.Data = value.FormatAndParse();
-                NotifyChanged(cd.Data);
+                notify(cd.Data);
             }
         }
 
@@ -312,7 +312,7 @@ namespace PelviZa.ViewModels {
                         return;
 
                     movimento.IdPesagem = value;
-                    NotifyChanged(cd.IdPesagem);
+                    notify(cd.IdPesagem);
                 }
             }
 
@@ -323,7 +323,7 @@ namespace PelviZa.ViewModels {
                         return;
 
                     movimento.DescricaoDaPesagem = value;
-                    NotifyChanged(cd.DescricaoDaPesagem);
+                    notify(cd.DescricaoDaPesagem);
                 }
             }
 
@@ -338,7 +338,7 @@ namespace PelviZa.ViewModels {
                         return;
 
                     movimento.Quantidade = value;
-                    NotifyChanged(cd.Quantidade);
+                    notify(cd.Quantidade);
                 }
             }
 
@@ -349,7 +349,7 @@ namespace PelviZa.ViewModels {
                         return;
 
                     movimento.PesoLiquido = value;
-                    NotifyChanged(cd.PesoLiquido);
+                    notify(cd.PesoLiquido);
                 }
             }
 

@@ -5,7 +5,7 @@
   using DataTransfer.DTO;
   using DataTransfer.Proxy;
   using Facilities.Caches;
-  using Facilities.Caches.Cache;
+  using static Facilities.Caches.Cache;
   using Facilities.classes;
   using GRBase.viewModel;
   using PelviZa.Factories;
@@ -305,7 +305,7 @@
           var ordensDeServico = RestClient.Get<List<OrdemDeServicoProxy>>("ControleAgricolaAPI/OrdensDeServicos/OrdensSemRequisicao");
           view.showDefaultCursor();
           var ordensSelecionadas = view.SelecionaOrdensDeServico(ordensDeServico);
-          if (!ordensSelecionadas.Any()) return;
+          if (ordensSelecionadas == null || !ordensSelecionadas.Any()) return;
 
           var idsDasOrdensSelecionadas = ordensSelecionadas.Select(o => o.Id).ToList();
           view.showWaitCursor();
@@ -435,8 +435,8 @@
           if (!view.EditaItem(itemEditado, requisicao)) return;
 
           view.showWaitCursor();
-          // The address is looked up with the original item's stock id, not the edited one.
-          var endereco = WebserviceClients.Services.Estoques2.ConsultaEnderecoDeEstoque(Login.SessionId, itemOriginal.IdItemDeEstoque, requisicao.IdLocalDeArmazenagem);
+          // The address is looked up with the edited item's stock id, which may be another item.
+          var endereco = WebserviceClients.Services.Estoques2.ConsultaEnderecoDeEstoque(Login.SessionId, itemEditado.IdItemDeEstoque, requisicao.IdLocalDeArmazenagem);
           if (endereco != null) itemEditado.EnderecoDeEstoque = endereco.Secao + " - " + endereco.Prateleira;
           view.showDefaultCursor();
           // The edited values are copied into the original, which keeps the same object referenced

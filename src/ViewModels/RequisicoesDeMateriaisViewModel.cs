@@ -314,8 +314,8 @@ namespace PelviZa.ViewModels
                 // the server. Each changed property is notified so the grid repaints.
                 requisicaoVM.Requisicao.Situacao = "Aprovada";
                 requisicaoVM.Requisicao.NomeDoAprovador = Login.Usuario.Nome;
-                requisicaoVM.Notify(nameof(RequisicaoDeMaterialProxy.Situacao));
-                requisicaoVM.Notify(nameof(RequisicaoDeMaterialProxy.NomeDoAprovador));
+                requisicaoVM.notify(nameof(RequisicaoDeMaterialProxy.Situacao));
+                requisicaoVM.notify(nameof(RequisicaoDeMaterialProxy.NomeDoAprovador));
             }
             catch (ArgumentOutOfRangeException) { }
             catch (Exception ex)
@@ -353,7 +353,7 @@ namespace PelviZa.ViewModels
 
                 // The row is marked closed locally after the server call succeeds.
                 requisicaoVM.Requisicao.Situacao = "Encerrada";
-                requisicaoVM.Notify(nameof(RequisicaoDeMaterialProxy.Situacao));
+                requisicaoVM.notify(nameof(RequisicaoDeMaterialProxy.Situacao));
             }
             catch (ArgumentOutOfRangeException) { }
             catch (Exception ex)
@@ -385,7 +385,7 @@ namespace PelviZa.ViewModels
                 // Reopening always returns the request to "Aprovada", whatever state it had before
                 // it was closed.
                 requisicaoVM.Requisicao.Situacao = "Aprovada";
-                requisicaoVM.Notify(nameof(RequisicaoDeMaterialProxy.Situacao));
+                requisicaoVM.notify(nameof(RequisicaoDeMaterialProxy.Situacao));
             }
             catch (ArgumentOutOfRangeException) { }
             catch (Exception ex)

@@ -42,7 +42,7 @@ namespace PelviZa.ViewModels
                 {
                     if (IsEntregaDireta == value) return;
                     movimento.IsEntregaDireta = value;
-                    Notify();
+                    notify();
                 }
             }
 
@@ -53,7 +53,7 @@ namespace PelviZa.ViewModels
                 {
                     if (IdPesagem.Equals(value)) return;
                     movimento.IdPesagem = value;
-                    Notify();
+                    notify();
                 }
             }
 
@@ -64,7 +64,7 @@ namespace PelviZa.ViewModels
                 {
                     if (string.Equals(DescricaoDaPesagem, value)) return;
                     movimento.DescricaoDaPesagem = value;
-                    Notify();
+                    notify();
                 }
             }
 
@@ -77,7 +77,7 @@ namespace PelviZa.ViewModels
                 {
                     if (Quantidade.Equals(value)) return;
                     movimento.Quantidade = value;
-                    Notify();
+                    notify();
                 }
             }
 
@@ -88,7 +88,7 @@ namespace PelviZa.ViewModels
                 {
                     if (PesoLiquido.Equals(value)) return;
                     movimento.PesoLiquido = value;
-                    Notify();
+                    notify();
                 }
             }
 
@@ -130,7 +130,7 @@ namespace PelviZa.ViewModels
             {
                 if (gerarRecibo == value) return;
                 gerarRecibo = value;
-                Notify();
+                notify();
             }
         }
 
@@ -149,7 +149,7 @@ namespace PelviZa.ViewModels
                 // Compared as formatted text, so re-entering the same day in another form does not
                 // raise a change.
                 Retirada.Data = value.FormatAndParse();
-                Notify();
+                notify();
             } 
         }
     
@@ -239,8 +239,8 @@ namespace PelviZa.ViewModels
                 // Direct deliveries link to reception weighings with outgoing balance; others to
                 // dispatch weighings.
                 var pesagens = detalhe.IsEntregaDireta
-                    ? Services.Estoques2.ListaPesagensDeRecepcaoComSaldoDeSaidaAVincular(Login.SessionId)
-                    : Services.Estoques2.ListaPesagensDeExpedicaoComSaldoAVincular(Login.SessionId);
+                    ? Estoques2.ListaPesagensDeRecepcaoComSaldoDeSaidaAVincular(Login.SessionId)
+                    : Estoques2.ListaPesagensDeExpedicaoComSaldoAVincular(Login.SessionId);
             
                 // Keeps only weighings for this row's item, ordered by ticket number for the
                 // picker.

@@ -35,5 +35,11 @@ namespace PelviZa.ViewModels
         public const string IdBalanca = nameof(IdBalanca);
         public const string DataInicial = nameof(DataInicial);
         public const string DataFinal = nameof(DataFinal);
+        public const string GerarRecibo = nameof(GerarRecibo);
+        public const string Data = nameof(Data);
+        public const string IdPesagem = nameof(IdPesagem);
+        public const string DescricaoDaPesagem = nameof(DescricaoDaPesagem);
+        public const string Quantidade = nameof(Quantidade);
+        public const string PesoLiquido = nameof(PesoLiquido);
     }
 }

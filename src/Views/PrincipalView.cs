@@ -24,6 +24,7 @@ namespace PelviZa.Views
             cadastros.DropDownItems.Add("Balanças", null, (s, e) => abre(new BalancasView()));
             var movimentacao = new ToolStripMenuItem("Movimentação");
             movimentacao.DropDownItems.Add("Pesagens", null, (s, e) => abre(new PesagensView()));
+            movimentacao.DropDownItems.Add("042 - Requisições de materiais", null, (s, e) => abre(new RequisicoesDeMateriaisView()));
             var relatorios = new ToolStripMenuItem("Relatórios");
             relatorios.DropDownItems.Add("101 - Movimentação de estoque", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoqueView()));
             relatorios.DropDownItems.Add("Movimentação de estoque PEPS", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoquePepsView()));

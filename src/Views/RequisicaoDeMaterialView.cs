@@ -1,7 +1,7 @@
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
 using Facilities.classes;
-using IxsaVan.generico;
+using GRBase.generico;
 using PelviZa.Interfaces;
 using PelviZa.ViewModels;
 using System;
@@ -49,7 +49,7 @@ namespace PelviZa.Views
         private Label lbIncluirMaterial;
         private Label label5;
         private Label label1;
-        private IxsaVan.components.DateTextBox tbDataDeEmissao;
+        private GRBase.components.DateTextBox tbDataDeEmissao;
         private Label lbIdRequisicao;
         private Label label7;
         private DataGridViewTextBoxColumn idOrdemDeServicoDataGridViewTextBoxColumn;
@@ -58,9 +58,9 @@ namespace PelviZa.Views
         private DataGridViewTextBoxColumn CodigosDosTalhoes;
         private DataGridViewTextBoxColumn situacaoDataGridViewTextBoxColumn;
         private DataGridViewTextBoxColumn areaTotalDataGridViewTextBoxColumn;
-        private IxsaVan.components.LookupTextBox lookupAnoAgricola;
-        private IxsaVan.components.LookupTextBox lookupCentroDeCusto;
-        private IxsaVan.components.LookupTextBox lookupLocalDeArmazenagem;
+        private GRBase.components.LookupTextBox lookupAnoAgricola;
+        private GRBase.components.LookupTextBox lookupCentroDeCusto;
+        private GRBase.components.LookupTextBox lookupLocalDeArmazenagem;
         private Label lbRotuloNumeroOS;
         private TextBox tbNumeroOS;
         private FlowLayoutPanel panelCentroDeCustos;
@@ -159,7 +159,7 @@ namespace PelviZa.Views
 
         public List<OrdemDeServicoProxy> SelecionaOrdensDeServico(List<OrdemDeServicoProxy> ordens)
         {
-            var form = new IxsaVan.selecao.FSelecionaOrdemDeServico(ordens, true);
+            var form = new GRBase.selecao.FSelecionaOrdemDeServico(ordens, true);
 
             form.ShowDialog();
 
@@ -358,12 +358,12 @@ namespace PelviZa.Views
             this.panelBotoes = new System.Windows.Forms.FlowLayoutPanel();
             this.panelDados = new System.Windows.Forms.Panel();
             this.panelLayout = new System.Windows.Forms.TableLayoutPanel();
-            this.tbDataDeEmissao = new IxsaVan.components.DateTextBox();
+            this.tbDataDeEmissao = new GRBase.components.DateTextBox();
             this.lbIdRequisicao = new System.Windows.Forms.Label();
             this.tbNumeroOS = new System.Windows.Forms.TextBox();
             this.lbRotuloNumeroOS = new System.Windows.Forms.Label();
-            this.lookupLocalDeArmazenagem = new IxsaVan.components.LookupTextBox();
-            this.lookupAnoAgricola = new IxsaVan.components.LookupTextBox();
+            this.lookupLocalDeArmazenagem = new GRBase.components.LookupTextBox();
+            this.lookupAnoAgricola = new GRBase.components.LookupTextBox();
             this.label7 = new System.Windows.Forms.Label();
             this.panelOrdens = new System.Windows.Forms.Panel();
             this.lbExcluirOrdem = new System.Windows.Forms.Label();
@@ -377,7 +377,7 @@ namespace PelviZa.Views
             this.panelObservacoes = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
             this.panelCentroDeCustos = new System.Windows.Forms.FlowLayoutPanel();
-            this.lookupCentroDeCusto = new IxsaVan.components.LookupTextBox();
+            this.lookupCentroDeCusto = new GRBase.components.LookupTextBox();
             ((System.ComponentModel.ISupportInitialize)(this.gridItens)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.itensBindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridOrdens)).BeginInit();

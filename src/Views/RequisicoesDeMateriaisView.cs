@@ -315,8 +315,8 @@ namespace PelviZa.Views
         private void grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // Double-click edits the selected row, not the clicked cell, and fires on any cell. It
-            // is gated on the button's Visible, not its Enabled.
-            if (this.btAlterar.Visible) this.btAlterar_Click(this.btAlterar, e);
+            // is gated on the button's Enabled, like F2.
+            if (this.btAlterar.Enabled) this.btAlterar_Click(this.btAlterar, e);
         }
 
         #endregion

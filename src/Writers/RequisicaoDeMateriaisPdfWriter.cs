@@ -60,8 +60,8 @@ namespace PelviZa.Writers
                 PaddingTop = 8,
                 PaddingBottom = 8,
             };
-            cell.EnableBorderSide(Rectangle.TOP);
-            cell.EnableBorderSide(Rectangle.BOTTOM);
+            cell.EnableBorderSide(Rectangle.TOP_BORDER);
+            cell.EnableBorderSide(Rectangle.BOTTOM_BORDER);
             cell.HorizontalAlignment = HORIZONTAL_ALIGN_CENTER;
 
             table.AddCell(cell);
@@ -117,14 +117,14 @@ namespace PelviZa.Writers
 
             // Applies only to cells added after this point, so it affects the item rows and not
             // the column headers above.
-            table.DefaultCell.DisableBorderSide(Rectangle.TOP);
-            table.DefaultCell.DisableBorderSide(Rectangle.BOTTOM);
+            table.DefaultCell.DisableBorderSide(Rectangle.TOP_BORDER);
+            table.DefaultCell.DisableBorderSide(Rectangle.BOTTOM_BORDER);
             foreach (var item in requisicao.Itens)
             {
                 // Re-enabled on every row so each item row draws a bottom border. The header row
                 // was added before the sides were disabled, so it keeps all its borders.
-                table.DefaultCell.EnableBorderSide(Rectangle.BOTTOM);
-                AddCell(item.Id.ToString(), HORIZONTAL_ALIGN_CENTER);
+                table.DefaultCell.EnableBorderSide(Rectangle.BOTTOM_BORDER);
+                AddCell(item.IdItemDeEstoque.ToString(), HORIZONTAL_ALIGN_CENTER);
                 AddCell(item.NomeDoItemDeEstoque, HORIZONTAL_ALIGN_LEFT);
                 AddCell(item.EnderecoDeEstoque, HORIZONTAL_ALIGN_CENTER);
                 AddCell(item.AbreviaturaDaUnidadeDeMedida, HORIZONTAL_ALIGN_CENTER);
@@ -186,7 +186,7 @@ namespace PelviZa.Writers
             // timestamp are. They are tuned to A4 at 8pt.
             var phraseFooter = new Phrase(($"{string.Empty}".Complete(124, "_")), ARIAL_8_NORMAL);
             // The timestamp records when the PDF was generated, not the request's issue date.
-            phraseFooter.Add(Presentation.Infra.Context.Context.NomeDoAplicativo + $"{string.Empty}".Complete(197, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm"));
+            phraseFooter.Add(new Chunk(Presentation.Infra.Context.Context.NomeDoAplicativo + $"{string.Empty}".Complete(197, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm"), ARIAL_8_NORMAL));
 
             pageFooter = new HeaderFooter(phraseFooter, false);
             pageFooter.BorderWidth = 0;
@@ -199,7 +199,7 @@ namespace PelviZa.Writers
             table.SetWidths(largurasDasColunas);
             
             table.DefaultCell.BackgroundColor = TABLE_HEADER_BACKGROUND_COLOR;
-            table.DefaultCell.BorderColor = Color.BLACK;
+            table.DefaultCell.BorderColor = BaseColor.Black;
             table.DefaultCell.BorderWidth = 0.5f;
             table.DefaultCell.VerticalAlignment = VERTICAL_ALIGN_CENTER;
             table.DefaultCell.HorizontalAlignment = HORIZONTAL_ALIGN_LEFT;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DataTransfer.DTO;
+using DataTransfer.Proxy;
 using Domain.entity;
 using DataTransfer.Proxy;
 using Newtonsoft.Json;
@@ -35,6 +36,17 @@ namespace Servidor
         /// The shelf address of an item at a location, at most one per pair.
         /// </summary>
         public List<EnderecoDeEstoque> EnderecosDeEstoque { get; set; } = new List<EnderecoDeEstoque>();
+        public List<CentroDeCustoDTO> CentrosDeCustos { get; set; } = new List<CentroDeCustoDTO>();
+        public List<ItemDeImobilizadoProxy> ItensDeImobilizado { get; set; } = new List<ItemDeImobilizadoProxy>();
+        public List<string> Especialidades { get; set; } = new List<string>();
+        /// <summary>
+        /// Each input holds only its item and quantity.
+        /// </summary>
+        public List<OrdemDeServicoDTO> OrdensDeServico { get; set; } = new List<OrdemDeServicoDTO>();
+        /// <summary>
+        /// What was requested, as saved: what was withdrawn comes from the stock ledger.
+        /// </summary>
+        public List<RequisicaoDeMaterialDTO> RequisicoesDeMateriais { get; set; } = new List<RequisicaoDeMaterialDTO>();
         /// <summary>
         /// The stock ledger: every entry and exit of an item at a location.
         /// </summary>

@@ -1,6 +1,6 @@
-// Stand-in for the backend server's stock-item routes (EstoquesAPI/ItensDeEstoque), and the
-// crops the items screen reads beside them (its scales come from RotasDeBalancas), working on the
-// data in memory.
+// Stand-in for the backend server's stock-item routes (EstoquesAPI/ItensDeEstoque), the items'
+// lots, and the crops the items screen reads beside them (its scales come
+// from RotasDeBalancas), working on the data in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,10 +36,16 @@ namespace Servidor
                 var item = itens.FirstOrDefault(i => i.Id == id) ?? throw new RecusaException("Item não encontrado!");
                 if (dados.MovimentosDeEstoque.Any(m => m.IdItem == id))
                     throw new RecusaException($"O item {item.Nome} possui movimentações de estoque e não pode ser excluído!");
+                var requisicao = dados.RequisicoesDeMateriais.FirstOrDefault(q => q.Itens.Any(i => i.IdItemDeEstoque == id));
+                if (requisicao != null)
+                    throw new RecusaException($"O item {item.Nome} está na requisição de materiais {requisicao.Id} e não pode ser excluído!");
                 itens.Remove(item);
                 dados.RegistraTransacao(Tabela, id, r.Usuario, "Exclusão");
                 return null;
             };
+
+            // The lots of the item (the id).
+            rotas["EstoquesAPI/LotesDeEstoque"] = r => dados.LotesDeEstoque.Where(l => l.IdItemDeEstoque == r.Id).ToList();
 
             rotas["ControleAgricolaAPI/Culturas"] = r => dados.Culturas;
         }

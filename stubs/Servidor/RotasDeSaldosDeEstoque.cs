@@ -94,6 +94,9 @@ namespace Servidor
                 return enderecos.FirstOrDefault(e => e.IdItem == chave.IdItem && e.IdLocal == chave.IdLocal);
             };
 
+            // The addresses of the items at the location (the id).
+            rotas["EstoquesAPI/EnderecosDeEstoque/Lista"] = r => enderecos.Where(e => e.IdLocal == r.Id).ToList();
+
             // Replaces the address the item had at the location.
             rotas["EstoquesAPI/EnderecosDeEstoque/Salva"] = r =>
             {

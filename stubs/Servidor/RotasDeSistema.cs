@@ -1,6 +1,7 @@
 // Stand-in for the backend server's sign-in, user preferences, system parameters, companies,
-// business units, users, accounts, agricultural years and change log. Sign-in is a plain check
-// against the users, passwords and privileges of the data file.
+// business units, users, accounts, agricultural years, cost centres, fixed assets and their
+// maintenance specialties, and change log. Sign-in is a plain check against the users,
+// passwords and privileges of the data file.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,6 +42,9 @@ namespace Servidor
             rotas["SistemaAPI/Usuarios"] = r => dados.Usuarios.Select(u => new UsuarioDTO { Id = u.Id, Nome = u.Nome, Ativo = u.Ativo }).ToList();
             rotas["ContabilidadeAPI/ContasContabeis"] = r => dados.ContasContabeis;
             rotas["ControleAgricolaAPI/AnosAgricolas"] = r => dados.AnosAgricolas;
+            rotas["ContabilidadeAPI/CentrosDeCustos"] = r => dados.CentrosDeCustos;
+            rotas["PatrimonioAPI/ItensDeImobilizado"] = r => dados.ItensDeImobilizado;
+            rotas["PatrimonioAPI/Especialidades"] = r => dados.Especialidades;
 
             // The change log of one record, oldest first.
             rotas["SistemaAPI/HistoricoDeTransacoes"] = r =>

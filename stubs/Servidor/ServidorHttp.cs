@@ -26,6 +26,8 @@ namespace Servidor
             RotasDeEstoques.Registra(rotas, dados);
             RotasDeItensDeEstoque.Registra(rotas, dados);
             RotasDeProcessosDeCadastroDeItensDeEstoque.Registra(rotas, dados);
+            RotasDeRequisicoes.Registra(rotas, dados);
+            RotasDeOrdensDeServico.Registra(rotas, dados);
             RotasDeBalancas.Registra(rotas, dados);
             RotasDeRelatoriosDeEstoque.Registra(rotas, dados);
             RotasDeSaldosDeEstoque.Registra(rotas, dados);

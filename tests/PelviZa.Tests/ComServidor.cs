@@ -36,6 +36,9 @@ namespace PelviZa.Tests
             CacheLocal.Usuarios = null;
             CacheLocal.Balancas = null;
             CacheLocal.Fazendas = null;
+            CacheLocal.CentrosDeCustosAtivos = null;
+            CacheLocal.NomesDeRequisitantesDeMateriais = null;
+            CacheLocal.Especialidades = null;
         }
 
         protected static int PortaLivre()

@@ -12,5 +12,9 @@ namespace DataTransfer.DTO
         public string Nome { get; set; }
         public int CodigoReduzido { get; set; }
         public string GrupoDoDRE { get; set; }
+        /// <summary>
+        /// A debit to the account needs a cost centre.
+        /// </summary>
+        public bool ExigeCentroDeCustos { get; set; }
     }
 }

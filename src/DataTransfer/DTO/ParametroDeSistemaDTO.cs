@@ -4,5 +4,7 @@ namespace DataTransfer.DTO
     {
         public string Nome { get; set; }
         public string Valor { get; set; }
+
+        public bool ValorAsBool => bool.TryParse(Valor, out var valor) && valor;
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using DataTransfer.DTO;
 
 namespace Domain.selectable
 {
@@ -19,6 +20,18 @@ namespace Domain.selectable
                 var texto = (tipo.GetProperty("Nome") ?? tipo.GetProperty("Descricao"))?.GetValue(objeto)?.ToString() ?? objeto.ToString();
                 lista.AddItem(new SelectableItem(idsSelecionados?.Contains(id) == true, id, texto, null) { Objeto = objeto });
             }
+            return lista;
+        }
+
+        /// <summary>
+        /// The weighings by ticket, each with the weight it still has to link to exits (isSaida)
+        /// or to entries.
+        /// </summary>
+        public ExtendedSelectableList Create(PesagensComSaldoAVincularDTO sumario, List<int> idsSelecionados, bool isSaida)
+        {
+            var lista = new ExtendedSelectableList();
+            foreach (var pesagem in sumario.Pesagens)
+                lista.AddItem(new SelectableItem(idsSelecionados?.Contains(pesagem.IdPesagem) == true, pesagem.IdPesagem, $"Ticket {pesagem.NumeroDoTicket} - {(isSaida ? pesagem.SaldoAVincularSaida : pesagem.SaldoAVincularEntrada):#,##0.##} kg", null) { Objeto = pesagem });
             return lista;
         }
     }

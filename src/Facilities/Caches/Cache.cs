@@ -14,6 +14,7 @@ namespace Facilities.Caches
         public static ItemDeEstoqueCache ItemDeEstoqueCache { get; } = new ItemDeEstoqueCache();
         public static AnoAgricolaCache AnoAgricolaCache { get; } = new AnoAgricolaCache();
         public static ClienteFornecedorCache ClienteFornecedorCache { get; } = new ClienteFornecedorCache();
+        public static ItemDeImobilizadoCache ItemDeImobilizadoCache { get; } = new ItemDeImobilizadoCache();
 
         /// <summary>
         /// Reads the caches again from the server.

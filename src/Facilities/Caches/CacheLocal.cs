@@ -20,6 +20,9 @@ namespace Facilities.Caches
         private static List<LavouraProxy> lavouras;
         private static List<InscricaoEstadualDTO> inscricoesEstaduais;
         private static List<TabelaDeClassificacaoDeGraosDTO> tabelasDeClassificacaoDeGraos;
+        private static List<CentroDeCustoDTO> centrosDeCustosAtivos;
+        private static List<string> nomesDeRequisitantesDeMateriais;
+        private static List<string> especialidades;
 
         public static List<UsuarioDTO> Usuarios
         {
@@ -70,6 +73,39 @@ namespace Facilities.Caches
         {
             get => racoes ?? (racoes = Cache.ItemDeEstoqueCache.Itens.Where(i => i.Grupo?.Classe == "Rações").ToList());
             set => racoes = value;
+        }
+
+        public static List<CentroDeCustoDTO> CentrosDeCustosAtivos
+        {
+            get => centrosDeCustosAtivos ?? (centrosDeCustosAtivos = RestClient.Get<List<CentroDeCustoDTO>>("ContabilidadeAPI/CentrosDeCustos").Where(c => c.Ativo).ToList());
+            set => centrosDeCustosAtivos = value;
+        }
+
+        /// <summary>
+        /// The fixed assets of Cache.ItemDeImobilizadoCache; null renews them there.
+        /// </summary>
+        public static List<ItemDeImobilizadoProxy> ItensDeImobilizado
+        {
+            get => Cache.ItemDeImobilizadoCache.Itens;
+            set => Cache.ItemDeImobilizadoCache.Limpa();
+        }
+
+        /// <summary>
+        /// The names that requested materials before, in order, offered to the next request.
+        /// </summary>
+        public static List<string> NomesDeRequisitantesDeMateriais
+        {
+            get => nomesDeRequisitantesDeMateriais ?? (nomesDeRequisitantesDeMateriais = RestClient.Get<List<string>>("EstoquesAPI/RequisicoesDeMateriais/Requisitantes"));
+            set => nomesDeRequisitantesDeMateriais = value;
+        }
+
+        /// <summary>
+        /// The maintenance specialties (mechanics, electrics, ...) of the materials for a fixed asset.
+        /// </summary>
+        public static List<string> Especialidades
+        {
+            get => especialidades ?? (especialidades = RestClient.Get<List<string>>("PatrimonioAPI/Especialidades"));
+            set => especialidades = value;
         }
     }
 }

@@ -25,14 +25,21 @@ namespace Facilities.Caches
             Versao = parametros == null ? null : string.Join(";", parametros.Select(p => p.Nome + "=" + p.Valor));
         }
 
-        public string ValorDeParametro(string nome)
+        public string ValorDeParametro(string nome) => Consulta(nome)?.Valor;
+
+        /// <summary>
+        /// The parameter, or null when the server does not hold it.
+        /// </summary>
+        public ParametroDeSistemaDTO Consulta(string nome)
         {
             if (parametros == null)
                 Carrega();
-            return parametros.FirstOrDefault(p => p.Nome == nome)?.Valor;
+            return parametros.FirstOrDefault(p => p.Nome == nome);
         }
 
         public bool ValorDeParametroAsBool(string nome) => bool.TryParse(ValorDeParametro(nome), out var valor) && valor;
+
+        public bool IsVerticalAgricola => ValorDeParametro("VERTICAL") == "Agrícola";
 
         public int ValorDeParametroAsInt(string nome) => int.TryParse(ValorDeParametro(nome), NumberStyles.Integer, CultureInfo.InvariantCulture, out var valor) ? valor : 0;
 

@@ -27,8 +27,8 @@ namespace GRBase.generico
         /// ComboBox's SelectedItem (that has no changed event), and a null SelectedValue selects
         /// the first option. Once the screen has loaded, each binding reads again when its source
         /// names a property that a binding of the screen shows, as under .NET (a null value clears the list's selection, which takes setting the
-        /// index twice: the first only moves to the first option), and a combo writes its
-        /// SelectedItem back when the selection changes.
+        /// index twice: the first only moves to the first option), except into the field being
+        /// typed in, and a combo writes its SelectedItem back when the selection changes.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -46,6 +46,10 @@ namespace GRBase.generico
                         fonte.PropertyChanged += (s, a) =>
                         {
                             if (a.PropertyName != string.Empty && !bindings.Any(b => b.DataSource == fonte && b.BindingMemberInfo.BindingField == a.PropertyName))
+                                return;
+                            // A field being typed in is the one that wrote the value: reading it
+                            // back would reformat the text under the caret.
+                            if (controle.Focused && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
                                 return;
                             if (controle is ListControl lista && binding.PropertyName == nameof(ListControl.SelectedValue) && TypeDescriptor.GetProperties(fonte)[campo].GetValue(fonte) == null)
                             {

@@ -18,7 +18,7 @@ namespace GRBase.viewModel
 
         protected readonly Dictionary<string, List<string>> errors = new Dictionary<string, List<string>>();
 
-        protected void notify([CallerMemberName] string propriedade = null) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propriedade));
+        public void notify([CallerMemberName] string propriedade = null) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propriedade));
 
         /// <summary>
         /// An empty name tells the bindings that every property changed.

@@ -17,6 +17,11 @@ namespace Infra.TypeExtension
         /// </summary>
         public static bool IsAsciiReceitaFederal(this string texto) => texto.All(c => c >= ' ' && c <= '~');
 
+        /// <summary>
+        /// Whether the text is a whole number above zero, written in digits only (of any length).
+        /// </summary>
+        public static bool IsPositiveInt(this string texto) => !string.IsNullOrEmpty(texto) && texto.All(char.IsDigit) && texto.Any(c => c != '0');
+
         public static int ToInt(this string texto) => int.Parse(texto.Trim(), NumberStyles.Integer, CultureInfo.CurrentCulture);
 
         /// <summary>

@@ -43,5 +43,23 @@ namespace WebserviceClients.Services
         /// The active items that a scale may weigh.
         /// </summary>
         public static IEnumerable<ItemDeEstoqueDTO> ListaItensDeEstoqueComPesagemHabilitada(string sessionId) => RestClient.Get<List<ItemDeEstoqueDTO>>("EstoquesAPI/ItensDeEstoque/ComPesagemHabilitada");
+
+        /// <summary>
+        /// The whole request, with what was withdrawn of each material.
+        /// </summary>
+        public static RequisicaoDeMaterialDTO ConsultaRequisicaoDeMaterial(string sessionId, int id) => RestClient.Get<RequisicaoDeMaterialDTO>("EstoquesAPI/RequisicoesDeMateriais/Requisicao", id);
+
+        public static void ExcluiRequisicaoDeMaterial(string sessionId, int id) => RestClient.Post("EstoquesAPI/RequisicoesDeMateriais/Exclui", id);
+
+        public static void AprovaRequisicaoDeMaterial(string sessionId, int id) => RestClient.Post("EstoquesAPI/RequisicoesDeMateriais/Aprova", id);
+
+        public static void EncerraRequisicaoDeMaterial(string sessionId, int id) => RestClient.Post("EstoquesAPI/RequisicoesDeMateriais/Encerra", id);
+
+        public static void ReabreRequisicaoDeMaterial(string sessionId, int id) => RestClient.Post("EstoquesAPI/RequisicoesDeMateriais/Reabre", id);
+
+        /// <summary>
+        /// The lots of the item.
+        /// </summary>
+        public static IEnumerable<LoteDeEstoqueDTO> ListaLotesDeEstoque(string sessionId, int idItemDeEstoque) => RestClient.Get<List<LoteDeEstoqueDTO>>("EstoquesAPI/LotesDeEstoque", idItemDeEstoque);
     }
 }

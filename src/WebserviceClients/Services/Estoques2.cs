@@ -47,5 +47,25 @@ namespace WebserviceClients.Services
         public static VinculoDePesagemDTO[] ListaVinculosDePesagem(string sessionId, int idPesagem) => RestClient.Get<VinculoDePesagemDTO[]>("EstoquesAPI/Pesagens/Vinculos", idPesagem);
 
         public static JustificativaDeDiferencaDePesagemDTO ConsultaJustificativaDeDiferencaDePesagem(string sessionId, int id) => RestClient.Get<JustificativaDeDiferencaDePesagemDTO>("EstoquesAPI/Pesagens/JustificativaDeDiferenca", id);
+
+        /// <summary>
+        /// The shelf addresses of the items at the location.
+        /// </summary>
+        public static IEnumerable<EnderecoDeEstoque> ListaEnderecosDeEstoque(string sessionId, int idLocal) => RestClient.Get<List<EnderecoDeEstoque>>("EstoquesAPI/EnderecosDeEstoque/Lista", idLocal);
+
+        /// <summary>
+        /// The dispatch weighings with weight still to be linked to exits.
+        /// </summary>
+        public static PesagensComSaldoAVincularDTO ListaPesagensDeExpedicaoComSaldoAVincular(string sessionId) => RestClient.Get<PesagensComSaldoAVincularDTO>("EstoquesAPI/Pesagens/ExpedicoesComSaldoAVincular");
+
+        /// <summary>
+        /// The reception weighings with weight still to be linked to exits (direct deliveries).
+        /// </summary>
+        public static PesagensComSaldoAVincularDTO ListaPesagensDeRecepcaoComSaldoDeSaidaAVincular(string sessionId) => RestClient.Get<PesagensComSaldoAVincularDTO>("EstoquesAPI/Pesagens/RecepcoesComSaldoDeSaidaAVincular");
+
+        /// <summary>
+        /// The reception weighings with weight still to be linked to entries.
+        /// </summary>
+        public static PesagensComSaldoAVincularDTO ListaPesagensDeRecepcaoComSaldoAVincular(string sessionId) => RestClient.Get<PesagensComSaldoAVincularDTO>("EstoquesAPI/Pesagens/RecepcoesComSaldoAVincular");
     }
 }
