@@ -23,7 +23,7 @@ using Xunit;
 
 namespace PelviZa.Tests
 {
-    public class RequisicoesDeMateriaisTests : ComServidor
+    public class RequisicoesDeMateriaisTests : ComServidor, IDisposable
     {
         /// <summary>
         /// Opens the real dialogs of the list, lets the test fill them and confirms them. The
