@@ -9,7 +9,7 @@ namespace PelviZa.Interfaces
         /// Returns whether the user confirmed the edit; modoConsulta opens the manufacturing run
         /// read-only.
         /// </summary>
-        bool EditaFabricacao(FabricacaoDTO fabricacao, bool modoConsulta);
+        bool EditaFabricacao(FabricacaoDTO fabricacao, bool modoConsulta = false);
         /// <summary>
         /// Asks the user for a file of the given type to import and returns its path.
         /// </summary>

@@ -3,7 +3,7 @@ using System.Data.SqlTypes;
 using System.Linq;
 using System.Text;
 using Domain.selectable;
-using Facilities.Caches.Cache;
+using static Facilities.Caches.Cache;
 using GRBase.viewModel;
 using PelviZa.Interfaces;
 using Infra.Type;
@@ -39,7 +39,7 @@ namespace PelviZa.ViewModels
         if (string.Equals(Data, value, StringComparison.Ordinal))
           return;
         fabricacao.Data = value.FormatAndParse();
-        __n07f2e0d28ba9804aacadc75f(cd.Data);
+        notify(cd.Data);
       }
     }
 
@@ -51,7 +51,7 @@ namespace PelviZa.ViewModels
         // An empty entry is stored as null. Any other entry is trimmed and uppercased, so " ab1 "
         // is stored as "AB1".
         fabricacao.NumeroProducao = string.IsNullOrEmpty(value) ? null : value.Trim().ToUpper();
-        __n07f2e0d28ba9804aacadc75f(cd.NumeroProducao);
+        notify(cd.NumeroProducao);
       }
     }
 
@@ -74,7 +74,7 @@ namespace PelviZa.ViewModels
         notify("IsNumeroDoLoteDeProdutoVisivel");
         notify("NomeDoProduto");
         notify("DescricaoDoLoteDoProduto");
-        __n07f2e0d28ba9804aacadc75f(cd.IdProduto);
+        notify(cd.IdProduto);
       }
     }
 
@@ -93,7 +93,7 @@ namespace PelviZa.ViewModels
         fabricacao.Produto.LocalDeArmazenagem.Id = value;
         fabricacao.Produto.LocalDeArmazenagem.Nome = LocalDeArmazenagemDoProduto?.Nome;
         notify("NomeDoLocalDeArmazenagemDoProduto");
-        __n07f2e0d28ba9804aacadc75f(cd.IdLocalDeArmazenagemDoProduto);
+        notify(cd.IdLocalDeArmazenagemDoProduto);
       }
     }
 
@@ -105,7 +105,7 @@ namespace PelviZa.ViewModels
         if (decimal.Equals(QuantidadeDeProduto, value))
           return;
         fabricacao.Produto.Quantidade = value;
-        __n07f2e0d28ba9804aacadc75f(cd.QuantidadeDeProduto);
+        notify(cd.QuantidadeDeProduto);
       }
     }
 
@@ -154,6 +154,7 @@ namespace PelviZa.ViewModels
       {
         MateriasPrimas.AddItem(new MateriaPrimaVM(this, materiaPrima));
       }
+      MateriasPrimas.ListChanged += (s, e) => notify("QuantidadeTotalDeProduto");
       notify("QuantidadeTotalDeProduto");
     }
 
@@ -334,7 +335,7 @@ namespace PelviZa.ViewModels
           if (Id == value)
             return;
           materiaPrima.Id = value;
-          __n07f2e0d28ba9804aacadc75f(cd.Id);
+          notify(cd.Id);
         }
       }
 
@@ -351,7 +352,7 @@ namespace PelviZa.ViewModels
           materiaPrima.Lote = materiaPrima.ItemDeEstoque == null || !materiaPrima.ItemDeEstoque.IsControlarEstoquePorLote ? null : materiaPrima.Lote;
           notify("NomeDoItemDeEstoque");
           notify("NumeroDoLote");
-          __n07f2e0d28ba9804aacadc75f(cd.ItemDeEstoque);
+          notify(cd.ItemDeEstoque);
         }
       }
 
@@ -364,7 +365,7 @@ namespace PelviZa.ViewModels
             return;
           materiaPrima.LocalDeArmazenagem = value;
           notify("NomeDoLocalDeArmazenagem");
-          __n07f2e0d28ba9804aacadc75f(cd.LocalDeArmazenagem);
+          notify(cd.LocalDeArmazenagem);
         }
       }
 
@@ -389,7 +390,7 @@ namespace PelviZa.ViewModels
           if (decimal.Equals(Quantidade, value))
             return;
           materiaPrima.Quantidade = value;
-          __n07f2e0d28ba9804aacadc75f(cd.Quantidade);
+          notify(cd.Quantidade);
         }
       }
 
@@ -438,11 +439,11 @@ namespace PelviZa.ViewModels
           if (selectableItem == null)
             return;
           var localDeArmazenagemDto = LocalDeArmazenagemCache.Consulta(selectableItem.Id);
-          // The chosen place fills every row that has no place yet (Id 0), not only this row. Rows
-          // that already have a place keep it.
+          // The chosen place fills this row and every row that has no place yet (Id 0). Other
+          // rows that already have a place keep it.
           foreach (var materiasPrima in viewModel.MateriasPrimas)
           {
-            if (materiasPrima.LocalDeArmazenagem.Id == 0)
+            if (materiasPrima == this || materiasPrima.LocalDeArmazenagem.Id == 0)
             {
               materiasPrima.LocalDeArmazenagem.Id = localDeArmazenagemDto.Id;
               materiasPrima.LocalDeArmazenagem.Nome = localDeArmazenagemDto.Nome;

@@ -41,5 +41,12 @@ namespace PelviZa.ViewModels
         public const string DescricaoDaPesagem = nameof(DescricaoDaPesagem);
         public const string Quantidade = nameof(Quantidade);
         public const string PesoLiquido = nameof(PesoLiquido);
+        public const string NumeroProducao = nameof(NumeroProducao);
+        public const string IdProduto = nameof(IdProduto);
+        public const string IdLocalDeArmazenagemDoProduto = nameof(IdLocalDeArmazenagemDoProduto);
+        public const string QuantidadeDeProduto = nameof(QuantidadeDeProduto);
+        public const string Id = nameof(Id);
+        public const string ItemDeEstoque = nameof(ItemDeEstoque);
+        public const string LocalDeArmazenagem = nameof(LocalDeArmazenagem);
     }
 }

@@ -47,10 +47,10 @@ namespace PelviZa.Views
             this.tbNumeroProducao = new System.Windows.Forms.TextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.lbId = new System.Windows.Forms.Label();
-            this.tbDataReferencia = new IxsaVan.components.DateTextBox();
+            this.tbDataReferencia = new GRBase.components.DateTextBox();
             this.lbDataReferencia = new System.Windows.Forms.Label();
             this.lbRotuloId = new System.Windows.Forms.Label();
-            this.tbQuantidadeDeProduto = new IxsaVan.components.NumericTextBox();
+            this.tbQuantidadeDeProduto = new GRBase.components.NumericTextBox();
             this.lbQuantidade = new System.Windows.Forms.Label();
             this.lbNumeroDoLote = new System.Windows.Forms.Label();
             this.lbLocalDeOrigem = new System.Windows.Forms.Label();
@@ -67,8 +67,8 @@ namespace PelviZa.Views
             this.Quantidade = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.bindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.label2 = new System.Windows.Forms.Label();
-            this.tbNomeDoProduto = new IxsaVan.components.LookupTextBox();
-            this.tbNomeDoLocalDeArmazenagemDoProduto = new IxsaVan.components.LookupTextBox();
+            this.tbNomeDoProduto = new GRBase.components.LookupTextBox();
+            this.tbNomeDoLocalDeArmazenagemDoProduto = new GRBase.components.LookupTextBox();
             this.panelExterno.SuspendLayout();
             this.panelBotoes.SuspendLayout();
             this.panelDados.SuspendLayout();
@@ -605,10 +605,10 @@ namespace PelviZa.Views
         private System.Windows.Forms.BindingSource bindingSource;
         private System.Windows.Forms.TableLayoutPanel panelInterno;
         private System.Windows.Forms.Label lbId;
-        private IxsaVan.components.DateTextBox tbDataReferencia;
+        private GRBase.components.DateTextBox tbDataReferencia;
         private System.Windows.Forms.Label lbDataReferencia;
         private System.Windows.Forms.Label lbRotuloId;
-        private IxsaVan.components.NumericTextBox tbQuantidadeDeProduto;
+        private GRBase.components.NumericTextBox tbQuantidadeDeProduto;
         private System.Windows.Forms.Label lbQuantidade;
         private System.Windows.Forms.Label lbNumeroDoLote;
         private System.Windows.Forms.Label lbLocalDeOrigem;
@@ -620,8 +620,8 @@ namespace PelviZa.Views
         private System.Windows.Forms.Label lbQuantidadeTotalDeProduto;
         private System.Windows.Forms.DataGridView gridMateriasPrimas;
         private System.Windows.Forms.Label label2;
-        private IxsaVan.components.LookupTextBox tbNomeDoProduto;
-        private IxsaVan.components.LookupTextBox tbNomeDoLocalDeArmazenagemDoProduto;
+        private GRBase.components.LookupTextBox tbNomeDoProduto;
+        private GRBase.components.LookupTextBox tbNomeDoLocalDeArmazenagemDoProduto;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.TextBox tbNumeroProducao;
         private System.Windows.Forms.Panel panelLoteDeMateriaPrima;

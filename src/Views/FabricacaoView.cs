@@ -1,4 +1,4 @@
-using IxsaVan.generico;
+using GRBase.generico;
 using PelviZa.Interfaces;
 using PelviZa.ViewModels;
 using System;
@@ -66,7 +66,7 @@ namespace PelviZa.Views
         {
             // The picker is a WPF window; setting Owner to this form's handle keeps it modal over
             // the WinForms dialog and centred on it instead of detached behind it.
-            var selecaoDeItensDeEstoqueView = new IxsaVan.selecao.Views.SelecaoDeItensDeEstoqueView(itensDeEstoque);
+            var selecaoDeItensDeEstoqueView = new GRBase.selecao.Views.SelecaoDeItensDeEstoqueView(itensDeEstoque);
             var helper = new WindowInteropHelper(selecaoDeItensDeEstoqueView) { Owner = this.Handle };
             selecaoDeItensDeEstoqueView.ShowDialog();
 
@@ -82,7 +82,7 @@ namespace PelviZa.Views
 
         public LoteDeEstoqueDTO SelecionaLoteDeEstoque(ItemDeEstoqueDTO itemDeEstoque)
         {
-            var selecaoDeLoteDeEstoqueView = new IxsaVan.Views.SelecaoDeLoteDeEstoqueView(itemDeEstoque);
+            var selecaoDeLoteDeEstoqueView = new GRBase.Views.SelecaoDeLoteDeEstoqueView(itemDeEstoque);
             var helper = new WindowInteropHelper(selecaoDeLoteDeEstoqueView) { Owner = this.Handle };
             selecaoDeLoteDeEstoqueView.ShowDialog();
 

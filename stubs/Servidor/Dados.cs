@@ -54,6 +54,7 @@ namespace Servidor
         public List<FazendaDTO> Fazendas { get; set; } = new List<FazendaDTO>();
         public List<PesagemDTO> Pesagens { get; set; } = new List<PesagemDTO>();
         public List<ProcessoDeCadastroDeItemDeEstoqueDTO> ProcessosDeCadastroDeItensDeEstoque { get; set; } = new List<ProcessoDeCadastroDeItemDeEstoqueDTO>();
+        public List<FabricacaoDTO> Fabricacoes { get; set; } = new List<FabricacaoDTO>();
         /// <summary>
         /// The accounting entries of the documents (Contabilidade).
         /// </summary>

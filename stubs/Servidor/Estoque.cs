@@ -16,6 +16,7 @@ namespace Servidor
     {
         public const string Entrada = "ENTRADA";
         public const string Saida = "SAIDA";
+        public const string Fabricacao = "FABRICACAO";
 
         /// <summary>
         /// The balance at the end of the date; a null lot sums every lot.
@@ -72,6 +73,19 @@ namespace Servidor
                         ultimoCusto = valor / quantidade;
                 }
             }
+            // A manufacturing run's product entry is worth what its raw materials' exits cost:
+            // when those were valued again, the entry follows, and so do the product's exits.
+            var alteradas = new List<MovimentoDeEstoque>();
+            foreach (var entrada in dados.MovimentosDeEstoque.Where(m => m.Origem == Fabricacao && m.Natureza == Entrada))
+            {
+                var valor = dados.MovimentosDeEstoque.Where(m => m.Origem == Fabricacao && m.IdOrigem == entrada.IdOrigem && m.Natureza == Saida).Sum(m => m.Valor);
+                if (valor == entrada.Valor)
+                    continue;
+                entrada.Valor = valor;
+                alteradas.Add(entrada);
+            }
+            if (alteradas.Any())
+                revaloriza(dados, alteradas);
         }
     }
 }

@@ -160,8 +160,7 @@ namespace Servidor
                         new LancamentoContabilDTO.PartidaDTO { IdContaContabil = isEntrada ? contrapartida : contaDeEstoque, ValorCredito = movimento.Valor }
                     }
                 };
-                lancamento.Id = dados.LancamentosContabeis.Select(l => l.Id).DefaultIfEmpty().Max() + 1;
-                dados.LancamentosContabeis.Add(lancamento);
+                Contabilidade.Lanca(dados, lancamento);
                 ajuste.Id = idAjuste;
                 ajuste.Data = movimento.Data;
                 ajuste.Natureza = movimento.Natureza;

@@ -34,6 +34,8 @@ namespace Servidor
             RotasDeEstoquePorLocal.Registra(rotas, dados);
             RotasDeEstoquePorUnidadeDeNegocio.Registra(rotas, dados);
             RotasDePesagens.Registra(rotas, dados);
+            RotasDeFabricacoes.Registra(rotas, dados);
+            Contabilidade.Registra(rotas, dados);
         }
 
         public void Inicia(string url)

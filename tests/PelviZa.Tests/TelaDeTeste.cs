@@ -18,6 +18,7 @@ namespace PelviZa.Tests
     {
         public readonly List<string> Mensagens = new List<string>();
         public readonly List<string> Historicos = new List<string>();
+        public readonly List<LancamentoContabilDTO> Lancamentos = new List<LancamentoContabilDTO>();
         public bool Resposta = true;
         public bool? Fechada;
         public Func<ExtendedSelectableList, SelectableItem> Escolhe = opcoes => null;
@@ -33,6 +34,7 @@ namespace PelviZa.Tests
         public bool Confirma(string pergunta) => Resposta;
         public void Fecha(bool isConfirmado) => Fechada = isConfirmado;
         public void ApresentaHistoricoDeTransacoes(string tabela, int id, string descricao) => Historicos.Add($"{tabela} {id} {descricao}");
+        public void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento) => Lancamentos.Add(lancamento);
         public ContaContabilDTO SelecionaContaContabil(bool isPermiteSintetica) => null;
         public ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica) => null;
         public SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes) => Escolhe(opcoes);

@@ -17,6 +17,11 @@ namespace DataTransfer.DTO
 
         public DateTime DataInicial { get; set; }
         public DateTime DataFinal { get; set; }
+        /// <summary>
+        /// Whether the bound counts, where a caller leaves it open (Fabricações).
+        /// </summary>
+        public bool ConsiderarDataInicial { get; set; }
+        public bool ConsiderarDataFinal { get; set; }
 
         /// <summary>
         /// "01/03/2026 a 31/03/2026".

@@ -22,6 +22,8 @@ namespace GRBase.generico
         public virtual void AtribuiDataBindings() { }
         public virtual void AtribuiPermissoes() { }
 
+        private bool isLendo;
+
         /// <summary>
         /// Under Mono a binding neither follows its source's PropertyChanged nor writes back a
         /// ComboBox's SelectedItem (that has no changed event), and a null SelectedValue selects
@@ -45,21 +47,33 @@ namespace GRBase.generico
                     if (binding.DataSource is INotifyPropertyChanged fonte)
                         fonte.PropertyChanged += (s, a) =>
                         {
-                            if (a.PropertyName != string.Empty && !bindings.Any(b => b.DataSource == fonte && b.BindingMemberInfo.BindingField == a.PropertyName))
+                            // A value read into a control comes back through the control's own
+                            // binding (Mono writes back the text it has just shown): that echo is
+                            // not read again, or a value the source keeps otherwise ("" as null)
+                            // would go round without end.
+                            if (isLendo || (a.PropertyName != string.Empty && !bindings.Any(b => b.DataSource == fonte && b.BindingMemberInfo.BindingField == a.PropertyName)))
                                 return;
                             // A field being typed in is the one that wrote the value: reading it
                             // back would reformat the text under the caret.
                             if (controle.Focused && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
                                 return;
-                            if (controle is ListControl lista && binding.PropertyName == nameof(ListControl.SelectedValue) && TypeDescriptor.GetProperties(fonte)[campo].GetValue(fonte) == null)
+                            isLendo = true;
+                            try
                             {
-                                var modo = binding.DataSourceUpdateMode;
-                                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
-                                lista.SelectedIndex = lista.SelectedIndex = -1;
-                                binding.DataSourceUpdateMode = modo;
+                                if (controle is ListControl lista && binding.PropertyName == nameof(ListControl.SelectedValue) && TypeDescriptor.GetProperties(fonte)[campo].GetValue(fonte) == null)
+                                {
+                                    var modo = binding.DataSourceUpdateMode;
+                                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                                    lista.SelectedIndex = lista.SelectedIndex = -1;
+                                    binding.DataSourceUpdateMode = modo;
+                                }
+                                else
+                                    binding.ReadValue();
                             }
-                            else
-                                binding.ReadValue();
+                            finally
+                            {
+                                isLendo = false;
+                            }
                         };
                     if (controle is ComboBox combo && binding.PropertyName == nameof(ComboBox.SelectedItem))
                         combo.SelectedIndexChanged += (s, a) => binding.WriteValue();
@@ -132,6 +146,12 @@ namespace GRBase.generico
         public void ApresentaHistoricoDeTransacoes(string tabela, int id, string descricao)
         {
             using (var view = new HistoricoDeTransacoesView(tabela, id, descricao))
+                view.ShowDialog(this);
+        }
+
+        public void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento)
+        {
+            using (var view = new LancamentoContabilView(lancamento))
                 view.ShowDialog(this);
         }
 

@@ -25,6 +25,10 @@ namespace GRBase.generico
         /// </summary>
         void ApresentaHistoricoDeTransacoes(string tabela, int id, string descricao);
         /// <summary>
+        /// Shows a document's accounting entry.
+        /// </summary>
+        void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento);
+        /// <summary>
         /// Picks one of the accounts, or none (null). Synthetic accounts (those with accounts
         /// under them) are offered only when isPermiteSintetica.
         /// </summary>

@@ -30,8 +30,14 @@ namespace Infra.Type
         public void AddItem(T item)
         {
             todos.Add(item);
-            Add(item);
+            base.Add(item);
         }
+
+        /// <summary>
+        /// The same as AddItem: BindingList's own Add would show the item without keeping it, and
+        /// the next search or sort would drop it.
+        /// </summary>
+        public new void Add(T item) => AddItem(item);
 
         public void Add(IEnumerable<T> itens)
         {
@@ -105,7 +111,7 @@ namespace Infra.Type
             RaiseListChangedEvents = false;
             Clear();
             foreach (var item in lista)
-                Add(item);
+                base.Add(item);
             RaiseListChangedEvents = isNotificar;
             ResetBindings();
         }

@@ -25,6 +25,16 @@ namespace Infra.TypeExtension
         public static int ToInt(this string texto) => int.Parse(texto.Trim(), NumberStyles.Integer, CultureInfo.CurrentCulture);
 
         /// <summary>
+        /// The number of a file's field, written with a decimal point; a blank field gives 0.
+        /// </summary>
+        public static decimal ToDecimal(this string texto) => string.IsNullOrWhiteSpace(texto) ? 0m : decimal.Parse(texto.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// The date written in the format, or null when the text is not one.
+        /// </summary>
+        public static DateTime? ToDateTime(this string texto, string formato) => DateTime.TryParseExact(texto?.Trim(), formato, CultureInfo.InvariantCulture, DateTimeStyles.None, out var data) ? data : (DateTime?)null;
+
+        /// <summary>
         /// The number a user typed in the field named nome; a blank text gives null.
         /// </summary>
         public static decimal? ToNullableDecimal(this string texto, string nome)
