@@ -162,6 +162,8 @@ namespace PelviZa.ViewModels {
 
                 view.showWaitCursor();
                 var sumarioPesagens = Estoques2.ListaPesagensDeRecepcaoComSaldoAVincular(Login.SessionId);
+                // Only the weighings of this row's item are offered, by ticket.
+                sumarioPesagens.Pesagens = sumarioPesagens.Pesagens.Where(p => p.IdItemDeEstoque == detalhe.IdItem).OrderBy(p => p.NumeroDoTicket).ToList();
                 var es = new ExtendedSelectableListFactory().Create(sumarioPesagens, null, false);
 
                 // Cancelling the selection, or picking an id that is not in the loaded list,
@@ -176,13 +178,12 @@ namespace PelviZa.ViewModels {
 
                 detalhe.IdPesagem = opcao.Id;
                 detalhe.DescricaoDaPesagem = opcao.Caption;
-                // The kilogram amount is the weighing's open balance times the unit's factor,
-                // rounded to two decimals. For example, a balance of 37.456 at a factor of 1 gives
-                // 37.46.
-                detalhe.Quantidade = decimal.Round(pesagem.SaldoAVincularEntrada * item.Unidade.FatorDeConversaoParaKg.Value, 2);
-                // The net weight is copied from the weighing unchanged. Validation later compares
-                // it with the quantity, so editing either one afterwards can make the save fail.
-                detalhe.PesoLiquido = (decimal)pesagem.PesoLiquido;
+                // The quantity is the weighing's open balance (kg) in the item's unit, rounded to
+                // two decimals. For example, a balance of 600 kg at 60 kg a sack gives 10.
+                detalhe.Quantidade = decimal.Round(pesagem.SaldoAVincularEntrada / item.Unidade.FatorDeConversaoParaKg.Value, 2);
+                // The net weight linked is that quantity in kg. Validation later compares it with
+                // the quantity, so editing the quantity afterwards makes the save fail.
+                detalhe.PesoLiquido = decimal.Round(detalhe.Quantidade * item.Unidade.FatorDeConversaoParaKg.Value, 2);
             }
             catch (ArgumentOutOfRangeException) {
                 // ignora

@@ -517,7 +517,7 @@ namespace PelviZa.ViewModels
 
                 // Withdrawals are refused once the request's agricultural year is no longer
                 // active.
-                if (!anoAgricola.Ativo)
+                if (anoAgricola != null && !anoAgricola.Ativo)
                     throw new Exception("O ano " + anoAgricola.AnoFormatado + " já foi encerrado!");
 
                 var dtoRetirada = new RetiradaDeMaterialDTO
@@ -596,7 +596,7 @@ namespace PelviZa.ViewModels
 
                 var anoAgricola = Cache.AnoAgricolaCache.Consulta(dto.IdAnoAgricola);
 
-                if (!anoAgricola.Ativo)
+                if (anoAgricola != null && !anoAgricola.Ativo)
                     throw new Exception("O ano " + anoAgricola.AnoFormatado + " já foi encerrado!");
 
                 var dtoDevolucao = new DevolucaoDeMaterialDTO

@@ -254,10 +254,10 @@ namespace PelviZa.ViewModels
             
                 detalhe.IdPesagem = opcao.Id;
                 detalhe.DescricaoDaPesagem = opcao.Caption;
-                // Balance times the unit's Kg factor, rounded to 2 places; e.g. 1234.567 × 1 gives
-                // 1234.57.
-                detalhe.Quantidade = decimal.Round(pesagem.SaldoAVincularSaida * item.Unidade.FatorDeConversaoParaKg.Value, 2);
-                detalhe.PesoLiquido = (decimal)pesagem.PesoLiquido;
+                // The balance (kg) in the item's unit, rounded to 2 places, e.g. 12000 kg at 60 kg
+                // a sack gives 200; the weight linked is that quantity in kg.
+                detalhe.Quantidade = decimal.Round(pesagem.SaldoAVincularSaida / item.Unidade.FatorDeConversaoParaKg.Value, 2);
+                detalhe.PesoLiquido = decimal.Round(detalhe.Quantidade * item.Unidade.FatorDeConversaoParaKg.Value, 2);
                 
             }
             catch (ArgumentOutOfRangeException)

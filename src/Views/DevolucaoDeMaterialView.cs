@@ -38,7 +38,7 @@ namespace PelviZa.Views
                 Grade.Coluna(nameof(DevolucaoDeMaterialViewModel.Detalhe.EnderecoDeEstoque), "Endereço"),
                 Grade.Coluna(nameof(DevolucaoDeMaterialViewModel.Detalhe.DescricaoDaPesagem), "Ticket de Pesagem"),
                 Grade.Coluna(nameof(DevolucaoDeMaterialViewModel.Detalhe.NomeDaUnidade), "Unidade"),
-                Grade.Coluna(nameof(DevolucaoDeMaterialViewModel.Detalhe.Quantidade), "Quantidade"));
+                Grade.Coluna(nameof(DevolucaoDeMaterialViewModel.Detalhe.Quantidade), "Quantidade", "N4"));
             foreach (DataGridViewColumn coluna in gridMovimentos.Columns)
                 coluna.ReadOnly = coluna.Name != nameof(DevolucaoDeMaterialViewModel.Detalhe.Quantidade);
             gridMovimentos.Columns["EnderecoDeEstoque"].Visible = viewModel.IsEnderecoDeEstoqueVisivel;

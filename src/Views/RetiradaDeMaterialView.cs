@@ -324,7 +324,10 @@ namespace PelviZa.Views
             // 
             this.panelLayout.AutoSize = true;
             this.panelLayout.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.panelLayout.ColumnCount = 2;
+            // A third, empty column: Mono sizes the columns without a control that spans into the
+            // last one, which cut the materials panel down to the date's width.
+            this.panelLayout.ColumnCount = 3;
+            this.panelLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.panelLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.panelLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.panelLayout.Controls.Add(this.panelMovimentos, 0, 2);

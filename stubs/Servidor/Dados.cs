@@ -134,6 +134,15 @@ namespace Servidor
         public string NumeroDocumento { get; set; }
         public int IdUsuario { get; set; }
         public string Historico { get; set; }
+        /// <summary>
+        /// The counterpart account of the movement (the debit account of a withdrawn material).
+        /// </summary>
+        public int? IdContaContabil { get; set; }
+        /// <summary>
+        /// The weighing the movement took its weight from, and the weight (kg) it took.
+        /// </summary>
+        public int? IdPesagem { get; set; }
+        public decimal? PesoLiquido { get; set; }
     }
 
     public class Transacao : HistoricoDeTransacaoDTO

@@ -22,23 +22,20 @@ namespace Servidor
         {
             var pesagens = dados.Pesagens;
             BalancaDTO balanca(int id) => dados.Balancas.FirstOrDefault(b => b.Id == id) ?? throw new RecusaException("Balança não encontrada!");
-            List<PesagemProxy.DocumentoVinculado> vinculos(int idPesagem) => dados.VinculosDePesagens.Where(v => v.IdPesagem == idPesagem).ToList();
-            // Romaneios, supplier invoices and the entry justifications take weight from the
-            // entry; the other documents from the exit.
-            bool isEntrada(PesagemProxy.DocumentoVinculado v) => v.Tipo == "ROMANEIO DE ENTRADA" || v.Tipo == "NF DE FORNECEDOR" || v.Tipo == "JUSTIFICATIVA DE DIFERENÇA - ENTRADA";
-            int peso(IEnumerable<PesagemProxy.DocumentoVinculado> documentos) => (int)Math.Round(documentos.Sum(v => v.Peso));
+            List<PesagemProxy.DocumentoVinculado> vinculos(int idPesagem) => Vinculos(dados, idPesagem);
+            PesagemDTO completa(PesagemDTO pesagem) => Completa(dados, pesagem);
 
-            // A copy of the weighing with the count and the weight, on each side, of its linked
-            // documents.
-            PesagemDTO completa(PesagemDTO pesagem)
+            // The finished weighings of an item, not cancelled, of the movement types asked for,
+            // with weight still to be linked on the side asked for.
+            PesagensComSaldoAVincularDTO comSaldo(Func<PesagemDTO, bool> tipo, Func<PesagemDTO, int> saldo) => new PesagensComSaldoAVincularDTO
             {
-                var copia = pesagem.Clona();
-                var documentos = vinculos(pesagem.Id);
-                copia.NumeroDeDocumentosVinculados = documentos.Count;
-                copia.PesoVinculadoEntrada = peso(documentos.Where(isEntrada));
-                copia.PesoVinculadoSaida = peso(documentos.Where(v => !isEntrada(v)));
-                return copia;
-            }
+                Pesagens = pesagens.Where(p => tipo(p) && p.IdItemDeEstoque != null && p.DataEHoraDaSaida != null && p.DataEHoraDoCancelamento == null)
+                    .Select(completa).Where(p => saldo(p) > 0).OrderBy(p => p.NumeroDoTicket)
+                    .Select(p => new PesagensComSaldoAVincularDTO.Pesagem { IdPesagem = p.Id, NumeroDoTicket = p.NumeroDoTicket, IdItemDeEstoque = p.IdItemDeEstoque.Value, PesoLiquido = p.PesoLiquido.Value, SaldoAVincularEntrada = p.SaldoAVincularEntrada, SaldoAVincularSaida = p.SaldoAVincularSaida }).ToList()
+            };
+            rotas["EstoquesAPI/Pesagens/ExpedicoesComSaldoAVincular"] = r => comSaldo(p => p.IsExpedicao, p => p.SaldoAVincularSaida);
+            rotas["EstoquesAPI/Pesagens/RecepcoesComSaldoDeSaidaAVincular"] = r => comSaldo(p => p.IsRecepcao || p.IsRecepcaoExpedicao, p => p.SaldoAVincularSaida);
+            rotas["EstoquesAPI/Pesagens/RecepcoesComSaldoAVincular"] = r => comSaldo(p => p.IsRecepcao || p.IsRecepcaoExpedicao, p => p.SaldoAVincularEntrada);
 
             // The crop with the names of its year, farm, producer and culture.
             LavouraProxy lavoura(LavouraProxy registro)
@@ -111,6 +108,29 @@ namespace Servidor
             rotas["EstoquesAPI/Pesagens/Motoristas"] = r => MotoristaDTO.DasPesagens(pesagens);
 
             rotas["EstoquesAPI/Pesagens/Vinculos"] = r => vinculos(r.Id).Select(v => new VinculoDePesagemDTO { TipoDeDocumento = v.Tipo, IdDocumento = v.Id, Descricao = $"{v.Tipo} {v.Numero}" }).ToArray();
+        }
+
+        /// <summary>
+        /// The documents that took weight from the weighing: those of the data file, and the
+        /// withdrawals and returns of material requests that the stock ledger links to it.
+        /// </summary>
+        public static List<PesagemProxy.DocumentoVinculado> Vinculos(Dados dados, int idPesagem) => dados.VinculosDePesagens.Where(v => v.IdPesagem == idPesagem).Concat(RotasDeRequisicoes.VinculosDePesagem(dados, idPesagem)).ToList();
+
+        /// <summary>
+        /// A copy of the weighing with the count and the weight, on each side, of its linked
+        /// documents: romaneios, supplier invoices, the entry justifications and the returns of
+        /// materials take weight from the entry; the other documents from the exit.
+        /// </summary>
+        public static PesagemDTO Completa(Dados dados, PesagemDTO pesagem)
+        {
+            bool isEntrada(PesagemProxy.DocumentoVinculado v) => v.Tipo == "ROMANEIO DE ENTRADA" || v.Tipo == "NF DE FORNECEDOR" || v.Tipo == "JUSTIFICATIVA DE DIFERENÇA - ENTRADA" || v.Tipo == RotasDeRequisicoes.VinculoDeDevolucao;
+            int peso(IEnumerable<PesagemProxy.DocumentoVinculado> documentos) => (int)Math.Round(documentos.Sum(v => v.Peso));
+            var copia = pesagem.Clona();
+            var documentos = Vinculos(dados, pesagem.Id);
+            copia.NumeroDeDocumentosVinculados = documentos.Count;
+            copia.PesoVinculadoEntrada = peso(documentos.Where(isEntrada));
+            copia.PesoVinculadoSaida = peso(documentos.Where(v => !isEntrada(v)));
+            return copia;
         }
     }
 }

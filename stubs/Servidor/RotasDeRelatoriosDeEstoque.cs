@@ -40,6 +40,7 @@ namespace Servidor
                             NomeDoItemDeEstoque = item.Nome,
                             NomeDoGrupoDeEstoque = dados.GruposDeEstoque.FirstOrDefault(g => g.Id == item.IdGrupo)?.Nome,
                             NomeDoLocalDeArmazenagem = locais[m.IdLocal].Nome,
+                            NomeDaContaContabil = dados.ContasContabeis.FirstOrDefault(c => c.Id == m.IdContaContabil)?.Nome,
                             Quantidade = m.Quantidade,
                             IdUnidadeDeMedida = item.IdUnidade,
                             AbreviaturaDaUnidadeDeMedida = dados.UnidadesDeMedida.FirstOrDefault(u => u.Id == item.IdUnidade)?.Abreviatura,

@@ -2,6 +2,7 @@
 // the requests as saved, with what was withdrawn of each material read from the stock ledger.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
@@ -16,6 +17,12 @@ namespace Servidor
         /// </summary>
         public const string OrigemRetirada = "RETIRADA";
         public const string OrigemDevolucao = "DEVOLUCAO";
+        /// <summary>
+        /// How a weighing names the withdrawal (the request) and the return that took weight
+        /// from it.
+        /// </summary>
+        public const string VinculoDeRetirada = "REQUISIÇÃO DE MATERIAL";
+        public const string VinculoDeDevolucao = "DEVOLUÇÃO DE MATERIAL";
         public const string Aguardando = "Aguardando aprovação";
         public const string Aprovada = "Aprovada";
         public const string Encerrada = "Encerrada";
@@ -134,6 +141,18 @@ namespace Servidor
                 return muda(dados, r, reaberta, Aprovada, "Reabertura");
             };
 
+            rotas["EstoquesAPI/RequisicoesDeMateriais/SalvaRetirada"] = r =>
+            {
+                var retirada = r.Le<RetiradaDeMaterialDTO>();
+                return movimenta(dados, r, requisicao(retirada.IdRequisicaoDeMaterial), retirada.TimeStampDaRequisicao, retirada.Data, retirada.Movimentos, Estoque.Saida);
+            };
+
+            rotas["EstoquesAPI/RequisicoesDeMateriais/SalvaDevolucao"] = r =>
+            {
+                var devolucao = r.Le<DevolucaoDeMaterialDTO>();
+                return movimenta(dados, r, requisicao(devolucao.IdRequisicaoDeMaterial), devolucao.TimeStampDaRequisicao, devolucao.Data, devolucao.Movimentos, Estoque.Entrada);
+            };
+
             // Refused while the ledger holds a withdrawal of the request.
             rotas["EstoquesAPI/RequisicoesDeMateriais/Exclui"] = r =>
             {
@@ -176,6 +195,93 @@ namespace Servidor
             requisicao.NomeDosTalhoes = string.Join(", ", requisicao.Lavouras.Select(l => l.CodigoDoTalhao).Distinct());
             requisicao.NomeDasCulturas = string.Join(", ", requisicao.Ordens.Select(o => o.NomeDaCultura).Distinct());
             return requisicao;
+        }
+
+        /// <summary>
+        /// The withdrawals and returns of material requests that took weight from the weighing, one
+        /// per request and kind.
+        /// </summary>
+        public static IEnumerable<PesagemProxy.DocumentoVinculado> VinculosDePesagem(Dados dados, int idPesagem) =>
+            dados.MovimentosDeEstoque.Where(m => m.IdPesagem == idPesagem && (m.Origem == OrigemRetirada || m.Origem == OrigemDevolucao)).GroupBy(m => (m.Origem, m.IdOrigem))
+                .Select(g => new PesagemProxy.DocumentoVinculado { Id = g.Key.IdOrigem, IdPesagem = idPesagem, Tipo = g.Key.Origem == OrigemRetirada ? VinculoDeRetirada : VinculoDeDevolucao, Numero = g.Key.IdOrigem.ToString(), Peso = g.Sum(m => m.PesoLiquido ?? 0), DataDeReferencia = g.Min(m => m.Data) });
+
+        /// <summary>
+        /// Posts a withdrawal (SAIDA) or a return (ENTRADA) of the request's materials at its
+        /// location: each material moved (quantity above 0) with its lot, debit account, the user
+        /// and the weighing it took its weight from. An exit is valued at the running average cost
+        /// of the item at the location; a return at the cost at which the request withdrew it.
+        /// Refused when the request changed since it was read, a withdrawal on a request not
+        /// approved or above the balance plus the tolerance, a return on a closed request or above
+        /// what was withdrawn, in a closed agricultural year, or a weighing of another item or
+        /// without that much weight to link.
+        /// </summary>
+        private static object movimenta(Dados dados, Requisicao r, RequisicaoDeMaterialDTO salva, DateTime timeStamp, DateTime data, List<RetiradaDeMaterialDTO.Movimento> movimentos, string natureza)
+        {
+            var isRetirada = natureza == Estoque.Saida;
+            if (salva.TimeStamp != timeStamp)
+                throw new RecusaException("O registro foi alterado por outro usuário! Atualize a lista e tente novamente.");
+            if (salva.Situacao == Encerrada)
+                throw new RecusaException("A requisição já foi encerrada!");
+            if (isRetirada && salva.Situacao != Aprovada)
+                throw new RecusaException("A requisição ainda não foi aprovada!");
+            var ano = dados.AnosAgricolas.FirstOrDefault(a => a.Id == salva.IdAnoAgricola);
+            if (ano != null && !ano.Ativo)
+                throw new RecusaException($"O ano {ano.AnoFormatado} já foi encerrado!");
+            var requisicao = Completa(dados, salva);
+            var tolerancia = decimal.TryParse(dados.ParametrosDeSistema.FirstOrDefault(p => p.Nome == "PERCENTAGEM_TOLERANCIA_RETIRADAS_ESTOQUE")?.Valor, NumberStyles.Number, CultureInfo.InvariantCulture, out var percentagem) ? percentagem : 0;
+            var movidos = movimentos.Where(m => m.Quantidade > 0).ToList();
+            var erros = new List<string>();
+            foreach (var movimento in movidos)
+            {
+                var item = requisicao.Itens.FirstOrDefault(i => i.IdItemDeEstoque == movimento.IdItem);
+                if (item == null)
+                    erros.Add($"O material {movimento.NomeDoItem} não está na requisição!");
+                else if (isRetirada && movimento.Quantidade > item.Saldo + item.Quantidade * tolerancia / 100)
+                    erros.Add($"Quantidade informada de {item.NomeDoItemDeEstoque} está acima da margem de tolerância de {tolerancia:##0.##}%!");
+                else if (!isRetirada && movimento.Quantidade > item.QuantidadeRetirada)
+                    erros.Add($"Quantidade informada de {item.NomeDoItemDeEstoque} é superior à quantidade retirada!");
+            }
+            foreach (var vinculo in movidos.Where(m => m.IdPesagem != null).GroupBy(m => m.IdPesagem.Value))
+            {
+                var pesagem = dados.Pesagens.FirstOrDefault(p => p.Id == vinculo.Key && p.DataEHoraDoCancelamento == null);
+                var completa = pesagem == null ? null : RotasDePesagens.Completa(dados, pesagem);
+                if (completa == null)
+                    erros.Add("Pesagem não encontrada!");
+                else if (vinculo.Any(m => m.IdItem != completa.IdItemDeEstoque))
+                    erros.Add($"A pesagem {completa.NumeroDoTicket} não é de {vinculo.First().NomeDoItem}!");
+                else if (Math.Round(vinculo.Sum(m => m.PesoLiquido ?? 0)) > (isRetirada ? completa.SaldoAVincularSaida : completa.SaldoAVincularEntrada))
+                    erros.Add($"A pesagem {completa.NumeroDoTicket} não tem esse peso a vincular!");
+            }
+            if (erros.Any())
+                throw new RecusaException(string.Join(Environment.NewLine, erros));
+            // The unit cost at which the request withdrew the item, net of its returns.
+            decimal custo(int idItem)
+            {
+                var daRequisicao = dados.MovimentosDeEstoque.Where(m => (m.Origem == OrigemRetirada || m.Origem == OrigemDevolucao) && m.IdOrigem == salva.Id && m.IdItem == idItem).ToList();
+                var quantidade = daRequisicao.Sum(m => m.Natureza == Estoque.Saida ? m.Quantidade : -m.Quantidade);
+                return quantidade > 0 ? daRequisicao.Sum(m => m.Natureza == Estoque.Saida ? m.Valor : -m.Valor) / quantidade : 0;
+            }
+            Estoque.Lanca(dados, movidos.Select(m => new MovimentoDeEstoque
+            {
+                Data = data.Date,
+                Natureza = natureza,
+                IdItem = m.IdItem,
+                IdLocal = salva.IdLocalDeArmazenagem,
+                IdLote = m.Lote?.Id,
+                Quantidade = m.Quantidade,
+                Valor = isRetirada ? 0 : Math.Round(m.Quantidade * custo(m.IdItem), 2),
+                Origem = isRetirada ? OrigemRetirada : OrigemDevolucao,
+                IdOrigem = salva.Id,
+                NumeroDocumento = $"REQ {salva.Id}",
+                IdUsuario = r.Usuario.Id,
+                Historico = $"{(isRetirada ? "Retirada" : "Devolução")} de materiais - {salva.NomeRequisitante}",
+                IdContaContabil = m.IdContaDebito == 0 ? (int?)null : m.IdContaDebito,
+                IdPesagem = m.IdPesagem,
+                PesoLiquido = m.IdPesagem == null ? null : m.PesoLiquido
+            }).ToList());
+            salva.TimeStamp = DateTime.Now;
+            dados.RegistraTransacao(Tabela, salva.Id, r.Usuario, isRetirada ? "Retirada" : "Devolução");
+            return null;
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ using Xunit;
 
 namespace PelviZa.Tests
 {
-    public class RequisicoesDeMateriaisTests : ComServidor, IDisposable
+    public partial class RequisicoesDeMateriaisTests : ComServidor, IDisposable
     {
         /// <summary>
         /// Opens the real dialogs of the list, lets the test fill them and confirms them. The
@@ -39,6 +39,7 @@ namespace PelviZa.Tests
             public Action<FFiltroRequisicoesDeMateriais> PreencheFiltro = dialogo => { };
             public int[] OrdensMarcadas = { };
             public List<FBalancoDeRequisicaoDeMaterial.Linha> Balanco;
+            public Action<Form> PreencheMovimentos = dialogo => { };
 
             public new bool Confirma(string pergunta)
             {
@@ -61,9 +62,17 @@ namespace PelviZa.Tests
                     return Abre(editor, () => Preenche(editor), () => ConfirmaDialogo(editor));
             }
 
-            public bool EditaRetirada(RequisicaoDeMaterialDTO requisicao, RetiradaDeMaterialDTO retirada) => throw new NotSupportedException();
+            public bool EditaRetirada(RequisicaoDeMaterialDTO requisicao, RetiradaDeMaterialDTO retirada)
+            {
+                using (var dialogo = new RetiradaDeMaterialView(requisicao, retirada))
+                    return Abre(dialogo, () => PreencheMovimentos(dialogo), () => TelaDeTeste.Clica(dialogo, "btSalvar"));
+            }
 
-            public bool EditaDevolucao(RequisicaoDeMaterialDTO requisicao, DevolucaoDeMaterialDTO devolucao) => throw new NotSupportedException();
+            public bool EditaDevolucao(RequisicaoDeMaterialDTO requisicao, DevolucaoDeMaterialDTO devolucao)
+            {
+                using (var dialogo = new DevolucaoDeMaterialView(requisicao, devolucao))
+                    return Abre(dialogo, () => PreencheMovimentos(dialogo), () => ConfirmaDialogo(dialogo));
+            }
 
             public List<OrdemDeServicoProxy> SelecionaOrdens(List<OrdemDeServicoProxy> ordens)
             {
