@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using Infra;
 using Infra.Type;
-using DataTransfer.XlsDTO;
 using GRBase.viewModel;
 using PelviZa.Interfaces;
 using Constants.VO;
@@ -40,7 +39,7 @@ namespace PelviZa.ViewModels
                 }
                 lancamento.Data = Infra.TypeExtension.MyDate.FormatAndParse(value);
                 carregaItens();
-                notify(() => Data);
+                notify(nameof(Data));
             }
         }
 
@@ -56,7 +55,7 @@ namespace PelviZa.ViewModels
                 }
                 lancamento.IdItemDeEstoque = value;
                 carregaItens();
-                notify(() => IdItemDeEstoque);
+                notify(nameof(IdItemDeEstoque));
             }
         }
 
@@ -76,7 +75,7 @@ namespace PelviZa.ViewModels
                 // Pushes the new header percentage to every line. This overwrites any percentage
                 // typed on a single line and recalculates its loss quantity.
                 atribuiPercentagemAosItens();
-                notify(() => Percentagem);
+                notify(nameof(Percentagem));
             }
         }
 
@@ -94,11 +93,12 @@ namespace PelviZa.ViewModels
                 // instead of returning the previous account.
                 contaContabil = null;
                 lancamento.IdContaContabil = value;
+                Facilities.classes.Login.SetPreferencia("QuebrasTecnicasIdContaDebito", value);
                 // Reads ContaContabil first, which fills the field, so the field is set when
                 // Format runs. An id with no cached account leaves the description null.
                 lancamento.DescricaoDaContaContabil = ContaContabil != null ? string.Format("{0} - {1} ({2})", contaContabil.Classificacao, contaContabil.Nome, contaContabil.CodigoReduzido) : null;
-                notify(() => DescricaoDaContaContabil);
-                notify(() => IdContaContabil);
+                notify(nameof(DescricaoDaContaContabil));
+                notify(nameof(IdContaContabil));
             }
         }
 
@@ -121,7 +121,7 @@ namespace PelviZa.ViewModels
                     return;
                 }
                 lancamento.IdAnoAgricola = value;
-                notify(() => IdAnoAgricola);
+                notify(nameof(IdAnoAgricola));
             }
         }
 
@@ -399,7 +399,7 @@ namespace PelviZa.ViewModels
                         return;
                     }
                     item.QuantidadeEmEstoque = value;
-                    notify(() => QuantidadeEmEstoque);
+                    notify(nameof(QuantidadeEmEstoque));
                 }
             }
 
@@ -417,7 +417,7 @@ namespace PelviZa.ViewModels
                     // The loss is recalculated only when the percentage changes. Editing
                     // QuantidadeEmEstoque does not recalculate it.
                     CalculaQuantidade();
-                    notify(() => PercentagemQuebra);
+                    notify(nameof(PercentagemQuebra));
                 }
             }
 
@@ -432,7 +432,7 @@ namespace PelviZa.ViewModels
                         return;
                     }
                     item.QuantidadeQuebra = value;
-                    notify(() => QuantidadeQuebra);
+                    notify(nameof(QuantidadeQuebra));
                 }
             }
 
@@ -465,7 +465,7 @@ namespace PelviZa.ViewModels
                 item.IdUnidadeDeNegocio = centroSelecionado.IdUnidade;
                 item.NomeDoCentroDeCusto = centroSelecionado.Nome;
 
-                notify(() => NomeDoCentroDeCusto);
+                notify(nameof(NomeDoCentroDeCusto));
             }
 
             public void SelecionaLoteDeEstoque()
@@ -490,7 +490,7 @@ namespace PelviZa.ViewModels
                         TimeStamp = loteSelecionado.TimeStamp
                     };
 
-                    notify(() => NumeroDoLote);
+                    notify(nameof(NumeroDoLote));
                 }
                 catch (Exception ex)
                 {

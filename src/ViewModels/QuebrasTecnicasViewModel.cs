@@ -43,12 +43,12 @@ namespace PelviZa.ViewModels
 
                     quebraTecnica = value;
 
-                    notify(() => Id);
-                    notify(() => Data);
-                    notify(() => NumeroDoLote);
-                    notify(() => Quantidade);
-                    notify(() => Percentagem);
-                    notify(() => QuebraTecnica);
+                    notify(nameof(Id));
+                    notify(nameof(Data));
+                    notify(nameof(NumeroDoLote));
+                    notify(nameof(Quantidade));
+                    notify(nameof(Percentagem));
+                    notify(nameof(QuebraTecnica));
                 }
             }
 
@@ -160,11 +160,9 @@ namespace PelviZa.ViewModels
 
             public override decimal Quantidade
             {
-                // Sums every row except the last, which excludes this Total itself, so this relies
-                // on the Total being the final row. For example, with rows 2.5, 1.5 and the Total,
-                // it yields 4.0; sorting or filtering that moves the Total changes which row is
-                // skipped.
-                get { return detalhes.Take(detalhes.Count - 1).Sum(q => q.Quantidade); }
+                // Sums every row shown except this Total itself, wherever sorting puts it. For
+                // example, with rows 2.5, 1.5 and the Total, it yields 4.0.
+                get { return detalhes.Where(q => q != this).Sum(q => q.Quantidade); }
             }
 
             public override string Percentagem
@@ -187,7 +185,7 @@ namespace PelviZa.ViewModels
 
                 textoBusca = value;
 
-                notify(() => TextoBusca);
+                notify(nameof(TextoBusca));
 
                 Detalhes.Search(textoBusca);
             }
@@ -210,8 +208,8 @@ namespace PelviZa.ViewModels
                 // dates, so either change affects it.
                 notify("DescricaoDoPeriodo");
 
-                notify(() => DescricaoDoPeriodo);
-                notify(() => DataInicial);
+                notify(nameof(DescricaoDoPeriodo));
+                notify(nameof(DataInicial));
             }
         }
 
@@ -226,8 +224,8 @@ namespace PelviZa.ViewModels
                 Login.SetPreferencia("QuebrasTecnicasDataFinal", value);
                 notify("DescricaoDoPeriodo");
 
-                notify(() => DescricaoDoPeriodo);
-                notify(() => DataFinal);
+                notify(nameof(DescricaoDoPeriodo));
+                notify(nameof(DataFinal));
             }
         }
 
@@ -473,8 +471,7 @@ namespace PelviZa.ViewModels
                     Detalhes.AddItem(new Detalhe(quebraTecnica, itemDeEstoque, localDeArmazenagem));
                 }
                 // The Total is appended after all detail rows and holds the same list, so its
-                // quantity stays live; it must stay last for the Take(Count - 1) sum to exclude
-                // only itself.
+                // quantity stays live.
                 Detalhes.AddItem(new Total(Detalhes));
 
                 // Reapplies the current search to the freshly loaded rows, so a reload keeps the

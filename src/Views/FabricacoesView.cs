@@ -4,7 +4,6 @@ using DataTransfer.DTO;
 using GRBase.components;
 using GRBase.generico;
 using GRBase.grid;
-using Infra.TypeExtension;
 using PelviZa.Interfaces;
 using PelviZa.ViewModels;
 
@@ -87,10 +86,7 @@ namespace PelviZa.Views
 
         public override void AtribuiDataBindings()
         {
-            ligaData(tbDataInicial, nameof(viewModel.DataInicial));
-            ligaData(tbDataFinal, nameof(viewModel.DataFinal));
-            lbPeriodo.DataBindings.Add("Text", viewModel, nameof(viewModel.DescricaoDoPeriodo));
-            tbBusca.DataBindings.Add("Text", viewModel, nameof(viewModel.TextoBusca), true, DataSourceUpdateMode.OnPropertyChanged);
+            LigaPeriodoEBusca(viewModel, tbDataInicial, tbDataFinal, lbPeriodo, tbBusca);
         }
 
         public override void AtribuiPermissoes()
@@ -100,22 +96,6 @@ namespace PelviZa.Views
             btAlterar.Enabled = viewModel.IsAlteracaoHabilitada;
             btExcluir.Enabled = viewModel.IsExclusaoHabilitada;
             btImportar.Enabled = viewModel.IsImportacaoHabilitada;
-        }
-
-        /// <summary>
-        /// A date box over a nullable date: written back once left, an empty or invalid date as
-        /// none.
-        /// </summary>
-        private void ligaData(DateTextBox campo, string propriedade)
-        {
-            var binding = new Binding("Text", viewModel, propriedade, true, DataSourceUpdateMode.OnValidation) { DataSourceNullValue = null };
-            binding.Format += (s, e) => e.Value = e.Value is DateTime data ? data.ToString("dd/MM/yyyy") : string.Empty;
-            binding.Parse += (s, e) =>
-            {
-                var data = ((string)e.Value).FormatAndParse();
-                e.Value = data == DateTime.MinValue ? (DateTime?)null : data;
-            };
-            campo.TextBox.DataBindings.Add(binding);
         }
 
         public bool EditaFabricacao(FabricacaoDTO fabricacao, bool modoConsulta)

@@ -26,6 +26,7 @@ namespace PelviZa.Views
             movimentacao.DropDownItems.Add("Pesagens", null, (s, e) => abre(new PesagensView()));
             movimentacao.DropDownItems.Add("042 - Requisições de materiais", null, (s, e) => abre(new RequisicoesDeMateriaisView()));
             movimentacao.DropDownItems.Add("Fabricações", null, (s, e) => abre(new FabricacoesView()));
+            movimentacao.DropDownItems.Add("Quebras técnicas", null, (s, e) => abre(new QuebrasTecnicasView()));
             var relatorios = new ToolStripMenuItem("Relatórios");
             relatorios.DropDownItems.Add("101 - Movimentação de estoque", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoqueView()));
             relatorios.DropDownItems.Add("Movimentação de estoque PEPS", null, (s, e) => abre(new RelatorioDeMovimentacaoDeEstoquePepsView()));

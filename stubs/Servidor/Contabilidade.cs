@@ -45,6 +45,11 @@ namespace Servidor
             dados.LancamentosContabeis.Add(lancamento);
         }
 
+        /// <summary>
+        /// The stock account of the item's group.
+        /// </summary>
+        public static int ContaDeEstoque(Dados dados, int idItem) => dados.GruposDeEstoque.First(g => g.Id == dados.ItensDeEstoque.First(i => i.Id == idItem).IdGrupo).IdContaContabil;
+
         public static void Exclui(Dados dados, string origem, int idOrigem) => dados.LancamentosContabeis.RemoveAll(l => l.Origem == origem && l.IdOrigem == idOrigem);
     }
 }

@@ -55,6 +55,7 @@ namespace Servidor
         public List<PesagemDTO> Pesagens { get; set; } = new List<PesagemDTO>();
         public List<ProcessoDeCadastroDeItemDeEstoqueDTO> ProcessosDeCadastroDeItensDeEstoque { get; set; } = new List<ProcessoDeCadastroDeItemDeEstoqueDTO>();
         public List<FabricacaoDTO> Fabricacoes { get; set; } = new List<FabricacaoDTO>();
+        public List<QuebraTecnica> QuebrasTecnicas { get; set; } = new List<QuebraTecnica>();
         /// <summary>
         /// The accounting entries of the documents (Contabilidade).
         /// </summary>

@@ -140,7 +140,6 @@ namespace Servidor
             entrada.Valor = saidas.Sum(s => s.Valor);
             Estoque.Lanca(dados, new[] { entrada });
 
-            int contaDeEstoque(int idItem) => dados.GruposDeEstoque.First(g => g.Id == dados.ItensDeEstoque.First(i => i.Id == idItem).IdGrupo).IdContaContabil;
             var lancamento = new LancamentoContabilDTO
             {
                 Data = fabricacao.Data.Date,
@@ -148,8 +147,8 @@ namespace Servidor
                 Origem = Origem,
                 IdOrigem = id
             };
-            lancamento.Partidas.Add(new LancamentoContabilDTO.PartidaDTO { IdContaContabil = contaDeEstoque(entrada.IdItem), ValorDebito = entrada.Valor });
-            lancamento.Partidas.AddRange(saidas.Select(s => new LancamentoContabilDTO.PartidaDTO { IdContaContabil = contaDeEstoque(s.IdItem), ValorCredito = s.Valor }));
+            lancamento.Partidas.Add(new LancamentoContabilDTO.PartidaDTO { IdContaContabil = Contabilidade.ContaDeEstoque(dados, entrada.IdItem), ValorDebito = entrada.Valor });
+            lancamento.Partidas.AddRange(saidas.Select(s => new LancamentoContabilDTO.PartidaDTO { IdContaContabil = Contabilidade.ContaDeEstoque(dados, s.IdItem), ValorCredito = s.Valor }));
             Contabilidade.Lanca(dados, lancamento);
             dados.RegistraTransacao(Tabela, id, usuario, isInclusao ? "Inclusão" : "Alteração");
             return identificador;

@@ -35,6 +35,7 @@ namespace Servidor
             RotasDeEstoquePorUnidadeDeNegocio.Registra(rotas, dados);
             RotasDePesagens.Registra(rotas, dados);
             RotasDeFabricacoes.Registra(rotas, dados);
+            RotasDeQuebrasTecnicas.Registra(rotas, dados);
             Contabilidade.Registra(rotas, dados);
         }
 

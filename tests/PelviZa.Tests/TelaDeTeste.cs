@@ -37,6 +37,7 @@ namespace PelviZa.Tests
         public void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento) => Lancamentos.Add(lancamento);
         public ContaContabilDTO SelecionaContaContabil(bool isPermiteSintetica) => null;
         public ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica) => null;
+        public CentroDeCustoDTO SelecionaCentroDeCusto() => null;
         public SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes) => Escolhe(opcoes);
 
         /// <summary>

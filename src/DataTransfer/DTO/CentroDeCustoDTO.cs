@@ -5,5 +5,9 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public string Nome { get; set; }
         public bool Ativo { get; set; }
+        /// <summary>
+        /// The business unit that the cost centre belongs to.
+        /// </summary>
+        public int IdUnidade { get; set; }
     }
 }

@@ -7,7 +7,9 @@ using DataTransfer.DTO;
 using Domain.selectable;
 using Facilities.Caches;
 using Facilities.classes;
+using GRBase.components;
 using GRBase.selecao;
+using Infra.TypeExtension;
 using PdfUtility;
 
 namespace GRBase.generico
@@ -106,6 +108,30 @@ namespace GRBase.generico
         }
 
         /// <summary>
+        /// The period and search boxes of a list screen over its source's DataInicial and
+        /// DataFinal (nullable dates: written back once left, an empty or invalid date as none),
+        /// DescricaoDoPeriodo and TextoBusca.
+        /// </summary>
+        protected void LigaPeriodoEBusca(object fonte, DateTextBox dataInicial, DateTextBox dataFinal, Label periodo, TextBox busca)
+        {
+            void ligaData(DateTextBox campo, string propriedade)
+            {
+                var binding = new Binding("Text", fonte, propriedade, true, DataSourceUpdateMode.OnValidation) { DataSourceNullValue = null };
+                binding.Format += (s, e) => e.Value = e.Value is DateTime data ? data.ToString("dd/MM/yyyy") : string.Empty;
+                binding.Parse += (s, e) =>
+                {
+                    var data = ((string)e.Value).FormatAndParse();
+                    e.Value = data == DateTime.MinValue ? (DateTime?)null : data;
+                };
+                campo.TextBox.DataBindings.Add(binding);
+            }
+            ligaData(dataInicial, "DataInicial");
+            ligaData(dataFinal, "DataFinal");
+            periodo.DataBindings.Add("Text", fonte, "DescricaoDoPeriodo");
+            busca.DataBindings.Add("Text", fonte, "TextoBusca", true, DataSourceUpdateMode.OnPropertyChanged);
+        }
+
+        /// <summary>
         /// Each key presses its button; Esc closes the screen.
         /// </summary>
         protected void AtribuiAtalhos(params (Keys tecla, Button botao)[] atalhos)
@@ -165,6 +191,8 @@ namespace GRBase.generico
                 opcoes.AddItem(new SelectableItem(false, conta.Id, $"{conta.Classificacao} - {conta.Nome} ({conta.CodigoReduzido})", null) { Objeto = conta });
             return (ContaContabilDTO)SelecionaItem("Selecione a conta contábil", opcoes)?.Objeto;
         }
+
+        public CentroDeCustoDTO SelecionaCentroDeCusto() => (CentroDeCustoDTO)SelecionaItem("Selecione o centro de custos", new ExtendedSelectableListFactory().Create(CacheLocal.CentrosDeCustosAtivos.OrderBy(c => c.Nome)))?.Objeto;
 
         public virtual SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes)
         {

@@ -35,6 +35,10 @@ namespace GRBase.generico
         ContaContabilDTO SelecionaContaContabil(bool isPermiteSintetica);
         ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica);
         /// <summary>
+        /// Picks one of the active cost centres, or none (null).
+        /// </summary>
+        CentroDeCustoDTO SelecionaCentroDeCusto();
+        /// <summary>
         /// Picks one option of the list, or none (null).
         /// </summary>
         SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes);

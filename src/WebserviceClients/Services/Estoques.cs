@@ -61,5 +61,25 @@ namespace WebserviceClients.Services
         /// The lots of the item.
         /// </summary>
         public static IEnumerable<LoteDeEstoqueDTO> ListaLotesDeEstoque(string sessionId, int idItemDeEstoque) => RestClient.Get<List<LoteDeEstoqueDTO>>("EstoquesAPI/LotesDeEstoque", idItemDeEstoque);
+
+        /// <summary>
+        /// The item's balance at each location of the user and lot at the end of the date.
+        /// </summary>
+        public static IEnumerable<SaldoDeEstoqueDTO> ListaSaldosDeEstoqueDoItem(string sessionId, int idItemDeEstoque, DateTime data) => RestClient.Post<List<SaldoDeEstoqueDTO>>("EstoquesAPI/SaldosDeEstoqueDoItem", new { IdItem = idItemDeEstoque, Data = data });
+
+        /// <summary>
+        /// Saves one technical loss per line, each with its stock exit and accounting entry.
+        /// </summary>
+        public static void SalvaLancamentoDeQuebrasTecnicas(string sessionId, LancamentoDeQuebrasTecnicasDTO lancamento) => RestClient.Post("EstoquesAPI/QuebrasTecnicas/Salva", lancamento);
+
+        /// <summary>
+        /// The technical losses between the dates; a null date leaves that side open.
+        /// </summary>
+        public static IEnumerable<QuebraTecnicaDTO> ListaQuebrasTecnicas(string sessionId, DateTime? dataInicial, DateTime? dataFinal) => RestClient.Post<List<QuebraTecnicaDTO>>("EstoquesAPI/QuebrasTecnicas/Lista", new BasicPeriodoDTO(dataInicial ?? default, dataFinal ?? default) { ConsiderarDataInicial = dataInicial.HasValue, ConsiderarDataFinal = dataFinal.HasValue });
+
+        /// <summary>
+        /// Deletes the losses with their stock exits and accounting entries.
+        /// </summary>
+        public static void ExcluiQuebrasTecnicas(string sessionId, int[] ids) => RestClient.Post("EstoquesAPI/QuebrasTecnicas/Exclui", ids);
     }
 }
