@@ -18,6 +18,7 @@ namespace PelviZa.Interfaces
         bool EditaNotaFiscalDeFornecedor(NotaFiscalDeCompraDTO nota, bool isModoConsulta);
         bool EditaRequisicaoDeMaterial(int idRequisicao);
         void ConsultaOrdemDeCarregamentoDeRacao(OrdemDeCarregamentoDeRacaoDTO ordem);
+        void ConsultaOrdemDeServico(OrdemDeServicoDTO ordem);
         /// <summary>
         /// Returns the reason the user typed for cancelling the weighing.
         /// </summary>

@@ -854,7 +854,7 @@ namespace PelviZa.ViewModels
                 view.showDefaultCursor();
                 // adapta does not copy linked documents, so the new receipt link is added to the
                 // row by hand afterwards.
-                adapta(pesagem, proxy);
+                adapta(WebserviceClients.Services.Estoques2.ConsultaPesagem(Login.SessionId, pesagem.Id), proxy);
                 var documentoVinculado = new PesagemProxy.DocumentoVinculado
                 {
                     DataDeReferencia = romaneio.DataDaEntrada,
@@ -1013,7 +1013,7 @@ namespace PelviZa.ViewModels
                     pesagem.TimeStamp = retorno.TimeStamp;
                 }
                 view.showDefaultCursor();
-                adapta(pesagem, proxy);
+                adapta(WebserviceClients.Services.Estoques2.ConsultaPesagem(Login.SessionId, pesagem.Id), proxy);
                 var documentoVinculado = new PesagemProxy.DocumentoVinculado
                 {
                     DataDeReferencia = nota.DataDeEmissao,
@@ -1088,7 +1088,7 @@ namespace PelviZa.ViewModels
                     FatorDeConversaoParaKg = itemDeEstoque.Unidade.FatorDeConversaoParaKg,
                     IdItem = itemDeEstoque.Id,
                     NomeDoItemDeEstoque = itemDeEstoque.Nome,
-                    Quantidade = pesagem.PesoLiquido.Value * itemDeEstoque.Unidade.FatorDeConversaoParaKg.Value
+                    Quantidade = pesagem.PesoLiquido.Value / itemDeEstoque.Unidade.FatorDeConversaoParaKg.Value
                 };
                 nota.Itens.AddItem(item);
                 return nota;
@@ -1142,7 +1142,7 @@ namespace PelviZa.ViewModels
                     pesagem.TimeStamp = retorno.TimeStamp;
                 }
                 view.showDefaultCursor();
-                adapta(pesagem, proxy);
+                adapta(WebserviceClients.Services.Estoques2.ConsultaPesagem(Login.SessionId, pesagem.Id), proxy);
                 var documentoVinculado = new PesagemProxy.DocumentoVinculado
                 {
                     DataDeReferencia = nota.DataDeEntrada,
@@ -1249,7 +1249,7 @@ namespace PelviZa.ViewModels
                         if (!Login.PodeAcessar(62))
                             throw new Exception("Acesso não permitido!");
                         view.showWaitCursor();
-                        view.EditaRequisicaoDeMaterial(vinculo.IdDocumento);
+                        view.ConsultaOrdemDeServico(RestClient.Get<OrdemDeServicoDTO>("ControleAgricolaAPI/OrdensDeServicos/Ordem", vinculo.IdDocumento));
                         break;
                     case "JUSTIFICATIVA DE DIFERENÇA - ENTRADA":
                     case "JUSTIFICATIVA DE DIFERENÇA - SAÍDA":

@@ -24,10 +24,10 @@ namespace PelviZa.Views
         private readonly PesagemDTO pesagem;
         private readonly BalancaDTO balanca;
         private readonly Dictionary<string, MotoristaDTO> motoristas;
-        private readonly ComboBox cbTipoDeMovimentacao = lista("cbTipoDeMovimentacao", null);
-        private readonly ComboBox cbItemDeEstoque = lista("cbItemDeEstoque", nameof(ItemDeEstoqueDTO.Nome));
-        private readonly ComboBox cbFazenda = lista("cbFazenda", nameof(LavouraProxy.NomeDaFazenda));
-        private readonly ComboBox cbLavoura = lista("cbLavoura", nameof(LavouraProxy.Descricao));
+        private readonly ComboBox cbTipoDeMovimentacao = Lista("cbTipoDeMovimentacao", null);
+        private readonly ComboBox cbItemDeEstoque = Lista("cbItemDeEstoque", nameof(ItemDeEstoqueDTO.Nome));
+        private readonly ComboBox cbFazenda = Lista("cbFazenda", nameof(LavouraProxy.NomeDaFazenda));
+        private readonly ComboBox cbLavoura = Lista("cbLavoura", nameof(LavouraProxy.Descricao));
         private readonly TextBox tbMotorista = new TextBox { Name = "tbMotorista", Width = 300, AutoCompleteMode = AutoCompleteMode.SuggestAppend, AutoCompleteSource = AutoCompleteSource.CustomSource };
         private readonly TextBox tbPrimeiraPlaca = new TextBox { Name = "tbPrimeiraPlaca", Width = 100, CharacterCasing = CharacterCasing.Upper };
         private readonly TextBox tbSegundaPlaca = new TextBox { Name = "tbSegundaPlaca", Width = 100, CharacterCasing = CharacterCasing.Upper };
@@ -50,9 +50,9 @@ namespace PelviZa.Views
                 ("Fazenda", cbFazenda),
                 ("Lavoura", cbLavoura),
                 ("Motorista", tbMotorista),
-                ("Placas", linha(tbPrimeiraPlaca, tbSegundaPlaca)),
-                ("Entrada", linha(tbEntrada, btLerPesoDeEntrada)),
-                ("Saída", linha(tbSaida, btLerPesoDeSaida)),
+                ("Placas", Linha(tbPrimeiraPlaca, tbSegundaPlaca)),
+                ("Entrada", Linha(tbEntrada, btLerPesoDeEntrada)),
+                ("Saída", Linha(tbSaida, btLerPesoDeSaida)),
                 ("Peso líquido (Kg)", tbPesoLiquido),
                 ("Observações", tbObservacoes));
 
@@ -102,21 +102,7 @@ namespace PelviZa.Views
             tbObservacoes.Text = pesagem.Observacoes;
             mostraPesos();
             if (isModoConsulta)
-            {
-                AplicaModoConsulta(this);
-                var btFechar = (Button)CancelButton;
-                btFechar.Visible = true;
-                btFechar.Text = "Fechar";
-            }
-        }
-
-        private static ComboBox lista(string nome, string propriedade) => new ComboBox { Name = nome, Width = 300, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = propriedade };
-
-        private static Control linha(params Control[] controles)
-        {
-            var linha = new FlowLayoutPanel { AutoSize = true, Margin = Padding.Empty };
-            linha.Controls.AddRange(controles);
-            return linha;
+                AplicaModoConsultaComFechar();
         }
 
         /// <summary>

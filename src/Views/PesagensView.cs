@@ -4,10 +4,12 @@ using System.Windows.Forms;
 using Constants.VO;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
+using Facilities.classes;
 using GRBase.generico;
 using GRBase.grid;
 using PelviZa.Interfaces;
 using PelviZa.ViewModels;
+using WebserviceClients.Services;
 
 namespace PelviZa.Views
 {
@@ -176,11 +178,7 @@ namespace PelviZa.Views
             btEncerrar.Visible = viewModel.IsEncerramentoDePesagemOffLineVisivel;
         }
 
-        public bool EditaPesagem(PesagemDTO pesagem, BalancaDTO balanca, Dictionary<string, MotoristaDTO> motoristas, List<LavouraProxy> lavouras, bool isModoConsulta)
-        {
-            using (var view = new PesagemView(pesagem, balanca, motoristas, lavouras, isModoConsulta))
-                return view.ShowDialog(this) == DialogResult.OK;
-        }
+        public bool EditaPesagem(PesagemDTO pesagem, BalancaDTO balanca, Dictionary<string, MotoristaDTO> motoristas, List<LavouraProxy> lavouras, bool isModoConsulta) => abre(new PesagemView(pesagem, balanca, motoristas, lavouras, isModoConsulta));
 
         public string EditaJustificativaDeCancelamento()
         {
@@ -188,18 +186,26 @@ namespace PelviZa.Views
                 return view.ShowDialog(this) == DialogResult.OK ? view.Justificativa : null;
         }
 
-        // The documents made from a weighing have no editor in this module yet: none is made.
-        public bool EditaClassificacaoDeProduto(ClassificacaoDeProdutoDTO classificacao, bool isModoConsulta) => false;
-        public bool EditaRomaneio(RomaneioDeEntradaDTO romaneio, LavourasDoAnoSafraECulturaDTO lavouras, bool isModoConsulta) => false;
-        public bool EditaNotaFiscalDeSaida(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => false;
-        public bool EditaNotaFiscalDeFornecedor(NotaFiscalDeCompraDTO nota, bool isModoConsulta) => false;
-        public bool EditaRequisicaoDeMaterial(int idRequisicao) => false;
-        public bool EditaJustificativaDeDiferenca(JustificativaDeDiferencaDePesagemDTO justificativa, bool isModoConsulta) => false;
+        // The documents made from a weighing: each dialog saves its own document.
+        public bool EditaClassificacaoDeProduto(ClassificacaoDeProdutoDTO classificacao, bool isModoConsulta) => abre(new ClassificacaoDeProdutoView(classificacao, isModoConsulta));
+        public bool EditaRomaneio(RomaneioDeEntradaDTO romaneio, LavourasDoAnoSafraECulturaDTO lavouras, bool isModoConsulta) => abre(new RomaneioDeEntradaView(romaneio, lavouras, isModoConsulta));
+        public bool EditaNotaFiscalDeSaida(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => abre(new NotaFiscalDeSaidaView(nota, isModoConsulta));
+        public bool EditaNotaFiscalDeFornecedor(NotaFiscalDeCompraDTO nota, bool isModoConsulta) => abre(new NotaFiscalDeFornecedorView(nota, isModoConsulta));
+        public bool EditaRequisicaoDeMaterial(int idRequisicao) => abre(new RequisicaoDeMaterialView(Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, idRequisicao)));
+        public bool EditaJustificativaDeDiferenca(JustificativaDeDiferencaDePesagemDTO justificativa, bool isModoConsulta) => abre(new JustificativaDeDiferencaDePesagemView(justificativa, isModoConsulta));
+
+        private bool abre(Form dialogo)
+        {
+            using (dialogo)
+                return dialogo.ShowDialog(this) == DialogResult.OK;
+        }
 
         /// <summary>
         /// Nothing in this module opens a feed-loading order, so there is nothing to show.
         /// </summary>
         public void ConsultaOrdemDeCarregamentoDeRacao(OrdemDeCarregamentoDeRacaoDTO ordem) { }
+
+        public void ConsultaOrdemDeServico(OrdemDeServicoDTO ordem) => abre(new OrdemDeServicoView(ordem));
 
         /// <summary>
         /// Signs in again with the login dialog.

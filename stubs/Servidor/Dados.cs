@@ -69,6 +69,16 @@ namespace Servidor
         /// </summary>
         public List<LavouraProxy> Lavouras { get; set; } = new List<LavouraProxy>();
         public List<ClienteFornecedorDTO> ClientesFornecedores { get; set; } = new List<ClienteFornecedorDTO>();
+        public List<InscricaoEstadualDTO> InscricoesEstaduais { get; set; } = new List<InscricaoEstadualDTO>();
+        public List<TabelaDeClassificacaoDeGraosDTO> TabelasDeClassificacaoDeGraos { get; set; } = new List<TabelaDeClassificacaoDeGraosDTO>();
+        /// <summary>
+        /// The documents made from weighings; each links its weighing in VinculosDePesagens.
+        /// </summary>
+        public List<ClassificacaoDeProdutoDTO> ClassificacoesDeProdutos { get; set; } = new List<ClassificacaoDeProdutoDTO>();
+        public List<RomaneioDeEntradaDTO> RomaneiosDeEntrada { get; set; } = new List<RomaneioDeEntradaDTO>();
+        public List<NotaFiscalDeSaidaDTO> NotasFiscaisDeSaida { get; set; } = new List<NotaFiscalDeSaidaDTO>();
+        public List<NotaFiscalDeCompraDTO> NotasFiscaisDeCompra { get; set; } = new List<NotaFiscalDeCompraDTO>();
+        public List<JustificativaDeDiferencaDePesagemDTO> JustificativasDeDiferencaDePesagens { get; set; } = new List<JustificativaDeDiferencaDePesagemDTO>();
         /// <summary>
         /// The change log of the records that have one; it starts empty.
         /// </summary>

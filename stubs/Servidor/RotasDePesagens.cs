@@ -18,6 +18,14 @@ namespace Servidor
             public DateTime DataFinal { get; set; }
         }
 
+        private class FiltroDeLavouras
+        {
+            public int IdAnoAgricola { get; set; }
+            public string Safra { get; set; }
+            public int IdCultura { get; set; }
+            public int IdBalanca { get; set; }
+        }
+
         public static void Registra(Dictionary<string, Func<Requisicao, object>> rotas, Dados dados)
         {
             var pesagens = dados.Pesagens;
@@ -50,6 +58,13 @@ namespace Servidor
             rotas["ControleAgricolaAPI/Lavouras"] = r => dados.Lavouras.Select(lavoura).ToList();
             // The crops of the farms the scale serves.
             rotas["ControleAgricolaAPI/LavourasParaPesagem"] = r => dados.Lavouras.Where(l => balanca(r.Id).IdsFazendasAutorizadas.Contains(l.IdFazenda)).Select(lavoura).ToList();
+            // The crops of the year, season and culture on the farms the scale serves.
+            rotas["PlanejamentoAgricolaAPI/LavourasDoAnoSafraECultura"] = r =>
+            {
+                var filtro = r.Le<FiltroDeLavouras>();
+                var fazendas = balanca(filtro.IdBalanca).IdsFazendasAutorizadas;
+                return new LavourasDoAnoSafraECulturaDTO { Lavouras = dados.Lavouras.Where(l => l.IdAnoAgricola == filtro.IdAnoAgricola && l.Safra == filtro.Safra && l.IdCultura == filtro.IdCultura && fazendas.Contains(l.IdFazenda)).Select(lavoura).ToList() };
+            };
             rotas["ComprasAPI/ClientesFornecedores"] = r => dados.ClientesFornecedores;
             var listaDeItens = rotas["EstoquesAPI/ItensDeEstoque"];
             rotas["EstoquesAPI/ItensDeEstoque/ComPesagemHabilitada"] = r => ((List<ItemDeEstoqueDTO>)listaDeItens(r)).Where(i => i.Ativo && i.PesagemHabilitada).ToList();
@@ -64,6 +79,7 @@ namespace Servidor
                     {
                         var proxy = PesagemProxy.De(completa(p));
                         proxy.DocumentosVinculados = vinculos(p.Id);
+                        proxy.IdClassificacao = dados.ClassificacoesDeProdutos.FirstOrDefault(c => c.IdPesagem == p.Id)?.Id;
                         return proxy;
                     }).ToList();
             };
@@ -117,13 +133,18 @@ namespace Servidor
         public static List<PesagemProxy.DocumentoVinculado> Vinculos(Dados dados, int idPesagem) => dados.VinculosDePesagens.Where(v => v.IdPesagem == idPesagem).Concat(RotasDeRequisicoes.VinculosDePesagem(dados, idPesagem)).ToList();
 
         /// <summary>
+        /// Romaneios, supplier invoices, the entry justifications and the returns of materials
+        /// take weight from the entry; the other documents from the exit.
+        /// </summary>
+        public static bool IsEntrada(string tipo) => tipo == "ROMANEIO DE ENTRADA" || tipo == "NF DE FORNECEDOR" || tipo == "JUSTIFICATIVA DE DIFERENÇA - ENTRADA" || tipo == RotasDeRequisicoes.VinculoDeDevolucao;
+
+        /// <summary>
         /// A copy of the weighing with the count and the weight, on each side, of its linked
-        /// documents: romaneios, supplier invoices, the entry justifications and the returns of
-        /// materials take weight from the entry; the other documents from the exit.
+        /// documents.
         /// </summary>
         public static PesagemDTO Completa(Dados dados, PesagemDTO pesagem)
         {
-            bool isEntrada(PesagemProxy.DocumentoVinculado v) => v.Tipo == "ROMANEIO DE ENTRADA" || v.Tipo == "NF DE FORNECEDOR" || v.Tipo == "JUSTIFICATIVA DE DIFERENÇA - ENTRADA" || v.Tipo == RotasDeRequisicoes.VinculoDeDevolucao;
+            bool isEntrada(PesagemProxy.DocumentoVinculado v) => IsEntrada(v.Tipo);
             int peso(IEnumerable<PesagemProxy.DocumentoVinculado> documentos) => (int)Math.Round(documentos.Sum(v => v.Peso));
             var copia = pesagem.Clona();
             var documentos = Vinculos(dados, pesagem.Id);

@@ -37,6 +37,7 @@ namespace Servidor
             RotasDeFabricacoes.Registra(rotas, dados);
             RotasDeQuebrasTecnicas.Registra(rotas, dados);
             Contabilidade.Registra(rotas, dados);
+            RotasDeDocumentosDePesagens.Registra(rotas, dados);
         }
 
         public void Inicia(string url)

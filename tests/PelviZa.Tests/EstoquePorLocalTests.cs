@@ -118,6 +118,7 @@ namespace PelviZa.Tests
                 new object[] { "ADUBO NPK 04-14-08", null, 100m, 150m, 15000m },
                 new object[] { "HERBICIDA GLIFOSATO 480", "GLI-2026-01", 100m, 45m, 4500m },
                 new object[] { "HERBICIDA GLIFOSATO 480", "GLI-2026-02", 50m, 48m, 2400m },
+                new object[] { "SOJA EM GRÃOS", null, 0m, 0m, 0m },
                 new object[] { "MAO DE OBRA MECANICA", null, 0m, 0m, 0m },
                 new object[] { "PARAFUSO SEXTAVADO 1/2", null, 0m, 0m, 0m }
             }, viewModel.Itens.Select(Linha));

@@ -90,7 +90,7 @@ namespace PelviZa.Tests
         {
             Estoques.SalvaItemDeEstoque(Login.SessionId, new ItemDeEstoqueDTO { Nome = "FRETE", IdGrupo = 3, IdUnidade = 1, IdServicoISS = 2 });
             var viewModel = Lista();
-            Assert.Equal(new[] { "ADUBO NPK 04-14-08", "ÓLEO DIESEL S10", "PARAFUSO SEXTAVADO 1/2", "HERBICIDA GLIFOSATO 480", "MAO DE OBRA MECANICA" }, Nomes(viewModel));
+            Assert.Equal(new[] { "ADUBO NPK 04-14-08", "ÓLEO DIESEL S10", "PARAFUSO SEXTAVADO 1/2", "HERBICIDA GLIFOSATO 480", "MAO DE OBRA MECANICA", "SOJA EM GRÃOS" }, Nomes(viewModel));
             var oleo = viewModel.Itens.Single(i => i.Id == 2);
             Assert.Equal(new[] { "Combustível", "COMBUSTIVEIS E LUBRIFICANTES", "L", "Ativo" }, new[] { oleo.NomeDoTipo, oleo.NomeDoGrupo, oleo.AbreviaturaDaUnidade, oleo.Situacao });
             Assert.Equal("14.01", viewModel.Itens.Single(i => i.Id == 5).CodigoDoServico);
@@ -119,7 +119,7 @@ namespace PelviZa.Tests
 
             viewModel.OrdenaItens("Nome");
 
-            Assert.Equal(new[] { "ADUBO NPK 04-14-08", "HERBICIDA GLIFOSATO 480", "MAO DE OBRA MECANICA", "ÓLEO DIESEL S10", "PARAFUSO SEXTAVADO 1/2" }, Nomes(viewModel));
+            Assert.Equal(new[] { "ADUBO NPK 04-14-08", "HERBICIDA GLIFOSATO 480", "MAO DE OBRA MECANICA", "ÓLEO DIESEL S10", "PARAFUSO SEXTAVADO 1/2", "SOJA EM GRÃOS" }, Nomes(viewModel));
         }
 
         [Fact]

@@ -6,8 +6,10 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Balanca;
+using Constants.VO;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
+using Facilities.Caches;
 using Facilities.classes;
 using GRDataLink;
 using iTextSharp.text.pdf;
@@ -23,13 +25,15 @@ namespace PelviZa.Tests
     public class PesagensTests : ComServidor, IDisposable
     {
         /// <summary>
-        /// Opens the real weighing and cancellation dialogs, lets the test fill them and confirms
-        /// them unless in view-only mode; the documents of a weighing are not made here.
+        /// Opens the real weighing, cancellation and document dialogs, lets the test fill them
+        /// and confirms them unless in view-only mode.
         /// </summary>
         private class Tela : TelaDeTeste, IPesagensView
         {
             public Action<PesagemView, BalancaDTO> Preenche = (dialogo, balanca) => { };
+            public Action<Form> PreencheDocumento = dialogo => { };
             public readonly List<bool> Modos = new List<bool>();
+            public readonly List<string> Documentos = new List<string>();
             public string Justificativa;
 
             public bool EditaPesagem(PesagemDTO pesagem, BalancaDTO balanca, Dictionary<string, MotoristaDTO> motoristas, List<LavouraProxy> lavouras, bool isModoConsulta)
@@ -51,14 +55,30 @@ namespace PelviZa.Tests
                 }
             }
 
-            public bool EditaClassificacaoDeProduto(ClassificacaoDeProdutoDTO classificacao, bool isModoConsulta) => false;
-            public bool EditaRomaneio(RomaneioDeEntradaDTO romaneio, LavourasDoAnoSafraECulturaDTO lavouras, bool isModoConsulta) => false;
-            public bool EditaNotaFiscalDeSaida(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => false;
-            public bool EditaNotaFiscalDeFornecedor(NotaFiscalDeCompraDTO nota, bool isModoConsulta) => false;
-            public bool EditaRequisicaoDeMaterial(int idRequisicao) => false;
+            public bool EditaClassificacaoDeProduto(ClassificacaoDeProdutoDTO classificacao, bool isModoConsulta) => abre(new ClassificacaoDeProdutoView(classificacao, isModoConsulta), isModoConsulta);
+            public bool EditaRomaneio(RomaneioDeEntradaDTO romaneio, LavourasDoAnoSafraECulturaDTO lavouras, bool isModoConsulta) => abre(new RomaneioDeEntradaView(romaneio, lavouras, isModoConsulta), isModoConsulta);
+            public bool EditaNotaFiscalDeSaida(NotaFiscalDeSaidaDTO nota, bool isModoConsulta) => abre(new NotaFiscalDeSaidaView(nota, isModoConsulta), isModoConsulta);
+            public bool EditaNotaFiscalDeFornecedor(NotaFiscalDeCompraDTO nota, bool isModoConsulta) => abre(new NotaFiscalDeFornecedorView(nota, isModoConsulta), isModoConsulta);
+            public bool EditaRequisicaoDeMaterial(int idRequisicao) => abre(new RequisicaoDeMaterialView(Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, idRequisicao)), true, $"Requisição {idRequisicao:#000}");
             public void ConsultaOrdemDeCarregamentoDeRacao(OrdemDeCarregamentoDeRacaoDTO ordem) { }
-            public bool EditaJustificativaDeDiferenca(JustificativaDeDiferencaDePesagemDTO justificativa, bool isModoConsulta) => false;
+            public void ConsultaOrdemDeServico(OrdemDeServicoDTO ordem) => abre(new OrdemDeServicoView(ordem), true);
+            public bool EditaJustificativaDeDiferenca(JustificativaDeDiferencaDePesagemDTO justificativa, bool isModoConsulta) => abre(new JustificativaDeDiferencaDePesagemView(justificativa, isModoConsulta, this), isModoConsulta);
             public bool RealizaLogin() => false;
+
+            /// <summary>
+            /// Keeps the dialog's title (or the document given), shows the dialog, lets the test
+            /// fill (or look at) it, and confirms it unless it only shows the document.
+            /// </summary>
+            private bool abre(Form dialogo, bool isModoConsulta, string documento = null)
+            {
+                using (dialogo)
+                {
+                    Documentos.Add(documento ?? dialogo.Text);
+                    dialogo.Show();
+                    PreencheDocumento(dialogo);
+                    return !isModoConsulta && ConfirmaDialogo(dialogo);
+                }
+            }
         }
 
         private readonly Tela tela = new Tela();
@@ -121,6 +141,38 @@ namespace PelviZa.Tests
             var lista = TelaDeTeste.Campo<ComboBox>(dialogo, nome);
             lista.SelectedItem = lista.Items.Cast<T>().Single(opcao);
         }
+
+        private const int Adubo = 1, Soja = 7;
+
+        /// <summary>
+        /// An issued weighing of 06/04/2026 on the auxiliary scale, of the soy from crop T01 or of
+        /// the fertiliser; answers its ticket.
+        /// </summary>
+        private static int Pesa(string tipo, int idItem, int entrada, int saida)
+        {
+            var item = Cache.ItemDeEstoqueCache.Consulta(idItem);
+            var data = new DateTime(2026, 4, 6, 8, 0, 0);
+            return Estoques2.SalvaPesagem(Login.SessionId, new PesagemDTO
+            {
+                IdBalanca = 2, IdEmpresa = 1, TipoDeMovimentacao = tipo, IdItemDeEstoque = idItem, NomeDoItemDeEstoque = item.Nome, IdUnidadeDeMedida = item.IdUnidade, AbreviaturaDaUnidadeDeMedida = item.Unidade.Abreviatura,
+                IdFazenda = 1, IdLavoura = idItem == Soja ? 1 : (int?)null, NomeDoMotorista = "JOÃO DA SILVA", PrimeiraPlaca = "ABC1D23",
+                PesoNaEntrada = entrada, PesoNaSaida = saida, PesoLiquido = Math.Abs(entrada - saida), DataEHoraDaEntrada = data, DataEHoraDaSaida = data.AddMinutes(40), DataEHoraDaEmissaoDoTicket = data.AddMinutes(41)
+            }).NumeroDoTicket;
+        }
+
+        /// <summary>
+        /// The weighings of the month on the scale.
+        /// </summary>
+        private PesagensViewModel Lista(int idBalanca, string dataInicial, string dataFinal)
+        {
+            var viewModel = new PesagensViewModel(tela) { IdBalanca = idBalanca, DataInicial = dataInicial, DataFinal = dataFinal };
+            viewModel.AplicaFiltro();
+            return viewModel;
+        }
+
+        private PesagensViewModel ListaDeAbril() => Lista(2, "01/04/2026", "30/04/2026");
+
+        private static DataGridViewCell Celula(Form dialogo, int linha, string coluna) => TelaDeTeste.Campo<DataGridView>(dialogo, "gridItens").Rows[linha].Cells[coluna];
 
         [Fact]
         public void ListaAsPesagensDaBalancaFiltraBuscaEOrdena()
@@ -337,6 +389,210 @@ namespace PelviZa.Tests
             viewModel.EncerraPesagemOffLine();
             Assert.Equal("Encerrado!", tela.Mensagens.Last());
             Assert.Null(Estoques2.ConsultaBalanca(Login.SessionId, 1).DataEHoraDoBloqueio);
+        }
+
+        [Fact]
+        public void ClassificaEFazORomaneioDaRecepcaoCujaDiferencaCai()
+        {
+            var ticket = Pesa("Recepção", Soja, 45200, 15200);
+            var viewModel = ListaDeAbril();
+            var indice = Indice(viewModel, ticket);
+            Assert.Equal(30000, viewModel.Pesagens[indice].Diferenca);
+            tela.PreencheDocumento = dialogo =>
+            {
+                Assert.Equal(new[] { "Umidade (%)", "Impureza (%)", "Avariados (%)" }, Enumerable.Range(0, 3).Select(l => Celula(dialogo, l, "NomeDaVariavel").Value));
+                Celula(dialogo, 0, "Valor").Value = 13.5m;
+                Celula(dialogo, 1, "Valor").Value = 1m;
+                Celula(dialogo, 2, "Valor").Value = 0.5m;
+            };
+
+            viewModel.IncluiClassificacaoDeProduto(indice);
+
+            Assert.NotNull(viewModel.Pesagens[indice].IdClassificacao);
+            tela.PreencheDocumento = dialogo =>
+            {
+                Assert.Equal(LavouraProxy.Descreve("SOJA", "2025/2026", "T01", "M8349 IPRO"), ((LavouraProxy)TelaDeTeste.Campo<ComboBox>(dialogo, "cbLavoura").SelectedItem).Descricao);
+                TelaDeTeste.Campo<TextBox>(dialogo, "tbNumeroRomaneioOrigem").Text = "778";
+                Escolhe<LocalDeArmazenagemDTO>(dialogo, "cbLocalDeArmazenagem", l => l.Nome == "ARMAZÉM DE GRÃOS");
+                TelaDeTeste.Campo<TextBox>(dialogo, "tbPesoLiquido").Text = 28000.ToString("#,##0");
+            };
+
+            viewModel.IncluiRomaneioDeEntrada(indice);
+
+            var linha = viewModel.Pesagens[indice];
+            Assert.Equal($"ROMANEIO DE ENTRADA 778: {28000:#,##0} Kg", linha.DocumentosVinculados);
+            Assert.Equal(2000, linha.Diferenca);
+            Assert.Equal(2000, Salva(linha.Pesagem.Id).SaldoAVincularEntrada);
+            var romaneio = Graos.ConsultaRomaneioDeEntrada(Login.SessionId, linha.Pesagem.DocumentosVinculados.Single().Id);
+            Assert.Equal(new object[] { 778, 1, 3, 28000m }, new object[] { romaneio.NumeroRomaneioOrigem, romaneio.IdLavoura, romaneio.IdLocalDeArmazenagem, romaneio.PesoLiquido });
+            Assert.Equal(linha.IdClassificacao, ListaDeAbril().Pesagens[indice].IdClassificacao);
+            Assert.Empty(tela.Mensagens);
+        }
+
+        [Fact]
+        public void EmiteANotaFiscalDeSaidaDaExpedicao()
+        {
+            var ticket = Pesa("Expedição", Soja, 14900, 38900);
+            var viewModel = ListaDeAbril();
+            var indice = Indice(viewModel, ticket);
+            tela.PreencheDocumento = dialogo =>
+            {
+                Escolhe<InscricaoEstadualDTO>(dialogo, "cbInscricaoEstadual", i => i.Descricao == "Fazenda Boa Vista - Sede");
+                Celula(dialogo, 0, "ValorUnitario").Value = 2.1m;
+            };
+
+            viewModel.IncluiNotaFiscalDeSaida(indice, TipoDeNotaFiscalDeSaidaVO.Venda);
+
+            var linha = viewModel.Pesagens[indice];
+            Assert.Equal($"NF DE SAÍDA 1/1: {24000:#,##0} Kg", linha.DocumentosVinculados);
+            Assert.Null(linha.Mensagem);
+            Assert.Equal(0, Salva(linha.Pesagem.Id).SaldoAVincularSaida);
+            var nota = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", linha.Pesagem.DocumentosVinculados.Single().Id);
+            Assert.Equal(new object[] { "Venda", 24000m, 50400m, 1 }, new object[] { nota.Tipo.Nome, nota.Itens[0].Quantidade, nota.Itens[0].ValorTotal, nota.Itens[0].LavourasDeOrigem.Single().IdLavoura });
+            Assert.Empty(tela.Mensagens);
+        }
+
+        [Fact]
+        public void LancaANotaDoFornecedorDaRecepcaoEmSacas()
+        {
+            var ticket = Pesa("Recepção", Adubo, 40100, 14100);
+            var viewModel = ListaDeAbril();
+            var indice = Indice(viewModel, ticket);
+            tela.PreencheDocumento = dialogo =>
+            {
+                // The 26,000 Kg weighed, in sacks of 60 Kg.
+                Assert.Equal(433.33m, Math.Round((decimal)Celula(dialogo, 0, "Quantidade").Value, 2));
+                Celula(dialogo, 0, "Quantidade").Value = 400m;
+                TelaDeTeste.Campo<TextBox>(dialogo, "tbNumeroNotaFiscal").Text = "5566";
+                TelaDeTeste.Campo<TextBox>(dialogo, "tbSerieNotaFiscal").Text = "1";
+            };
+
+            viewModel.IncluiNotaFiscalDeEntrada(indice);
+
+            var linha = viewModel.Pesagens[indice];
+            Assert.Equal($"NF DE FORNECEDOR 5566/1: {24000:#,##0} Kg", linha.DocumentosVinculados);
+            Assert.Equal(2000, linha.Diferenca);
+            Assert.Equal(2000, Salva(linha.Pesagem.Id).SaldoAVincularEntrada);
+            var nota = Compras.ConsultaNotaFiscalDeCompra(Login.SessionId, linha.Pesagem.DocumentosVinculados.Single().Id);
+            Assert.Equal(new object[] { "Cooperativa Agroindustrial do Cerrado", 1 }, new object[] { nota.NomeDoFornecedor, nota.IdInscricaoEstadual });
+            nota.Id = 0;
+            nota.Itens[0].Quantidade = 1;
+            Assert.Equal("Nota fiscal já lançada para este fornecedor!", Assert.Throws<Exception>(() => Compras.SalvaNotaFiscalDeCompra(Login.SessionId, nota)).Message);
+            Assert.Empty(tela.Mensagens);
+        }
+
+        [Fact]
+        public void JustificaORestoDaDiferencaEAExcluiNaConsulta()
+        {
+            var ticket = Pesa("Recepção", Adubo, 40100, 14100);
+            var id = ListaDeAbril().Pesagens.Single(p => p.NumeroDoTicket == ticket).Pesagem.Id;
+            var item = new NotaFiscalDeCompraDTO.ItemDTO { IdItem = Adubo, Quantidade = 400 };
+            Compras.SalvaNotaFiscalDeCompra(Login.SessionId, new NotaFiscalDeCompraDTO { IdPesagem = id, IdFornecedor = 2, NumeroNotaFiscal = 5566, SerieNotaFiscal = "1", Itens = new Infra.Type.ExtendedBindingList<NotaFiscalDeCompraDTO.ItemDTO> { item } });
+            var viewModel = ListaDeAbril();
+            var indice = Indice(viewModel, ticket);
+            Assert.Equal(2000, viewModel.Pesagens[indice].Diferenca);
+            tela.PreencheDocumento = dialogo => TelaDeTeste.Campo<TextBox>(dialogo, "tbTexto").Text = "Quebra de peso no transporte do adubo";
+
+            viewModel.JustificaDiferenca(indice);
+
+            Assert.Null(viewModel.Pesagens[indice].Diferenca);
+            Assert.Equal(0, Salva(id).SaldoAVincularEntrada);
+            tela.Escolhe = opcoes => opcoes.Single(o => o.Caption.StartsWith("JUSTIFICATIVA DE DIFERENÇA - ENTRADA"));
+            tela.PreencheDocumento = dialogo =>
+            {
+                Assert.Equal(new[] { false, true }, new[] { TelaDeTeste.Campo<Button>(dialogo, "btOk").Visible, TelaDeTeste.Campo<Button>(dialogo, "btExcluir").Visible });
+                Assert.Equal("Quebra de peso no transporte do adubo", TelaDeTeste.Campo<TextBox>(dialogo, "tbTexto").Text);
+                TelaDeTeste.Clica(dialogo, "btExcluir");
+                Assert.Equal(DialogResult.OK, dialogo.DialogResult);
+            };
+
+            viewModel.ConsultaDocumentosVinculados(indice);
+
+            Assert.Equal(2000, Salva(id).SaldoAVincularEntrada);
+            Assert.Equal(new[] { "NF DE FORNECEDOR" }, Estoques2.ListaVinculosDePesagem(Login.SessionId, id).Select(v => v.TipoDeDocumento));
+            Assert.Empty(tela.Mensagens);
+        }
+
+        [Fact]
+        public void SemOsPrivilegios1080E1081NaoSeJustificaNemExclui()
+        {
+            Entra("almox", "almox");
+            var justificativa = new JustificativaDeDiferencaDePesagemDTO { IdPesagem = 2, PesoJustificadoSaida = 12000, Texto = "Sobra de adubo devolvida", Usuario = new JustificativaDeDiferencaDePesagemDTO.UsuarioDTO() };
+
+            Assert.Equal("Collapsed", new JustificativaDeDiferencaDePesagemViewModel(tela, justificativa, true).VisibilidadeBotaoExcluir);
+            Assert.Equal("Sem permissão!", Assert.Throws<Exception>(() => Estoques2.SalvaJustificativaDeDiferencaDePesagem(Login.SessionId, justificativa)).Message);
+            Assert.Equal("Sem permissão!", Assert.Throws<Exception>(() => Estoques2.ExcluiJustificativaDeDiferencaDePesagem(Login.SessionId, 2)).Message);
+        }
+
+        [Fact]
+        public void ConsultaUmDosDocumentosVinculadosEARequisicaoDaRetirada()
+        {
+            var oferecidos = new List<string>();
+            tela.Escolhe = opcoes =>
+            {
+                oferecidos = opcoes.Select(o => o.Caption).ToList();
+                return opcoes.Single(o => o.Caption == "ORDEM DE SERVIÇO 103");
+            };
+            // The seed weighed for two service orders.
+            var viewModel = Lista(2, "01/12/2026", "31/12/2026");
+
+            viewModel.ConsultaDocumentosVinculados(Indice(viewModel, 1));
+
+            Assert.Equal(new[] { "ORDEM DE SERVIÇO 101", "ORDEM DE SERVIÇO 103" }, oferecidos);
+            // A withdrawal of request 15 that took 30 sacks from the fertiliser of ticket 2.
+            var requisicao = Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, 15);
+            RestClient.Post("EstoquesAPI/RequisicoesDeMateriais/SalvaRetirada", new RetiradaDeMaterialDTO
+            {
+                IdRequisicaoDeMaterial = 15, TimeStampDaRequisicao = requisicao.TimeStamp, IdLocalDeArmazenagem = requisicao.IdLocalDeArmazenagem, Data = DateTime.Today,
+                Movimentos = { new RetiradaDeMaterialDTO.Movimento { IdItem = Adubo, NomeDoItem = "ADUBO NPK 04-14-08", Quantidade = 30, IdPesagem = 2, PesoLiquido = 1800 } }
+            });
+            viewModel = Lista();
+
+            viewModel.ConsultaDocumentosVinculados(Indice(viewModel, 2));
+
+            Assert.Equal(new[] { "Ordem de serviço 103", "Requisição 015" }, tela.Documentos);
+            Assert.Empty(tela.Mensagens);
+        }
+
+        [Fact]
+        public void ORomaneioERecusadoNaPesagemCanceladaOuSemSaldo()
+        {
+            var (cancelado, semSaldo) = (Pesa("Recepção", Soja, 38000, 13000), Pesa("Recepção", Soja, 45200, 15200));
+            var viewModel = ListaDeAbril();
+            var pesagem = Salva(viewModel.Pesagens[Indice(viewModel, cancelado)].Pesagem.Id);
+            pesagem.DataEHoraDoCancelamento = DateTime.Now;
+            Estoques2.SalvaPesagem(Login.SessionId, pesagem);
+            var romaneio = new RomaneioDeEntradaDTO { IdPesagem = viewModel.Pesagens[Indice(viewModel, semSaldo)].Pesagem.Id, IdItemDeEstoque = Soja, IdLavoura = 1, IdLocalDeArmazenagem = 3, PesoLiquido = 30000, DataDaEntrada = new DateTime(2026, 4, 6) };
+            Graos.SalvaRomaneioDeEntrada(Login.SessionId, romaneio);
+
+            viewModel.IncluiRomaneioDeEntrada(Indice(viewModel, cancelado));
+            viewModel.IncluiRomaneioDeEntrada(Indice(viewModel, semSaldo));
+
+            Assert.Equal(new[] { "Operação não permitida para pesagem cancelada!", "Pesagem sem saldo a vincular!" }, tela.Mensagens);
+            Assert.Empty(tela.Documentos);
+            romaneio.Id = 0;
+            Assert.Equal("Pesagem sem saldo a vincular! Saldo: 0 Kg", Assert.Throws<Exception>(() => Graos.SalvaRomaneioDeEntrada(Login.SessionId, romaneio)).Message);
+            romaneio.IdPesagem = pesagem.Id;
+            Assert.Equal("Operação não permitida para pesagem cancelada!", Assert.Throws<Exception>(() => Graos.SalvaRomaneioDeEntrada(Login.SessionId, romaneio)).Message);
+        }
+
+        [Fact]
+        public void AClassificacaoEUmaPorTicketComOsValoresDe0A100()
+        {
+            var ticket = Pesa("Recepção", Soja, 45200, 15200);
+            var classificacao = new ClassificacaoDeProdutoDTO
+            {
+                IdPesagem = ListaDeAbril().Pesagens.Single(p => p.NumeroDoTicket == ticket).Pesagem.Id,
+                IdCultura = 1,
+                IdTabela = 1,
+                Itens = new List<ClassificacaoDeProdutoDTO.Item> { new ClassificacaoDeProdutoDTO.Item { IdVariavel = 1, Valor = 14 }, new ClassificacaoDeProdutoDTO.Item { IdVariavel = 2, Valor = 120 }, new ClassificacaoDeProdutoDTO.Item { IdVariavel = 3, Valor = 0 } }
+            };
+
+            Assert.Equal("Informe Impureza (%) de 0 a 100!", Assert.Throws<Exception>(() => Graos.SalvaClassificacaoDeProduto(Login.SessionId, classificacao)).Message);
+            classificacao.Itens[1].Valor = 1;
+            Graos.SalvaClassificacaoDeProduto(Login.SessionId, classificacao);
+            classificacao.Id = 0;
+            Assert.Equal("Classificação já incluída para este ticket!", Assert.Throws<Exception>(() => Graos.SalvaClassificacaoDeProduto(Login.SessionId, classificacao)).Message);
         }
     }
 }

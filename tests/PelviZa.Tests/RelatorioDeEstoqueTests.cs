@@ -152,6 +152,7 @@ namespace PelviZa.Tests
                 new object[] { "ÓLEO DIESEL S10", 1000m, 6m, 6000m },
                 new object[] { "ADUBO NPK 04-14-08", 80m, 150m, 12000m },
                 new object[] { "HERBICIDA GLIFOSATO 480", 150m, 46m, 6900m },
+                new object[] { "SOJA EM GRÃOS", 0m, null, 0m },
                 new object[] { "MAO DE OBRA MECANICA", 0m, null, 0m },
                 new object[] { "PARAFUSO SEXTAVADO 1/2", 200m, 1.5m, 300m },
                 new object[] { string.Empty, null, null, 25200m }

@@ -453,7 +453,7 @@ namespace PelviZa.Tests
         {
             var requisicao = new RequisicaoDeMaterialDTO { IdLocalDeArmazenagem = 2, NomeDoLocalDeArmazenagem = "TANQUE DE DIESEL" };
             var viewModel = new ItemDeRequisicaoDeMaterialViewModel(new TelaDoMaterial(), new RequisicaoDeMaterialDTO.Item(), requisicao);
-            Assert.Equal(5, viewModel.ItensDeEstoque.Count);
+            Assert.Equal(6, viewModel.ItensDeEstoque.Count);
 
             viewModel.ListarApenasItensDisponiveis = true;
 

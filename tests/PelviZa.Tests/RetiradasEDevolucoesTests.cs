@@ -206,7 +206,7 @@ namespace PelviZa.Tests
             Assert.Empty(dialogo.Mensagens);
             Assert.Equal(new[] { $"Ticket 7 - {600m:#,##0.##} kg" }, oferecidas);
             Assert.Equal(190m, Requisicao(id).Itens[0].QuantidadeRetirada);
-            Assert.Equal(600, Estoques2.ConsultaPesagem(Login.SessionId, 7).PesoVinculadoEntrada);
+            Assert.Equal(600, Estoques2.ConsultaPesagem(Login.SessionId, Dados.Pesagens.Last().Id).PesoVinculadoEntrada);
         }
 
         [Fact]

@@ -6,15 +6,16 @@ using System.Windows.Forms;
 using DataTransfer.DTO;
 using Domain.selectable;
 using GRBase.generico;
+using GRBase.Interfaces;
 using GRBase.selecao;
 
 namespace PelviZa.Tests
 {
     /// <summary>
-    /// Stands in for a screen: keeps the messages it is given, answers the confirmations, and
-    /// lets the test choose what the pickers answer.
+    /// Stands in for a screen (or the view services of a ViewModel): keeps the messages it is
+    /// given, answers the confirmations, and lets the test choose what the pickers answer.
     /// </summary>
-    public class TelaDeTeste : IView
+    public class TelaDeTeste : IView, IViewServices
     {
         public readonly List<string> Mensagens = new List<string>();
         public readonly List<string> Historicos = new List<string>();
@@ -39,6 +40,11 @@ namespace PelviZa.Tests
         public ContaContabilDTO SelecionaContaContabil(List<ContaContabilDTO> contas, bool isPermiteSintetica) => null;
         public CentroDeCustoDTO SelecionaCentroDeCusto() => null;
         public SelectableItem SelecionaItem(string titulo, ExtendedSelectableList opcoes) => Escolhe(opcoes);
+        public void ShowWaitCursor() { }
+        public void ShowDefaultCursor() { }
+        public void ShowError(Exception ex) => showMessage(ex);
+        public void ShowInfo(string mensagem) => showInfo(mensagem);
+        public bool Confirm(string pergunta) => Resposta;
 
         /// <summary>
         /// Opens the real auto-filter dialog, lets the test tick the options, and confirms it.

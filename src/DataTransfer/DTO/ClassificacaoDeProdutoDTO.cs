@@ -13,6 +13,7 @@ namespace DataTransfer.DTO
         {
             public int IdVariavel { get; set; }
             public string NomeDaVariavel { get; set; }
+            public decimal? Valor { get; set; }
         }
 
         public int Id { get; set; }
@@ -30,5 +31,6 @@ namespace DataTransfer.DTO
         public string NomeDaTabela { get; set; }
         public int? QuantidadeBase { get; set; }
         public List<Item> Itens { get; set; }
+        public DateTime TimeStamp { get; set; }
     }
 }

@@ -14,6 +14,7 @@ namespace DataTransfer.DTO
             public string Nome { get; set; }
         }
 
+        public int Id { get; set; }
         public DateTime Data { get; set; }
         public int IdPesagem { get; set; }
         public string NomeDaBalanca { get; set; }
@@ -21,5 +22,7 @@ namespace DataTransfer.DTO
         public int PesoJustificadoEntrada { get; set; }
         public int PesoJustificadoSaida { get; set; }
         public UsuarioDTO Usuario { get; set; }
+        public string Texto { get; set; }
+        public DateTime TimeStamp { get; set; }
     }
 }

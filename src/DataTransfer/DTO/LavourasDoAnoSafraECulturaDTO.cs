@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using DataTransfer.Proxy;
+
 namespace DataTransfer.DTO
 {
     /// <summary>
@@ -5,5 +8,6 @@ namespace DataTransfer.DTO
     /// </summary>
     public class LavourasDoAnoSafraECulturaDTO
     {
+        public List<LavouraProxy> Lavouras { get; set; } = new List<LavouraProxy>();
     }
 }

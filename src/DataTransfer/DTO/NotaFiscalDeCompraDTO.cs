@@ -64,6 +64,7 @@ namespace DataTransfer.DTO
         public RetencoesDeImpostosDTO Retencoes { get; set; }
         public List<NotaReferenciadaDTO> NotasReferenciadas { get; set; }
         public LancamentoContabilDTO LancamentoContabil { get; set; }
+        public DateTime TimeStamp { get; set; }
 
         /// <summary>
         /// Gives the invoice a withholding, at zero, for each tax that has one and it lacks.

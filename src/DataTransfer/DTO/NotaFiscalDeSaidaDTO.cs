@@ -78,5 +78,6 @@ namespace DataTransfer.DTO
         public List<ItemDTO> Itens { get; set; } = new List<ItemDTO>();
         public List<VolumeDTO> Volumes { get; set; } = new List<VolumeDTO>();
         public List<NotaReferenciadaDTO> NotasReferenciadas { get; set; }
+        public DateTime TimeStamp { get; set; }
     }
 }

@@ -43,5 +43,6 @@ namespace DataTransfer.DTO
         public decimal PrecoReferenciaDescontoFrete { get; set; }
         public decimal ValorUnitario { get; set; }
         public List<Desconto> Descontos { get; set; }
+        public DateTime TimeStamp { get; set; }
     }
 }

@@ -44,6 +44,60 @@ namespace GRBase.generico
         }
 
         /// <summary>
+        /// A value the dialog shows and does not take.
+        /// </summary>
+        protected static Label Rotulo(string texto) => new Label { Text = texto, AutoSize = true, Anchor = AnchorStyles.Left };
+
+        /// <summary>
+        /// A list to choose from, showing the property given of its options.
+        /// </summary>
+        protected static ComboBox Lista(string nome, string propriedade) => new ComboBox { Name = nome, Width = 300, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = propriedade };
+
+        /// <summary>
+        /// Several controls in one field's row.
+        /// </summary>
+        protected static Control Linha(params Control[] controles)
+        {
+            var linha = new FlowLayoutPanel { AutoSize = true, Margin = Padding.Empty };
+            linha.Controls.AddRange(controles);
+            return linha;
+        }
+
+        /// <summary>
+        /// View-only mode of a dialog laid out by MontaCampos: its fields read-only, and only
+        /// Cancelar left, as Fechar.
+        /// </summary>
+        protected void AplicaModoConsultaComFechar()
+        {
+            AplicaModoConsulta(this);
+            var btFechar = (Button)CancelButton;
+            btFechar.Visible = true;
+            btFechar.Text = "Fechar";
+        }
+
+        /// <summary>
+        /// Runs the dialog's save with the wait cursor and closes with OK; a refusal is shown and
+        /// the dialog stays open.
+        /// </summary>
+        protected void Salva(Action salva)
+        {
+            try
+            {
+                showWaitCursor();
+                salva();
+                DialogResult = DialogResult.OK;
+            }
+            catch (Exception ex)
+            {
+                showMessage(ex);
+            }
+            finally
+            {
+                showDefaultCursor();
+            }
+        }
+
+        /// <summary>
         /// Lays out one labelled row per field (a field hidden beforehand hides its label too), then OK (Enter), which runs confirma, and Cancelar
         /// (Esc), which closes the dialog.
         /// </summary>

@@ -25,6 +25,25 @@ namespace GRBase.grid
             return grade;
         }
 
+        /// <summary>
+        /// A grid of a dialog, of the size given, with the columns given: the user types in those
+        /// named in editaveis (a value that does not fit its column is undone).
+        /// </summary>
+        public static DataGridView CriaEditavel(string nome, int largura, int altura, string[] editaveis, params DataGridViewColumn[] colunas)
+        {
+            var grade = Cria(nome);
+            grade.Dock = DockStyle.None;
+            grade.Width = largura;
+            grade.Height = altura;
+            grade.ReadOnly = false;
+            grade.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            grade.Columns.AddRange(colunas);
+            foreach (var coluna in colunas)
+                coluna.ReadOnly = System.Array.IndexOf(editaveis, coluna.Name) < 0;
+            grade.DataError += (s, e) => e.ThrowException = false;
+            return grade;
+        }
+
         public static DataGridViewTextBoxColumn Coluna(string propriedade, string titulo)
         {
             return new DataGridViewTextBoxColumn { DataPropertyName = propriedade, HeaderText = titulo, Name = propriedade, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells };

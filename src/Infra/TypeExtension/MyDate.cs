@@ -15,5 +15,14 @@ namespace Infra.TypeExtension
         {
             return DateTime.TryParseExact((texto ?? string.Empty).Trim(), formatos, CultureInfo.InvariantCulture, DateTimeStyles.None, out var data) ? data : DateTime.MinValue;
         }
+
+        /// <summary>
+        /// The date a user typed in the field named nome, which must hold one.
+        /// </summary>
+        public static DateTime ToData(this string texto, string nome)
+        {
+            var data = texto.FormatAndParse();
+            return data == DateTime.MinValue ? throw new Exception($"{nome} inválida!") : data;
+        }
     }
 }

@@ -49,6 +49,16 @@ namespace WebserviceClients.Services
         public static JustificativaDeDiferencaDePesagemDTO ConsultaJustificativaDeDiferencaDePesagem(string sessionId, int id) => RestClient.Get<JustificativaDeDiferencaDePesagemDTO>("EstoquesAPI/Pesagens/JustificativaDeDiferenca", id);
 
         /// <summary>
+        /// Stores the justification: its weight on each side counts as linked to the weighing.
+        /// </summary>
+        public static void SalvaJustificativaDeDiferencaDePesagem(string sessionId, JustificativaDeDiferencaDePesagemDTO justificativa) => RestClient.Post("EstoquesAPI/Pesagens/JustificativasDeDiferenca/Salva", justificativa);
+
+        /// <summary>
+        /// Deletes the justifications of the weighing (by the weighing's id).
+        /// </summary>
+        public static void ExcluiJustificativaDeDiferencaDePesagem(string sessionId, int idPesagem) => RestClient.Post("EstoquesAPI/Pesagens/JustificativasDeDiferenca/Exclui", idPesagem);
+
+        /// <summary>
         /// The shelf addresses of the items at the location.
         /// </summary>
         public static IEnumerable<EnderecoDeEstoque> ListaEnderecosDeEstoque(string sessionId, int idLocal) => RestClient.Get<List<EnderecoDeEstoque>>("EstoquesAPI/EnderecosDeEstoque/Lista", idLocal);

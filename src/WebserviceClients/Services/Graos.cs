@@ -9,5 +9,12 @@ namespace WebserviceClients.Services
     public static class Graos
     {
         public static RomaneioDeEntradaDTO ConsultaRomaneioDeEntrada(string sessionId, int id) => RestClient.Get<RomaneioDeEntradaDTO>("GraosAPI/RomaneiosDeEntrada/Romaneio", id);
+
+        /// <summary>
+        /// Answers the romaneio as saved, with its Id and TimeStamp; it links its weighing.
+        /// </summary>
+        public static RomaneioDeEntradaDTO SalvaRomaneioDeEntrada(string sessionId, RomaneioDeEntradaDTO romaneio) => RestClient.Post<RomaneioDeEntradaDTO>("GraosAPI/RomaneiosDeEntrada/Salva", romaneio);
+
+        public static ClassificacaoDeProdutoDTO SalvaClassificacaoDeProduto(string sessionId, ClassificacaoDeProdutoDTO classificacao) => RestClient.Post<ClassificacaoDeProdutoDTO>("GraosAPI/ClassificacoesDeProdutos/Salva", classificacao);
     }
 }
