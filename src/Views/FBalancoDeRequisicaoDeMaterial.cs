@@ -22,13 +22,13 @@ namespace PelviZa.Views
             grade.Width = 720;
             grade.Height = 260;
             grade.Columns.AddRange(
-                Grade.Coluna(nameof(Linha.IdItemDeEstoque), "Código"),
-                Grade.Coluna(nameof(Linha.NomeDoItemDeEstoque), "Material"),
-                Grade.Coluna(nameof(Linha.Unidade), "Unidade"),
-                Grade.Coluna(nameof(Linha.Requisitado), "Requisitado"),
-                Grade.Coluna(nameof(Linha.Retirado), "Retirado"),
-                Grade.Coluna(nameof(Linha.Devolvido), "Devolvido"),
-                Grade.Coluna(nameof(Linha.Saldo), "Saldo"));
+                Grade.Coluna(nameof(SaldoDoMaterial.IdItemDeEstoque), "Código"),
+                Grade.Coluna(nameof(SaldoDoMaterial.NomeDoItemDeEstoque), "Material"),
+                Grade.Coluna(nameof(SaldoDoMaterial.Unidade), "Unidade"),
+                Grade.Coluna(nameof(SaldoDoMaterial.Requisitado), "Requisitado"),
+                Grade.Coluna(nameof(SaldoDoMaterial.Retirado), "Retirado"),
+                Grade.Coluna(nameof(SaldoDoMaterial.Devolvido), "Devolvido"),
+                Grade.Coluna(nameof(SaldoDoMaterial.Saldo), "Saldo"));
             for (var i = 3; i < grade.Columns.Count; i++)
             {
                 grade.Columns[i].DefaultCellStyle.Format = "#,##0.00##";
@@ -37,7 +37,7 @@ namespace PelviZa.Views
             grade.DataSource = requisicao.Itens.Select(item =>
             {
                 var movimentos = requisicao.Movimentos.Where(m => m.IdItemDeEstoque == item.IdItemDeEstoque).ToList();
-                return new Linha
+                return new SaldoDoMaterial
                 {
                     IdItemDeEstoque = item.IdItemDeEstoque,
                     NomeDoItemDeEstoque = item.NomeDoItemDeEstoque,
@@ -51,7 +51,7 @@ namespace PelviZa.Views
             MontaCampos((s, e) => Close(), (string.Empty, grade));
         }
 
-        public class Linha
+        public class SaldoDoMaterial
         {
             public int IdItemDeEstoque { get; set; }
             public string NomeDoItemDeEstoque { get; set; }

@@ -6,7 +6,6 @@ using System.Linq;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
 using Domain.entity;
-using DataTransfer.Proxy;
 using Newtonsoft.Json;
 
 namespace Servidor

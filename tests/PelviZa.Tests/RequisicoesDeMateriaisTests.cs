@@ -38,7 +38,7 @@ namespace PelviZa.Tests
             public Action<RequisicaoDeMaterialView> Preenche = editor => { };
             public Action<FFiltroRequisicoesDeMateriais> PreencheFiltro = dialogo => { };
             public int[] OrdensMarcadas = { };
-            public List<FBalancoDeRequisicaoDeMaterial.Linha> Balanco;
+            public List<FBalancoDeRequisicaoDeMaterial.SaldoDoMaterial> Balanco;
             public Action<Form> PreencheMovimentos = dialogo => { };
 
             public new bool Confirma(string pergunta)
@@ -88,7 +88,7 @@ namespace PelviZa.Tests
             public void ApresentaBalancoDeRequisicao(int idRequisicao)
             {
                 using (var dialogo = new FBalancoDeRequisicaoDeMaterial(idRequisicao))
-                    Balanco = (List<FBalancoDeRequisicaoDeMaterial.Linha>)Campo<DataGridView>(dialogo, "gridBalanco").DataSource;
+                    Balanco = (List<FBalancoDeRequisicaoDeMaterial.SaldoDoMaterial>)Campo<DataGridView>(dialogo, "gridBalanco").DataSource;
             }
         }
 

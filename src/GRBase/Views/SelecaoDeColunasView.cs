@@ -15,27 +15,15 @@ namespace GRBase.Views
         {
             Title = "Selecionar colunas";
             Width = 320;
-            SizeToContent = SizeToContent.Height;
-            ResizeMode = ResizeMode.NoResize;
-            WindowStartupLocation = WindowStartupLocation.CenterOwner;
             var marcas = grade.Columns.OrderBy(c => c.DisplayIndex).Select(c => new CheckBox { Content = c.Header, Tag = c, IsChecked = c.Visibility == Visibility.Visible, Margin = new Thickness(2) }).ToList();
             var lista = new ListBox { ItemsSource = marcas, Height = 300, Margin = new Thickness(8) };
-            var btOk = new Button { Content = "OK", Width = 80, Margin = new Thickness(4), IsDefault = true };
-            var btCancelar = new Button { Content = "Cancelar", Width = 80, Margin = new Thickness(4), IsCancel = true };
-            btOk.Click += (s, e) =>
+            DialogoWpf.Monta(this, SizeToContent.Height, () =>
             {
                 foreach (var marca in marcas)
                     ((DataGridColumn)marca.Tag).Visibility = marca.IsChecked == true ? Visibility.Visible : Visibility.Collapsed;
                 PreferenciasDeColunasCache.SalvaPreferencias(formulario, grade);
                 DialogResult = true;
-            };
-            var botoes = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(8) };
-            botoes.Children.Add(btOk);
-            botoes.Children.Add(btCancelar);
-            var painel = new StackPanel();
-            painel.Children.Add(lista);
-            painel.Children.Add(botoes);
-            Content = painel;
+            }, true, lista);
         }
     }
 }

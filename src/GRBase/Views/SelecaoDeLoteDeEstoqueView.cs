@@ -18,22 +18,10 @@ namespace GRBase.Views
         public SelecaoDeLoteDeEstoqueView(ItemDeEstoqueDTO itemDeEstoque)
         {
             Title = $"Lotes de {itemDeEstoque.Nome}";
-            SizeToContent = SizeToContent.WidthAndHeight;
-            ResizeMode = ResizeMode.NoResize;
-            WindowStartupLocation = WindowStartupLocation.CenterOwner;
             foreach (var lote in Estoques.ListaLotesDeEstoque(Login.SessionId, itemDeEstoque.Id).OrderBy(l => l.Numero))
                 lbLotes.Items.Add(new ListBoxItem { Content = lote.DataDeValidade == null ? lote.Numero : $"{lote.Numero} - Validade {lote.DataDeValidade:dd/MM/yyyy}", Tag = lote });
             lbLotes.MouseDoubleClick += (s, e) => confirma();
-            var btOk = new Button { Content = "OK", Width = 80, Margin = new Thickness(4), IsDefault = true };
-            var btCancelar = new Button { Content = "Cancelar", Width = 80, Margin = new Thickness(4), IsCancel = true };
-            btOk.Click += (s, e) => confirma();
-            var botoes = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(8) };
-            botoes.Children.Add(btOk);
-            botoes.Children.Add(btCancelar);
-            var painel = new StackPanel();
-            painel.Children.Add(lbLotes);
-            painel.Children.Add(botoes);
-            Content = painel;
+            DialogoWpf.Monta(this, SizeToContent.WidthAndHeight, confirma, true, lbLotes);
         }
 
         public LoteDeEstoqueDTO LoteSelecionado { get; private set; }

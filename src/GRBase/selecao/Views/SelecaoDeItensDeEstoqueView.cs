@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using DataTransfer.DTO;
+using GRBase.Views;
 
 namespace GRBase.selecao.Views
 {
@@ -17,24 +18,12 @@ namespace GRBase.selecao.Views
         public SelecaoDeItensDeEstoqueView(List<ItemDeEstoqueDTO> itensDeEstoque)
         {
             Title = "Selecione os itens de estoque";
-            SizeToContent = SizeToContent.WidthAndHeight;
-            ResizeMode = ResizeMode.NoResize;
-            WindowStartupLocation = WindowStartupLocation.CenterOwner;
             lbItens.ItemsSource = itensDeEstoque;
-            var btOk = new Button { Content = "OK", Width = 80, Margin = new Thickness(4), IsDefault = true };
-            var btCancelar = new Button { Content = "Cancelar", Width = 80, Margin = new Thickness(4), IsCancel = true };
-            btOk.Click += (s, e) =>
+            DialogoWpf.Monta(this, SizeToContent.WidthAndHeight, () =>
             {
                 ItensSelecionados = itensDeEstoque.Where(lbItens.SelectedItems.Contains).ToList();
                 DialogResult = true;
-            };
-            var botoes = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(8) };
-            botoes.Children.Add(btOk);
-            botoes.Children.Add(btCancelar);
-            var painel = new StackPanel();
-            painel.Children.Add(lbItens);
-            painel.Children.Add(botoes);
-            Content = painel;
+            }, true, lbItens);
         }
 
         public List<ItemDeEstoqueDTO> ItensSelecionados { get; private set; }
