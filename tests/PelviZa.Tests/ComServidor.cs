@@ -17,7 +17,8 @@ namespace PelviZa.Tests
 {
     /// <summary>
     /// Each test gets its own server replacement, loaded from the data file, on a free loopback
-    /// port that the client's UrlDoServidor setting is pointed at; then it signs in.
+    /// port that the client's UrlDoServidor setting is pointed at, and its own folder for the
+    /// files the program writes; then it signs in.
     /// </summary>
     public abstract class ComServidor : IDisposable
     {
@@ -29,6 +30,7 @@ namespace PelviZa.Tests
             Dados = Dados.Carrega(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dados.json"));
             servidor = new ServidorHttp(Dados);
             servidor.Inicia(RestClient.Url);
+            FileWriter.Pasta = Pasta;
             Entra(usuario, usuario);
             // The caches outlive a test: each test reads them again from its own server.
             foreach (var cache in typeof(Cache).GetProperties().Select(p => p.GetValue(null)).OfType<CacheBase>())
@@ -62,6 +64,17 @@ namespace PelviZa.Tests
             RestClient.SessionId = Login.SessionId;
         }
 
-        public void Dispose() => servidor.Dispose();
+        /// <summary>
+        /// A folder of the test's own for the files the program writes (exports, receipts,
+        /// tickets); it goes with the test.
+        /// </summary>
+        protected string Pasta { get; } = Path.Combine(Path.GetTempPath(), "PelviZa.Tests." + Guid.NewGuid().ToString("N"));
+
+        public virtual void Dispose()
+        {
+            servidor.Dispose();
+            if (Directory.Exists(Pasta))
+                Directory.Delete(Pasta, true);
+        }
     }
 }

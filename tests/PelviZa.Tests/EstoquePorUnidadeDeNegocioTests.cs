@@ -16,7 +16,7 @@ using Xunit;
 
 namespace PelviZa.Tests
 {
-    public class EstoquePorUnidadeDeNegocioTests : ComServidor, IDisposable
+    public class EstoquePorUnidadeDeNegocioTests : ComServidor
     {
         /// <summary>
         /// Opens the real stock card and keeps its rows.
@@ -34,7 +34,6 @@ namespace PelviZa.Tests
 
         private const int Deposito = 4;
         private readonly Tela tela = new Tela();
-        private readonly string pasta = Path.Combine(Path.GetTempPath(), "PelviZa.Tests." + Guid.NewGuid().ToString("N"));
 
         /// <summary>
         /// At the depot (business unit Retiro Rio Verde) a lot of herbicide before February, then
@@ -42,7 +41,6 @@ namespace PelviZa.Tests
         /// </summary>
         public EstoquePorUnidadeDeNegocioTests()
         {
-            FileWriter.Pasta = pasta;
             Estoque.Lanca(Dados, new[]
             {
                 Movimento("2026-01-20", Estoque.Entrada, 4, 100, 4500, 1),
@@ -52,12 +50,6 @@ namespace PelviZa.Tests
             Login.SetPreferencia("FiltroEstoquePorUnidadeDeNegocio", "{\"Grau\":\"Por unidade, grupo, local e item\",\"Periodo\":{\"DataInicial\":\"2026-02-01\",\"DataFinal\":\"2026-03-31\"}}");
         }
 
-        public new void Dispose()
-        {
-            if (Directory.Exists(pasta))
-                Directory.Delete(pasta, true);
-            base.Dispose();
-        }
 
         private static MovimentoDeEstoque Movimento(string data, string natureza, int idItem, decimal quantidade, decimal valor = 0, int? idLote = null)
         {
@@ -162,7 +154,7 @@ namespace PelviZa.Tests
 
                 ((ToolStripMenuItem)typeof(EstoquePorUnidadeDeNegocioView).GetField("mnExportarParaExcel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).PerformClick();
 
-                using (var pacote = new ExcelPackage(new FileInfo(Directory.GetFiles(pasta, "*.xlsx").Single())))
+                using (var pacote = new ExcelPackage(new FileInfo(Directory.GetFiles(Pasta, "*.xlsx").Single())))
                 {
                     var planilha = pacote.Workbook.Worksheets[1];
                     Assert.Equal(new[] { "168 - Relatório de estoque por unidade de negócio", "Descrição", "Valor Final" }, new[] { planilha.Cells[1, 1].Text, planilha.Cells[4, 1].Text, planilha.Cells[4, 9].Text });

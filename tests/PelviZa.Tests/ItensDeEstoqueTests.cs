@@ -24,7 +24,7 @@ using Xunit;
 
 namespace PelviZa.Tests
 {
-    public class ItensDeEstoqueTests : ComServidor, IDisposable
+    public class ItensDeEstoqueTests : ComServidor
     {
         /// <summary>
         /// Stands in for the WPF item editor, which cannot run here: the test fills the item, and
@@ -47,19 +47,12 @@ namespace PelviZa.Tests
         }
 
         private readonly Tela tela = new Tela();
-        private readonly string pasta = Path.Combine(Path.GetTempPath(), "PelviZa.Tests." + Guid.NewGuid().ToString("N"));
         private readonly List<Form> telas = new List<Form>();
 
-        public ItensDeEstoqueTests()
-        {
-            FileWriter.Pasta = pasta;
-        }
 
-        public new void Dispose()
+        public override void Dispose()
         {
             telas.ForEach(t => t.Dispose());
-            if (Directory.Exists(pasta))
-                Directory.Delete(pasta, true);
             base.Dispose();
         }
 
@@ -239,7 +232,7 @@ namespace PelviZa.Tests
 
             XlsViewer.View(grade, Context.NomeDoAplicativo, "009 - Itens de estoque");
 
-            using (var pacote = new ExcelPackage(new FileInfo(Directory.GetFiles(pasta, "*.xlsx").Single())))
+            using (var pacote = new ExcelPackage(new FileInfo(Directory.GetFiles(Pasta, "*.xlsx").Single())))
             {
                 var planilha = pacote.Workbook.Worksheets[1];
                 var cabecalhos = Enumerable.Range(1, planilha.Dimension.End.Column).Select(c => planilha.Cells[4, c].Text).ToList();
@@ -261,7 +254,7 @@ namespace PelviZa.Tests
 
             ((ItensDeEstoqueView)telas[0]).exportToPdf(grade, "009 - Itens de estoque", null, Context.NomeDoAplicativo, false);
 
-            var leitor = new PdfReader(Directory.GetFiles(pasta, "*.pdf").Single());
+            var leitor = new PdfReader(Directory.GetFiles(Pasta, "*.pdf").Single());
             var textos = Regex.Matches(Encoding.GetEncoding(1252).GetString(leitor.GetPageContent(1)), @"\((.*?)\)\s*Tj").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             var esperados = new List<string> { "PelviZa - página ", "1", "009 - Itens de estoque", "Nome", "Grupo" };
             esperados.AddRange(grade.Rows.Cast<DataGridViewRow>().SelectMany(l => new[] { (string)l.Cells["Nome"].Value, (string)l.Cells["NomeDoGrupo"].Value }));

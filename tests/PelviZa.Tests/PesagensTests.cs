@@ -22,7 +22,7 @@ using Xunit;
 
 namespace PelviZa.Tests
 {
-    public class PesagensTests : ComServidor, IDisposable
+    public class PesagensTests : ComServidor
     {
         /// <summary>
         /// Opens the real weighing, cancellation and document dialogs, lets the test fill them
@@ -82,14 +82,12 @@ namespace PelviZa.Tests
         }
 
         private readonly Tela tela = new Tela();
-        private readonly string pasta = Path.Combine(Path.GetTempPath(), "PelviZa.Tests." + Guid.NewGuid().ToString("N"));
         // The loaded truck on the scale, then the empty one; the scale corrects by 1.002.
         private readonly BalancaTcp carregado = new BalancaTcp(42000m, 0);
         private readonly BalancaTcp vazio = new BalancaTcp(15000m, 0);
 
         public PesagensTests()
         {
-            FileWriter.Pasta = pasta;
             DataLinkProxy.DataLink = new RemoteDataLink();
             carregado.Inicia();
             vazio.Inicia();
@@ -98,13 +96,11 @@ namespace PelviZa.Tests
             RestClient.Post<IdentificadorDTO>("EstoquesAPI/Balancas/Salva", balanca);
         }
 
-        public new void Dispose()
+        public override void Dispose()
         {
             DataLinkProxy.DataLink = new RemoteDataLink();
             carregado.Dispose();
             vazio.Dispose();
-            if (Directory.Exists(pasta))
-                Directory.Delete(pasta, true);
             base.Dispose();
         }
 
@@ -253,7 +249,7 @@ namespace PelviZa.Tests
             Assert.NotNull(viewModel.Pesagens[indice].DataEHoraDaEmissaoDoTicket);
             Assert.Equal("Diferença", viewModel.Pesagens[indice].Mensagem);
             Assert.NotNull(Salva(5).DataEHoraDaEmissaoDoTicket);
-            var leitor = new PdfReader(Directory.GetFiles(pasta, "*.pdf").Single());
+            var leitor = new PdfReader(Directory.GetFiles(Pasta, "*.pdf").Single());
             var textos = Regex.Matches(Encoding.GetEncoding(1252).GetString(leitor.GetPageContent(1)), @"\((.*?)\)\s*Tj").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.Contains("TICKET DE PESAGEM", textos);
             Assert.Contains($"      Número: 5", textos);
@@ -265,7 +261,7 @@ namespace PelviZa.Tests
         [Fact]
         public void ImprimeOTicketEmitidoNaImpressora()
         {
-            var impressos = Path.Combine(pasta, "impressora");
+            var impressos = Path.Combine(Pasta, "impressora");
             Environment.SetEnvironmentVariable("PASTA_DA_IMPRESSORA", impressos);
             ImpressorDeArquivo.Comando = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/Impressora/imprime"));
             tela.Resposta = false;
@@ -348,7 +344,7 @@ namespace PelviZa.Tests
         [Fact]
         public void AEstacaoOfflineBloqueiaABalancaPesaEEnviaAsPesagens()
         {
-            DataLinkProxy.DataLink = new LocalDataLink(Path.Combine(Directory.CreateDirectory(pasta).FullName, "PesagensOffline.json"));
+            DataLinkProxy.DataLink = new LocalDataLink(Path.Combine(Directory.CreateDirectory(Pasta).FullName, "PesagensOffline.json"));
             var viewModel = new PesagensViewModel(tela);
             Assert.True(viewModel.IsOffLine);
             Assert.Equal("Administrador", Estoques2.ConsultaBalanca(Login.SessionId, 1).NomeDoUsuarioBloqueador);
@@ -376,7 +372,7 @@ namespace PelviZa.Tests
         [Fact]
         public void AEstacaoOfflineSoEncerraComAFilaVazia()
         {
-            DataLinkProxy.DataLink = new LocalDataLink(Path.Combine(Directory.CreateDirectory(pasta).FullName, "PesagensOffline.json"));
+            DataLinkProxy.DataLink = new LocalDataLink(Path.Combine(Directory.CreateDirectory(Pasta).FullName, "PesagensOffline.json"));
             var viewModel = new PesagensViewModel(tela);
             var pesagem = DataLinkProxy.DataLink.SalvaPesagem(new PesagemDTO { IdBalanca = 1, TipoDeMovimentacao = "Pesagem avulsa", PesoNaEntrada = 9800, DataEHoraDaEntrada = DateTime.Now, NomeDoMotorista = "CARLOS LIMA", PrimeiraPlaca = "GHI7J89" });
             PesagensUploader.IncluiPesagemNaFila(pesagem);

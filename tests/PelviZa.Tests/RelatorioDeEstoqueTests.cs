@@ -22,7 +22,7 @@ using Xunit;
 
 namespace PelviZa.Tests
 {
-    public class RelatorioDeEstoqueTests : ComServidor, IDisposable
+    public class RelatorioDeEstoqueTests : ComServidor
     {
         /// <summary>
         /// Opens the real filter dialog, lets the test fill it and confirms it; keeps what the
@@ -65,7 +65,6 @@ namespace PelviZa.Tests
 
         private const int Deposito = 4;
         private readonly Tela tela = new Tela();
-        private readonly string pasta = Path.Combine(Path.GetTempPath(), "PelviZa.Tests." + Guid.NewGuid().ToString("N"));
 
         /// <summary>
         /// At the depot, which the data file leaves empty: diesel, screws, two lots of herbicide,
@@ -75,7 +74,6 @@ namespace PelviZa.Tests
         /// </summary>
         public RelatorioDeEstoqueTests()
         {
-            FileWriter.Pasta = pasta;
             Estoque.Lanca(Dados, new[]
             {
                 Movimento("2026-01-10", Estoque.Entrada, 2, Deposito, 1000, 6000),
@@ -92,12 +90,6 @@ namespace PelviZa.Tests
             Login.SetPreferencia("LISTAR_ITENS_SEM_SALDO", false);
         }
 
-        public new void Dispose()
-        {
-            if (Directory.Exists(pasta))
-                Directory.Delete(pasta, true);
-            base.Dispose();
-        }
 
         private static MovimentoDeEstoque Movimento(string data, string natureza, int idItem, int idLocal, decimal quantidade, decimal valor = 0, int? idLote = null)
         {
@@ -197,7 +189,7 @@ namespace PelviZa.Tests
                 TelaDeTeste.Clica(view, "btExcel");
                 TelaDeTeste.Clica(view, "btPdf");
 
-                using (var pacote = new ExcelPackage(new FileInfo(Directory.GetFiles(pasta, "*.xlsx").Single())))
+                using (var pacote = new ExcelPackage(new FileInfo(Directory.GetFiles(Pasta, "*.xlsx").Single())))
                 {
                     var planilha = pacote.Workbook.Worksheets[1];
                     Assert.Equal(new[] { "Grupo", "Item", "Aplicação", "Unidade", "Quantidade", "A receber", "Estoque mínimo", "Custo médio", "Valor" }, Enumerable.Range(1, 9).Select(c => planilha.Cells[4, c].Text));
@@ -205,7 +197,7 @@ namespace PelviZa.Tests
                     Assert.Equal(new[] { 25744.44m, 46144.44m }, new[] { planilha.Cells[6, 9].GetValue<decimal>(), planilha.Cells[9, 9].GetValue<decimal>() });
                     Assert.Equal(filtros, Enumerable.Range(11, 3).Select(l => planilha.Cells[l, 1].Text));
                 }
-                var leitor = new PdfReader(Directory.GetFiles(pasta, "*.pdf").Single());
+                var leitor = new PdfReader(Directory.GetFiles(Pasta, "*.pdf").Single());
                 var textos = Regex.Matches(Encoding.GetEncoding(1252).GetString(leitor.GetPageContent(1)), @"\((.*?)\)\s*Tj").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
                 Assert.Equal(new[] { "Relatório de estoque", $"Data de referência:{DateTime.Today:dd/MM/yyyy}", "Locais:ARMAZÉM DE GRÃOS, DEPÓSITO RIO VERDE", "Grupos:TODOS", "Grupo", "Item" }, textos.SkipWhile(t => t != "Relatório de estoque").Take(6));
                 Assert.Contains("HERBICIDA GLIFOSATO 480", textos);

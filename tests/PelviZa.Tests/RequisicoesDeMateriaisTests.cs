@@ -23,7 +23,7 @@ using Xunit;
 
 namespace PelviZa.Tests
 {
-    public partial class RequisicoesDeMateriaisTests : ComServidor, IDisposable
+    public partial class RequisicoesDeMateriaisTests : ComServidor
     {
         /// <summary>
         /// Opens the real dialogs of the list, lets the test fill them and confirms them. The
@@ -147,19 +147,6 @@ namespace PelviZa.Tests
 
         private const int Parafuso = 3, Diesel = 2, Adubo = 1, Herbicida = 4;
         private readonly Tela tela = new Tela();
-        private readonly string pasta = Path.Combine(Path.GetTempPath(), "PelviZa.Tests." + Guid.NewGuid().ToString("N"));
-
-        public RequisicoesDeMateriaisTests()
-        {
-            FileWriter.Pasta = pasta;
-        }
-
-        public new void Dispose()
-        {
-            if (Directory.Exists(pasta))
-                Directory.Delete(pasta, true);
-            base.Dispose();
-        }
 
         private RequisicoesDeMateriaisViewModel Lista() => new RequisicoesDeMateriaisViewModel(tela);
 
@@ -412,7 +399,7 @@ namespace PelviZa.Tests
 
             viewModel.VisualizaRequisicaoEmPdf(Indice(viewModel, 1));
 
-            var leitor = new PdfReader(Path.Combine(pasta, "Requisição de Materiais 1 .pdf"));
+            var leitor = new PdfReader(Path.Combine(Pasta, "Requisição de Materiais 1 .pdf"));
             var textos = Regex.Matches(Encoding.GetEncoding(1252).GetString(leitor.GetPageContent(1)), @"\((.*?)\)\s*Tj").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.Contains("Requisição de Materiais 1", textos);
             Assert.Contains("Requisitante: João Pereira", textos);

@@ -120,7 +120,7 @@ namespace PelviZa.Tests
             var saida = Dados.MovimentosDeEstoque.Last();
             Assert.Equal((Estoque.Saida, Adubo, Almoxarifado, 7m, 1073.33m, "RETIRADA", id, (int?)14), (saida.Natureza, saida.IdItem, saida.IdLocal, saida.Quantidade, saida.Valor, saida.Origem, saida.IdOrigem, saida.IdContaContabil));
             Assert.Equal((23m, 3526.67m), Saldo(Adubo));
-            var leitor = new PdfReader(Directory.GetFiles(pasta, "*.pdf").Single());
+            var leitor = new PdfReader(Directory.GetFiles(Pasta, "*.pdf").Single());
             var textos = Regex.Matches(Encoding.GetEncoding(1252).GetString(leitor.GetPageContent(1)), @"\((.*?)\)\s*Tj").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.Contains("Recibo de Retirada de Materiais", textos);
             Assert.Contains($"Requisição Número {id}", textos);
