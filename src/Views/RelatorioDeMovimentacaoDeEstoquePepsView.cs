@@ -76,8 +76,6 @@ namespace PelviZa.Views
                 viewModel.Filtra((string)e.ClickedItem.Tag);
             };
             grid.ColumnHeaderMouseClick += (s, e) => viewModel.Ordena(grid.Columns[e.ColumnIndex].DataPropertyName);
-            // Mono fits the columns to the rows only when they are first bound, not on each reload.
-            viewModel.Itens.ListChanged += (s, e) => { if (e.ListChangedType == System.ComponentModel.ListChangedType.Reset) grid.AutoResizeColumns(); };
             grid.CellFormatting += (s, e) =>
             {
                 var item = viewModel.Itens[e.RowIndex];
@@ -90,6 +88,9 @@ namespace PelviZa.Views
             {
                 AtribuiDataSources();
                 AtribuiDataBindings();
+                // Mono fits the columns to the rows only when they are first bound, not on each reload.
+                // Added once the grid is bound, so that it runs after the grid has taken the reload.
+                viewModel.Itens.ListChanged += (s, e) => { if (e.ListChangedType == System.ComponentModel.ListChangedType.Reset) grid.AutoResizeColumns(); };
             };
         }
 

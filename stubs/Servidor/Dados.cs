@@ -153,6 +153,11 @@ namespace Servidor
         /// </summary>
         public int? IdPesagem { get; set; }
         public decimal? PesoLiquido { get; set; }
+        /// <summary>
+        /// The fixed asset of the request's line the material was withdrawn for, and its hour-meter.
+        /// </summary>
+        public int? IdItemDeImobilizado { get; set; }
+        public decimal? LeituraHorimetro { get; set; }
     }
 
     public class Transacao : HistoricoDeTransacaoDTO

@@ -145,7 +145,8 @@ namespace Servidor
                     IdOrigem = idAjuste,
                     NumeroDocumento = $"INV {idAjuste}",
                     IdUsuario = r.Usuario.Id,
-                    Historico = "Ajuste de inventário"
+                    Historico = "Ajuste de inventário",
+                    IdContaContabil = contrapartida
                 };
                 Estoque.Lanca(dados, new[] { movimento });
                 var lancamento = new LancamentoContabilDTO

@@ -26,6 +26,8 @@ namespace Servidor
                     Itens = movimentos.OrderBy(m => m.Data.Date).ThenBy(m => m.Id).Select(m =>
                     {
                         var item = dados.ItensDeEstoque.First(i => i.Id == m.IdItem);
+                        var requisicao = m.Origem == RotasDeRequisicoes.OrigemRetirada || m.Origem == RotasDeRequisicoes.OrigemDevolucao ? dados.RequisicoesDeMateriais.FirstOrDefault(q => q.Id == m.IdOrigem) : null;
+                        var bem = dados.ItensDeImobilizado.FirstOrDefault(b => b.Id == m.IdItemDeImobilizado);
                         return new RelatorioDeMovimentacaoDeEstoqueDTO.Item
                         {
                             DataReferencia = m.Data.Date,
@@ -39,8 +41,14 @@ namespace Servidor
                             IdItem = item.Id,
                             NomeDoItemDeEstoque = item.Nome,
                             NomeDoGrupoDeEstoque = dados.GruposDeEstoque.FirstOrDefault(g => g.Id == item.IdGrupo)?.Nome,
+                            NumeroDoLote = dados.LotesDeEstoque.FirstOrDefault(l => l.Id == m.IdLote)?.Numero,
                             NomeDoLocalDeArmazenagem = locais[m.IdLocal].Nome,
                             NomeDaContaContabil = dados.ContasContabeis.FirstOrDefault(c => c.Id == m.IdContaContabil)?.Nome,
+                            NomeDoCentroDeCustoDeRequisicao = dados.CentrosDeCustos.FirstOrDefault(c => c.Id == requisicao?.IdCentroDeCusto)?.Nome,
+                            NomeDoRequisitante = requisicao?.NomeRequisitante,
+                            CodigoDeFrotaDoItemDeImobilizado = bem?.CodigoDeFrota,
+                            DescricaoDoItemDeImobilizado = bem?.Descricao,
+                            LeituraHorimetro = m.LeituraHorimetro,
                             Quantidade = m.Quantidade,
                             IdUnidadeDeMedida = item.IdUnidade,
                             AbreviaturaDaUnidadeDeMedida = dados.UnidadesDeMedida.FirstOrDefault(u => u.Id == item.IdUnidade)?.Abreviatura,
@@ -124,6 +132,7 @@ namespace Servidor
                     DataReferencia = movimento.Data.Date,
                     Id = movimento.Id,
                     Natureza = movimento.Natureza,
+                    NumeroDoLote = dados.LotesDeEstoque.FirstOrDefault(l => l.Id == movimento.IdLote)?.Numero,
                     Origem = movimento.Origem,
                     NumeroDocumento = movimento.NumeroDocumento,
                     NomeDoUsuario = dados.Usuarios.FirstOrDefault(u => u.Id == movimento.IdUsuario)?.Nome,

@@ -277,7 +277,9 @@ namespace Servidor
                 Historico = $"{(isRetirada ? "Retirada" : "Devolução")} de materiais - {salva.NomeRequisitante}",
                 IdContaContabil = m.IdContaDebito == 0 ? (int?)null : m.IdContaDebito,
                 IdPesagem = m.IdPesagem,
-                PesoLiquido = m.IdPesagem == null ? null : m.PesoLiquido
+                PesoLiquido = m.IdPesagem == null ? null : m.PesoLiquido,
+                IdItemDeImobilizado = requisicao.Itens.First(i => i.IdItemDeEstoque == m.IdItem).IdItemDeImobilizado,
+                LeituraHorimetro = requisicao.Itens.Where(i => i.IdItemDeEstoque == m.IdItem && i.IdItemDeImobilizado != null).Select(i => (decimal?)i.LeituraHorimetro).FirstOrDefault()
             }).ToList());
             salva.TimeStamp = DateTime.Now;
             dados.RegistraTransacao(Tabela, salva.Id, r.Usuario, isRetirada ? "Retirada" : "Devolução");

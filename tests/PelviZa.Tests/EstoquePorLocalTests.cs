@@ -174,7 +174,7 @@ namespace PelviZa.Tests
 
             Assert.Equal(new object[] { "ADUBO NPK 04-14-08", null, 70m, 150m, 10500m }, Linha(adubo));
             var falta = Dados.MovimentosDeEstoque.Last();
-            Assert.Equal((DateTime.Today, Estoque.Saida, Adubo, Deposito, (int?)null, 10m, 1500m, "AJUSTE"), (falta.Data, falta.Natureza, falta.IdItem, falta.IdLocal, falta.IdLote, falta.Quantidade, falta.Valor, falta.Origem));
+            Assert.Equal((DateTime.Today, Estoque.Saida, Adubo, Deposito, (int?)null, 10m, 1500m, "AJUSTE", (int?)Despesas), (falta.Data, falta.Natureza, falta.IdItem, falta.IdLocal, falta.IdLote, falta.Quantidade, falta.Valor, falta.Origem, falta.IdContaContabil));
             var lancamento = Dados.LancamentosContabeis.Single();
             Assert.Equal(("MovimentoDeEstoque", falta.Id), (lancamento.Origem, lancamento.IdOrigem));
             Assert.Equal(new[] { (Despesas, (decimal?)1500m, (decimal?)null), (4, null, 1500m) }, lancamento.Partidas.Select(p => (p.IdContaContabil, p.ValorDebito, p.ValorCredito)));

@@ -1,8 +1,11 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using DataTransfer.DTO;
 using PelviZa.ViewModels;
+using PelviZa.Views;
 using Servidor;
 using WebserviceClients.Rest;
 using Xunit;
@@ -131,6 +134,25 @@ namespace PelviZa.Tests
             Assert.NotEqual(saida.Cor, viewModel.Itens[2].Cor);
             Assert.Equal(2960, viewModel.Itens.Last().ValorTotalDaMovimentacao);
             Assert.Empty(tela.Mensagens);
+        }
+
+        [Fact]
+        public void ATelaPepsMostraAListaMenorDepoisDeUmaLonga()
+        {
+            Lanca("2026-04-01", Estoque.Entrada, Parafuso, Armazem, 10, 20);
+            Lanca("2026-04-02", Estoque.Saida, Parafuso, Armazem, 5);
+            using (var view = new RelatorioDeMovimentacaoDeEstoquePepsView())
+            {
+                view.Show();
+                var viewModel = (RelatorioDeMovimentacaoDeEstoquePepsViewModel)typeof(RelatorioDeMovimentacaoDeEstoquePepsView).GetField("viewModel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                (viewModel.DataInicial, viewModel.DataFinal, viewModel.IdLocalDeArmazenagem) = ("01/04/2026", "30/04/2026", Armazem);
+                TelaDeTeste.Clica(view, "btAtualizar");
+                viewModel.DataInicial = "02/04/2026";
+
+                TelaDeTeste.Clica(view, "btAtualizar");
+
+                Assert.Equal(2, view.Controls.OfType<DataGridView>().Single().Rows.Count);
+            }
         }
 
         [Fact]

@@ -130,6 +130,22 @@ namespace PelviZa.Tests
         }
 
         [Fact]
+        public void O101MostraORequisitanteOBemEOHorimetroDaRetiradaEOLote()
+        {
+            var id = NovaRequisicaoAprovada(Ano2026, (Parafuso, 5));
+            var linha = Dados.RequisicoesDeMateriais.Single(q => q.Id == id).Itens.Single();
+            (linha.IdItemDeImobilizado, linha.LeituraHorimetro) = (1, 1300);
+            var lista = Lista();
+            lista.LancaRetirada(Indice(lista, id));
+
+            var relatorio = new RelatorioDeMovimentacaoDeEstoqueViewModel(tela) { DataInicial = "01/09/2026", DataFinal = DateTime.Today.ToString("dd/MM/yyyy") };
+            relatorio.AplicaFiltro();
+
+            Assert.Equal(("GLI-2026-01", "João Pereira"), relatorio.Itens.Where(l => l.Id == 13).Select(l => (l.NumeroDoLote, l.NomeDoRequisitante)).Single());
+            Assert.Equal(("Maria Lima", "TR-01", "TRATOR", (decimal?)1300), relatorio.Itens.Where(l => l.IdOrigem == id).Select(l => (l.NomeDoRequisitante, l.CodigoDeFrotaDoItemDeImobilizado, l.DescricaoDoItemDeImobilizado, l.LeituraHorimetro)).Single());
+        }
+
+        [Fact]
         public void RetiradaAcimaDaToleranciaOuDeRequisicaoAguardandoERecusada()
         {
             var viewModel = Lista();
