@@ -1257,7 +1257,14 @@ namespace PelviZa.ViewModels
                         var justificativa = WebserviceClients.Services.Estoques2.ConsultaJustificativaDeDiferencaDePesagem(Login.SessionId, vinculo.IdDocumento);
                         if (justificativa == null)
                             throw new Exception("Justificativa não encontrada!");
-                        view.EditaJustificativaDeDiferenca(justificativa, true);
+                        // Excluir closes the dialog confirmed: the row is read again without the
+                        // weighing's justifications.
+                        if (view.EditaJustificativaDeDiferenca(justificativa, true))
+                        {
+                            adapta(WebserviceClients.Services.Estoques2.ConsultaPesagem(Login.SessionId, proxy.Id), proxy);
+                            proxy.DocumentosVinculados.RemoveAll(d => d.Tipo.StartsWith("JUSTIFICATIVA DE DIFERENÇA"));
+                            Pesagens.ResetBindings();
+                        }
                         break;
                 }
             }
@@ -1459,10 +1466,14 @@ namespace PelviZa.ViewModels
                 if (!view.EditaJustificativaDeDiferenca(justificativa, false))
                     return;
 
-                // The justified amounts are added to the linked weights on the row, which makes
-                // Diferenca drop without reloading the list.
-                proxy.PesoVinculadoEntrada += justificativa.PesoJustificadoEntrada;
-                proxy.PesoVinculadoSaida += justificativa.PesoJustificadoSaida;
+                // The row is read again, so that it counts the justification among its documents
+                // and Diferenca drops without reloading the list; as for a romaneio, its links are
+                // added to the row by hand.
+                adapta(WebserviceClients.Services.Estoques2.ConsultaPesagem(Login.SessionId, pesagem.Id), proxy);
+                if (proxy.DocumentosVinculados == null)
+                    proxy.DocumentosVinculados = new List<PesagemProxy.DocumentoVinculado>();
+                foreach (var (tipo, peso) in new[] { ("JUSTIFICATIVA DE DIFERENÇA - ENTRADA", justificativa.PesoJustificadoEntrada), ("JUSTIFICATIVA DE DIFERENÇA - SAÍDA", justificativa.PesoJustificadoSaida) }.Where(j => j.Item2 != 0))
+                    proxy.DocumentosVinculados.Add(new PesagemProxy.DocumentoVinculado { DataDeReferencia = justificativa.Data, IdPesagem = pesagem.Id, Peso = peso, Tipo = tipo });
                 Pesagens.ResetBindings();
             }
             catch (ArgumentOutOfRangeException)
@@ -1608,6 +1619,8 @@ namespace PelviZa.ViewModels
             proxy.NumeroDeDocumentosVinculados = pesagem.NumeroDeDocumentosVinculados;
             proxy.PesoVinculadoEntrada = pesagem.PesoVinculadoEntrada;
             proxy.PesoVinculadoSaida = pesagem.PesoVinculadoSaida;
+            proxy.IdFazenda = pesagem.IdFazenda;
+            proxy.NomeDaFazenda = pesagem.NomeDaFazenda;
             proxy.IdLavoura = pesagem.IdLavoura;
             proxy.NomeDoAnoAgricola = pesagem.NomeDoAnoAgricola;
             proxy.Safra = pesagem.Safra;

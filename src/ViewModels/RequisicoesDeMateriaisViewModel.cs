@@ -126,10 +126,10 @@ namespace PelviZa.ViewModels
                 if (!view.EditaRequisicao(requisicaoDTO))
                     return;
 
-                // A new request gets a fresh proxy, which adapta fills from the saved DTO before
-                // it is added to the list.
+                // A new request gets a fresh proxy, which adapta fills from the saved request, read
+                // again so that what the server computes shows, before it is added to the list.
                 var viewModel = new RequisicaoVM(new RequisicaoDeMaterialProxy());
-                adapta(requisicaoDTO, viewModel);
+                adapta(Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, requisicaoDTO.Id), viewModel);
                 Requisicoes.AddItem(viewModel);
 
             }
@@ -182,7 +182,7 @@ namespace PelviZa.ViewModels
 
                 var viewModel = new RequisicaoVM(new RequisicaoDeMaterialProxy());
 
-                adapta(requisicaoDTO, viewModel);
+                adapta(Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, requisicaoDTO.Id), viewModel);
 
                 Requisicoes.AddItem(viewModel);
             }

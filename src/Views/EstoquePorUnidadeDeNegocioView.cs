@@ -123,6 +123,7 @@ namespace PelviZa.Views
         {
             AtribuiDataSources();
             AtribuiDataBindings();
+            AtribuiPermissoes();
 
             // Level and period have no close icon, unlike the other filters whose close clicks set
             // their IsFiltrar flag to false.

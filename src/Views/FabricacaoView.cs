@@ -57,6 +57,7 @@ namespace PelviZa.Views
         public override void AplicaModoConsulta()
         {
             base.AplicaModoConsulta(this);
+            lbIncluir.Enabled = lbExcluir.Enabled = false;
 
             btCancelar.Visible = true;
             btCancelar.Text = "Fechar";

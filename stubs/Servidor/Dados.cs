@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using DataTransfer.DTO;
 using DataTransfer.Proxy;
 using Domain.entity;
@@ -91,18 +92,25 @@ namespace Servidor
         }
 
         /// <summary>
+        /// The last Id given in each list: an Id once given, though its record was deleted, is not
+        /// given again.
+        /// </summary>
+        private static readonly ConditionalWeakTable<object, StrongBox<int>> ultimosIds = new ConditionalWeakTable<object, StrongBox<int>>();
+
+        /// <summary>
         /// Inserts a record with Id 0 under a new Id, else replaces the stored one while nobody
         /// else has changed it; either way the record gets a new TimeStamp. Answers the Id and
         /// TimeStamp, and whether it was an insert.
         /// </summary>
         public static (IdentificadorDTO identificador, bool isInclusao) Salva<T>(List<T> registros, T registro)
         {
+            var ultimoId = ultimosIds.GetValue(registros, lista => new StrongBox<int>());
             var pId = typeof(T).GetProperty("Id");
             var pTimeStamp = typeof(T).GetProperty("TimeStamp");
             var id = (int)pId.GetValue(registro);
             var atual = registros.FirstOrDefault(r => (int)pId.GetValue(r) == id);
             if (id == 0)
-                pId.SetValue(registro, id = registros.Select(r => (int)pId.GetValue(r)).DefaultIfEmpty().Max() + 1);
+                pId.SetValue(registro, id = ultimoId.Value = Math.Max(ultimoId.Value, registros.Select(r => (int)pId.GetValue(r)).DefaultIfEmpty().Max()) + 1);
             else if (atual == null)
                 throw new RecusaException("Registro não encontrado!");
             else if ((DateTime)pTimeStamp.GetValue(atual) != (DateTime)pTimeStamp.GetValue(registro))

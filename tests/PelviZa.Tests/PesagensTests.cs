@@ -76,7 +76,7 @@ namespace PelviZa.Tests
                     Documentos.Add(documento ?? dialogo.Text);
                     dialogo.Show();
                     PreencheDocumento(dialogo);
-                    return !isModoConsulta && ConfirmaDialogo(dialogo);
+                    return isModoConsulta ? dialogo.DialogResult == DialogResult.OK : ConfirmaDialogo(dialogo);
                 }
             }
         }
@@ -492,6 +492,7 @@ namespace PelviZa.Tests
             viewModel.JustificaDiferenca(indice);
 
             Assert.Null(viewModel.Pesagens[indice].Diferenca);
+            Assert.Equal((2, $"NF DE FORNECEDOR 5566/1: {24000:#,##0} Kg{Environment.NewLine}JUSTIFICATIVA DE DIFERENÇA {2000:#,##0} Kg"), (viewModel.Pesagens[indice].Pesagem.NumeroDeDocumentosVinculados, viewModel.Pesagens[indice].DocumentosVinculados));
             Assert.Equal(0, Salva(id).SaldoAVincularEntrada);
             tela.Escolhe = opcoes => opcoes.Single(o => o.Caption.StartsWith("JUSTIFICATIVA DE DIFERENÇA - ENTRADA"));
             tela.PreencheDocumento = dialogo =>
@@ -505,6 +506,7 @@ namespace PelviZa.Tests
             viewModel.ConsultaDocumentosVinculados(indice);
 
             Assert.Equal(2000, Salva(id).SaldoAVincularEntrada);
+            Assert.Equal((2000, 1), (viewModel.Pesagens[indice].Diferenca, viewModel.Pesagens[indice].Pesagem.NumeroDeDocumentosVinculados));
             Assert.Equal(new[] { "NF DE FORNECEDOR" }, Estoques2.ListaVinculosDePesagem(Login.SessionId, id).Select(v => v.TipoDeDocumento));
             Assert.Empty(tela.Mensagens);
         }

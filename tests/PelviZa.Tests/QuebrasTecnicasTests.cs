@@ -196,6 +196,7 @@ namespace PelviZa.Tests
         public void ExcluiAsQuebrasSelecionadasEOEstoqueVolta()
         {
             var viewModel = Inclui();
+            var ultima = Dados.QuebrasTecnicas.Max(q => q.Id);
 
             viewModel.ExcluiQuebrasTecnicas(new[] { 0, 1, 2 });
 
@@ -205,6 +206,9 @@ namespace PelviZa.Tests
             Assert.Equal(new[] { "Inclusão", "Inclusão", "Exclusão", "Exclusão" }, Dados.HistoricoDeTransacoes.Where(t => t.Tabela == "QUEBRAS TÉCNICAS").Select(t => t.Operacao));
             viewModel.ExcluiQuebrasTecnicas(new[] { 0 });
             Assert.Equal(new[] { "Nenhuma quebra técnica selecionada!" }, tela.Mensagens);
+            // The numbers of the deleted losses are not given again.
+            Inclui();
+            Assert.Equal(new[] { ultima + 1, ultima + 2 }, Dados.QuebrasTecnicas.Select(q => q.Id));
         }
 
         [Fact]

@@ -263,7 +263,7 @@ namespace PelviZa.Tests
 
             Assert.Empty(tela.Mensagens);
             var linha = viewModel.Requisicoes.Last();
-            Assert.Equal(new object[] { "Maria Lima", "ALMOXARIFADO CENTRAL", "Aguardando aprovação" }, new object[] { linha.NomeRequisitante, linha.NomeDoLocalDeArmazenagem, linha.Situacao });
+            Assert.Equal(new object[] { "Maria Lima", "ALMOXARIFADO CENTRAL", "Aguardando aprovação", "Sim" }, new object[] { linha.NomeRequisitante, linha.NomeDoLocalDeArmazenagem, linha.Situacao, linha.PossuiSaldoARetirar });
             var requisicao = Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, linha.Id);
             Assert.Equal("2026/2027", requisicao.NomeDoAnoAgricola);
             Assert.Equal(new[] { (Parafuso, 12m, "UN", "A - 03", "MANUTENÇÃO DE MÁQUINAS"), (Diesel, 50m, "L", null, "MANUTENÇÃO DE MÁQUINAS") },
@@ -295,8 +295,10 @@ namespace PelviZa.Tests
             viewModel.IncluiRequisicaoAPartirDeOrdemDeServico();
 
             Assert.Empty(tela.Mensagens);
-            var requisicao = Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, viewModel.Requisicoes.Last().Id);
-            Assert.Equal(new object[] { "Ordem de Serviço", "João Pereira", "101, 102", "T01, T02, T05", "SOJA, MILHO" }, new object[] { requisicao.Origem, requisicao.NomeRequisitante, requisicao.NumerosDasOrdens, requisicao.NomeDosTalhoes, requisicao.NomeDasCulturas });
+            var linha = viewModel.Requisicoes.Last();
+            Assert.Equal(new object[] { "João Pereira", "101, 102", "T01, T02, T05", "SOJA, MILHO" }, new object[] { linha.NomeRequisitante, linha.NumerosDasOrdens, linha.NomeDosTalhoes, linha.NomeDasCulturas });
+            var requisicao = Estoques.ConsultaRequisicaoDeMaterial(Login.SessionId, linha.Id);
+            Assert.Equal("Ordem de Serviço", requisicao.Origem);
             Assert.Equal(new[] { (Adubo, 42m), (Diesel, 200m) }, requisicao.Itens.Select(i => (i.IdItemDeEstoque, i.Quantidade)));
             Assert.Equal(new[] { 103 }, RestClient.Get<List<OrdemDeServicoProxy>>("ControleAgricolaAPI/OrdensDeServicos/OrdensSemRequisicao").Select(o => o.Id));
         }
