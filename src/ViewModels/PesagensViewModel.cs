@@ -1262,7 +1262,7 @@ namespace PelviZa.ViewModels
                         if (view.EditaJustificativaDeDiferenca(justificativa, true))
                         {
                             adapta(WebserviceClients.Services.Estoques2.ConsultaPesagem(Login.SessionId, proxy.Id), proxy);
-                            proxy.DocumentosVinculados.RemoveAll(d => d.Tipo.StartsWith("JUSTIFICATIVA DE DIFERENÇA"));
+                            proxy.DocumentosVinculados?.RemoveAll(d => d.Tipo.StartsWith("JUSTIFICATIVA DE DIFERENÇA"));
                             Pesagens.ResetBindings();
                         }
                         break;
