@@ -71,7 +71,6 @@ namespace PelviZa
                 // The whole list is replaced with the server result for the current filter. The
                 // update calls around it keep the grid from redrawing for every row.
                 requisicoes.Replace(Services.Estoques.ListaRequisicoesDeMateriais(Login.SessionId, viewModel.Filtro).ToList());
-                DataGridFacilities.EndUpdate(grid);
                 grid.Focus();
             }
             catch (Exception ex)
@@ -80,6 +79,7 @@ namespace PelviZa
             }
             finally
             {
+                DataGridFacilities.EndUpdate(grid);
                 showDefaultCursor();
             }
         }
@@ -367,7 +367,7 @@ namespace PelviZa
 
         private void grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (btAlterar.Visible)
+            if (btAlterar.Enabled)
                 btAlterar_Click(btAlterar, e);
         }
 

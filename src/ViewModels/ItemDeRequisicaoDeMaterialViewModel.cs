@@ -205,6 +205,7 @@ namespace PelviZa.ViewModels
                 item.NomeDaContaDebito = contaContabil?.Nome;
 
                 notify(nameof(NomeDoItemDeEstoque));
+                notify(nameof(DescricaoDoLote));
                 notify(nameof(AbreviaturaDaUnidadeDeMedida));
                 notify(nameof(NomeDaContaDebito));
                 notify(nameof(IsItemDeImobilizadoVisivel));
@@ -569,8 +570,8 @@ namespace PelviZa.ViewModels
                 Consulta("HORIMETRO_OBRIGATORIO_MANUTENCOES").ValorAsBool;
 
             // Readings below 0.1 count as not informed when the parameter makes the meter
-            // mandatory for hour- or kilometre-based assets.
-            if (IsManutencao && (item.UnidadeDeTrabalho == "Hora" || item.UnidadeDeTrabalho == "Km") &&
+            // mandatory and its field is shown (a fuel-burning asset measured in hours or km).
+            if (IsManutencao && IsLeituraHorimetroVisivel &&
                 ehHorimetroObrigatorio && item.LeituraHorimetro < 0.1m)
             {
                 erros.AppendLine("Leitura do horímetro/odômetro não informada!");

@@ -345,8 +345,10 @@
             }
           }
           // Addresses are refreshed for every item against the current storage location, including
-          // items that were already there.
+          // items that were already there. The row wrappers do not notify, so the grid is reset to
+          // show the added quantities and the addresses.
           atribuiEnderecos();
+          Itens.ResetBindings();
         }
         catch (Exception ex) { view.showMessage(ex); }
         finally { view.showDefaultCursor(); }

@@ -711,8 +711,9 @@ namespace PelviZa.ViewModels
 
                 Requisicoes.ClearAll();
                 // Events are switched off after clearing so that adding each row does not refresh
-                // the bound grid one item at a time. They must be switched back on and
-                // ResetBindings called, or the grid keeps showing the cleared list.
+                // the bound grid one item at a time. They are switched back on and ResetBindings
+                // called in finally, even when the list fails, or the grid keeps showing the
+                // cleared list.
                 Requisicoes.RaiseListChangedEvents = false;
 
                 // The current filter is posted as the request body, and the server returns only
@@ -724,9 +725,6 @@ namespace PelviZa.ViewModels
                     var item = new RequisicaoVM(dto);
                     Requisicoes.AddItem(item);
                 }
-
-                Requisicoes.RaiseListChangedEvents = true;
-                Requisicoes.ResetBindings();
             }
             catch (Exception ex)
             {
@@ -734,6 +732,8 @@ namespace PelviZa.ViewModels
             }
             finally
             {
+                Requisicoes.RaiseListChangedEvents = true;
+                Requisicoes.ResetBindings();
                 view.showDefaultCursor();
             }
         }

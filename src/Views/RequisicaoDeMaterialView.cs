@@ -159,21 +159,22 @@ namespace PelviZa.Views
 
         public List<OrdemDeServicoProxy> SelecionaOrdensDeServico(List<OrdemDeServicoProxy> ordens)
         {
-            var form = new GRBase.selecao.FSelecionaOrdemDeServico(ordens, true);
+            using (var form = new GRBase.selecao.FSelecionaOrdemDeServico(ordens, true))
+            {
+                form.ShowDialog();
 
-            form.ShowDialog();
-
-            // Null means the selection dialog was closed without OK, so callers must treat null as
-            // "no change" and not as an empty selection.
-            return form.DialogResult != DialogResult.OK ? null : form.OrdensSelecionadas;
+                // Null means the selection dialog was closed without OK, so callers must treat null
+                // as "no change" and not as an empty selection.
+                return form.DialogResult != DialogResult.OK ? null : form.OrdensSelecionadas;
+            }
         }
 
         public bool EditaItem(RequisicaoDeMaterialDTO.Item item, RequisicaoDeMaterialDTO requisicao)
         {
-            var form = new ItemDeRequisicaoDeMaterialView(item, requisicao);
-            // Returns true only when the item dialog ends with OK; the item is handed over by
-            // reference, so edits made there may already be on it even when this returns false.
-            return form.ShowDialog() == DialogResult.OK;
+            using (var form = new ItemDeRequisicaoDeMaterialView(item, requisicao))
+                // Returns true only when the item dialog ends with OK; the item is handed over by
+                // reference, so edits made there may already be on it even when this returns false.
+                return form.ShowDialog() == DialogResult.OK;
         }
 
         /// <summary>

@@ -73,18 +73,22 @@ namespace PelviZa.Views
         {
             // Each Edita* dialog returns true only for DialogResult.OK. Closing the window counts
             // as cancel.
-            var view = (Form)(new FFiltroRequisicoesDeMateriais(filtro));
-            view.Owner = this;
-            view.ShowDialog();
-            return (view.DialogResult == DialogResult.OK);
+            using (var view = (Form)(new FFiltroRequisicoesDeMateriais(filtro)))
+            {
+                view.Owner = this;
+                view.ShowDialog();
+                return (view.DialogResult == DialogResult.OK);
+            }
         }
 
         public bool EditaRequisicao(RequisicaoDeMaterialDTO requisicao)
         {
-            var view = (Form)(new RequisicaoDeMaterialView(requisicao));
-            view.Owner = this;
-            view.ShowDialog();
-            return (view.DialogResult == DialogResult.OK);
+            using (var view = (Form)(new RequisicaoDeMaterialView(requisicao)))
+            {
+                view.Owner = this;
+                view.ShowDialog();
+                return (view.DialogResult == DialogResult.OK);
+            }
         }
 
         public bool EditaRetirada(RequisicaoDeMaterialDTO requisicao,RetiradaDeMaterialDTO retirada)
@@ -420,26 +424,28 @@ namespace PelviZa.Views
         {
             try
             {
-                var fConfigura = new FConfiguraImpressao();
-                // Cancelling returns before the wait cursor is shown. The finally block still
-                // resets the cursor, which is harmless.
-                if (fConfigura.ShowDialog() != DialogResult.OK) return;
-                this.showWaitCursor();
-                // The paper size is passed as the combo box index, so the order of items in
-                // FConfiguraImpressao must match what PdfBuilder.Build expects.
-                int papel = fConfigura.cbPapel.SelectedIndex;
-                // Orientation is detected by the displayed text. Any caption other than "Paisagem"
-                // yields portrait.
-                bool landscape = fConfigura.cbOrientacao.Text == "Paisagem";
+                using (var fConfigura = new FConfiguraImpressao())
+                {
+                    // Cancelling returns before the wait cursor is shown. The finally block still
+                    // resets the cursor, which is harmless.
+                    if (fConfigura.ShowDialog() != DialogResult.OK) return;
+                    this.showWaitCursor();
+                    // The paper size is passed as the combo box index, so the order of items in
+                    // FConfiguraImpressao must match what PdfBuilder.Build expects.
+                    int papel = fConfigura.cbPapel.SelectedIndex;
+                    // Orientation is detected by the displayed text. Any caption other than
+                    // "Paisagem" yields portrait.
+                    bool landscape = fConfigura.cbOrientacao.Text == "Paisagem";
 
-                PdfUtility.PdfViewer.View(FileWriter.Write(
-                    PdfUtility.PdfBuilder.Build(
-                        papel,
-                        this.grid,
-                        this.Text,
-                        null,
-                        Presentation.Infra.Context.Context.NomeDoAplicativo,
-                        landscape)));
+                    PdfUtility.PdfViewer.View(FileWriter.Write(
+                        PdfUtility.PdfBuilder.Build(
+                            papel,
+                            this.grid,
+                            this.Text,
+                            null,
+                            Presentation.Infra.Context.Context.NomeDoAplicativo,
+                            landscape)));
+                }
             }
             catch (Exception erro)
             {
@@ -467,8 +473,8 @@ namespace PelviZa.Views
 
         private void mnSelecionarColunas_Click(object sender, EventArgs e)
         {
-            var view = new FSelecionaColunas(this.GetType().Name, this.grid.Columns);
-            if (view.ShowDialog() != DialogResult.OK) return;
+            using (var view = new FSelecionaColunas(this.GetType().Name, this.grid.Columns))
+                if (view.ShowDialog() != DialogResult.OK) return;
             // The column dialog changes the grid columns in place, so a repaint is enough and no
             // rebinding is needed.
             this.grid.Refresh();

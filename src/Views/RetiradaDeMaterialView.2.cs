@@ -82,10 +82,17 @@ namespace PelviZa.Views
         private void btSalvar_Click(object sender, EventArgs e)
         {
             // Disabling the button blocks a second save from a repeated click or Enter while
-            // SalvaRetirada runs.
+            // SalvaRetirada runs; a save that closes the dialog leaves it disabled, so a click
+            // queued meanwhile does nothing.
             btSalvar.Enabled = false;
-            viewModel.SalvaRetirada();
-            btSalvar.Enabled = true;
+            try
+            {
+                viewModel.SalvaRetirada();
+            }
+            finally
+            {
+                btSalvar.Enabled = DialogResult == DialogResult.None;
+            }
         }
 
         private void gridMovimentos_DataError(object sender, DataGridViewDataErrorEventArgs e)

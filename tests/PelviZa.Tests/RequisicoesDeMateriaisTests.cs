@@ -110,6 +110,20 @@ namespace PelviZa.Tests
         }
 
         /// <summary>
+        /// The real list screen, which counts the requests it would open in the editor.
+        /// </summary>
+        private class ListaQueContaEdicoes : RequisicoesDeMateriaisView, IRequisicoesDeMateriaisView
+        {
+            public int Edicoes;
+
+            public new bool EditaRequisicao(RequisicaoDeMaterialDTO requisicao)
+            {
+                Edicoes++;
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Stands in for the request editor and its material dialog.
         /// </summary>
         private class TelaDoEditor : TelaDeTeste, IRequisicaoDeMaterialView
@@ -328,6 +342,24 @@ namespace PelviZa.Tests
         }
 
         [Fact]
+        public void ODuploCliqueAbreARequisicaoSoComOPrivilegio74()
+        {
+            foreach (var (usuario, edicoes) in new[] { ("compras", 0), ("admin", 1) })
+            {
+                Entra(usuario, usuario);
+                using (var view = new ListaQueContaEdicoes())
+                {
+                    view.Show();
+                    var grade = TelaDeTeste.Campo<DataGridView>(view, "grid");
+
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grade, new object[] { new DataGridViewCellEventArgs(1, 0) });
+
+                    Assert.Equal(edicoes, view.Edicoes);
+                }
+            }
+        }
+
+        [Fact]
         public void AlteraARequisicaoEUmaAprovadaPedeOPrivilegio161()
         {
             tela.Preenche = editor => TelaDeTeste.Campo<TextBox>(editor, "tbObservacoes").Text = "Troca urgente";
@@ -464,6 +496,22 @@ namespace PelviZa.Tests
             Assert.Equal(new[] { "Lote não informado!" }, tela.Mensagens.Select(m => m.Trim()));
             Assert.True(tela.Fechada);
             Assert.Equal("GLI-2026-01 - Validade 31/03/28", viewModel.DescricaoDoLote);
+        }
+
+        [Fact]
+        public void AManutencaoPedeOHorimetroSoDeUmBemQueConsomeCombustivel()
+        {
+            var tela = new TelaDoMaterial();
+            ItemDeRequisicaoDeMaterialViewModel material(int idBem) => new ItemDeRequisicaoDeMaterialViewModel(tela, new RequisicaoDeMaterialDTO.Item(), new RequisicaoDeMaterialDTO { IdLocalDeArmazenagem = 1 })
+                { IdItemDeEstoque = Parafuso, Quantidade = 2, Destino = "Manutenção corretiva de ativo fixo", IdItemDeImobilizado = idBem };
+            var pivo = material(5);
+            var trator = material(1);
+
+            pivo.Salva();
+            trator.Salva();
+
+            Assert.False(pivo.IsLeituraHorimetroVisivel);
+            Assert.Equal(new[] { "Leitura do horímetro/odômetro não informada!" }, tela.Mensagens.Select(m => m.Trim()));
         }
 
         [Fact]

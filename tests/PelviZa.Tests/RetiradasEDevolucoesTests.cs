@@ -101,18 +101,22 @@ namespace PelviZa.Tests
             var id = NovaRequisicaoAprovada(Ano2026, (Parafuso, 20), (Adubo, 10));
             var antes = Saldo(Adubo);
             Assert.Equal((30m, 4600m), antes);
+            Button salvar = null;
             tela.PreencheMovimentos = dialogo =>
             {
                 Assert.Equal(new[] { 20m, 10m }, TelaDeTeste.Campo<DataGridView>(dialogo, "gridMovimentos").Rows.Cast<DataGridViewRow>().Select(r => (decimal)r.Cells["Quantidade"].Value));
                 DigitaQuantidade(dialogo, 1, 7);
                 Tecla(dialogo, 0, Keys.Delete);
                 TelaDeTeste.Campo<CheckBox>(dialogo, "ckRecibo").Checked = true;
+                salvar = TelaDeTeste.Campo<Button>(dialogo, "btSalvar");
             };
             var viewModel = Lista();
 
             viewModel.LancaRetirada(Indice(viewModel, id));
 
             Assert.Empty(tela.Mensagens);
+            // A second click on Salvar, handled once the save is over, finds it disabled.
+            Assert.False(salvar.Enabled);
             Assert.Equal("Sim", viewModel.Requisicoes.Single(r => r.Id == id).PossuiSaldoARetirar);
             var requisicao = Requisicao(id);
             Assert.Equal(new[] { (Parafuso, 0m, 20m), (Adubo, 7m, 3m) }, requisicao.Itens.Select(i => (i.IdItemDeEstoque, i.QuantidadeRetirada, i.Saldo)));
