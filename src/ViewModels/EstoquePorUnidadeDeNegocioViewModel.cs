@@ -177,11 +177,10 @@ namespace PelviZa.ViewModels
 
                 var descricoes = Empresas.Where(c => Filtro.IdsEmpresas.Contains(c.Id)).Select(c => c.Nome).ToList();
 
-                if (descricoes.Count == 1) return descricoes.First();
+                if (descricoes.Count <= 1) return descricoes.FirstOrDefault() ?? "Empresas";
 
                 // Two or more matches show the first name plus a count of the rest. For example,
-                // three matches give "A + 2". Ids missing from the cache are not counted. If none
-                // of the ids match, First throws.
+                // three matches give "A + 2". Ids missing from the cache are not counted.
                 return $"{descricoes.First()} + {descricoes.Count - 1}";
             }
         }
@@ -196,7 +195,7 @@ namespace PelviZa.ViewModels
 
                 var descricoes = UnidadesDeNegocio.Where(c => Filtro.IdsUnidadesDeNegocio.Contains(c.Id)).Select(c => c.Nome).ToList();
 
-                if (descricoes.Count == 1) return descricoes.First();
+                if (descricoes.Count <= 1) return descricoes.FirstOrDefault() ?? "Unidades";
 
                 return $"{descricoes.First()} + {descricoes.Count - 1}";
             }
@@ -212,7 +211,7 @@ namespace PelviZa.ViewModels
 
                 var descricoes = LocaisDeArmazenagem.Where(c => Filtro.IdsLocaisDeArmazenagem.Contains(c.Id)).Select(c => c.Nome).ToList();
 
-                if (descricoes.Count == 1) return descricoes.First();
+                if (descricoes.Count <= 1) return descricoes.FirstOrDefault() ?? "Locais";
 
                 return $"{descricoes.First()} + {descricoes.Count - 1}";
             }

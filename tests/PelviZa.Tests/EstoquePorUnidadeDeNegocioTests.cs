@@ -123,6 +123,16 @@ namespace PelviZa.Tests
         }
 
         [Fact]
+        public void UmFiltroGuardadoComIdsQueNaoExistemMaisMostraOsRotulosGenericos()
+        {
+            Login.SetPreferencia("FiltroEstoquePorUnidadeDeNegocio", "{\"Grau\":\"Por unidade, grupo, local e item\",\"Periodo\":{\"DataInicial\":\"2026-02-01\",\"DataFinal\":\"2026-03-31\"},\"IsFiltrarEmpresas\":true,\"IdsEmpresas\":[99],\"IsFiltrarUnidadesDeNegocio\":true,\"IdsUnidadesDeNegocio\":[99],\"IsFiltrarLocaisDeArmazenagem\":true,\"IdsLocaisDeArmazenagem\":[99]}");
+
+            var viewModel = new EstoquePorUnidadeDeNegocioViewModel(tela);
+
+            Assert.Equal(("Empresas", "Unidades", "Locais"), (viewModel.NomesDasEmpresas, viewModel.NomesDasUnidadesDeNegocio, viewModel.NomesDosLocaisDeArmazenagem));
+        }
+
+        [Fact]
         public void VerMovimentacaoDeUmItemAbreAFichaDoPeriodoEDeOutraLinhaAvisa()
         {
             var viewModel = new EstoquePorUnidadeDeNegocioViewModel(tela);
