@@ -618,13 +618,13 @@ namespace PelviZa.ViewModels
             try
             {
                 view.showWaitCursor();
-                // If the request fails, the error is shown and relatorio keeps its previous value.
-                // The grid is then reloaded from the old report, or fails on null on the very
-                // first load.
+                // If the request fails, the error is shown and relatorio is left empty, so the grid
+                // is reloaded with no rows rather than the previous filter's.
                 relatorio = RestClient.Post<RelatorioDeMovimentacaoDeEstoquePepsDTO>(@"EstoquesAPI/RelatorioDeMovimentacaoDeEstoquePeps", filtro);
             }
             catch (Exception ex)
             {
+                relatorio = new RelatorioDeMovimentacaoDeEstoquePepsDTO();
                 view.showMessage(ex);
             }
             finally
@@ -668,9 +668,6 @@ namespace PelviZa.ViewModels
                 // The totals row is appended after the filtered rows and is never part of
                 // OriginalData, so filters and sums never count it as a movement.
                 Itens.AddItem(new SumarioVM(this));
-
-                Itens.RaiseListChangedEvents = true;
-                Itens.ResetBindings();
             }
             catch (Exception ex)
             {
@@ -678,6 +675,8 @@ namespace PelviZa.ViewModels
             }
             finally
             {
+                Itens.RaiseListChangedEvents = true;
+                Itens.ResetBindings();
                 view.showDefaultCursor();
             }
         }

@@ -207,8 +207,8 @@ namespace PelviZa.ViewModels
         }
 
         /// <summary>
-        /// On failure the previous report stays in relatorio and the error is only shown, so
-        /// loading goes on with the old data.
+        /// On failure the error is shown and relatorio is left empty, so loading shows no rows
+        /// rather than the previous filter's.
         /// </summary>
         private void recuperaRelatorio()
         {
@@ -221,6 +221,7 @@ namespace PelviZa.ViewModels
             }
             catch (Exception ex)
             {
+                relatorio = new DataTransfer.DTO.RelatorioDeMovimentacaoDeEstoqueDTO();
                 view.showMessage(ex);
             }
             finally
@@ -254,10 +255,6 @@ namespace PelviZa.ViewModels
                 // Only filtered rows plus the totals row end up bound to the grid.
                 Itens.Replace(filtroService.FilteredData.ToList());
                 Itens.AddItem(new SumarioVM(this));
-
-                Itens.RaiseListChangedEvents = true;
-                // One reset after re-enabling events refreshes the grid a single time.
-                Itens.ResetBindings();
             }
             catch (Exception ex)
             {
@@ -265,6 +262,9 @@ namespace PelviZa.ViewModels
             }
             finally
             {
+                Itens.RaiseListChangedEvents = true;
+                // One reset after re-enabling events refreshes the grid a single time.
+                Itens.ResetBindings();
                 view.showDefaultCursor();
             }
         }
