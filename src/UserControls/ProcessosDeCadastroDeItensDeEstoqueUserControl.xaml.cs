@@ -125,7 +125,7 @@ namespace PelviZa.UserControls
 
     private void gridSplitter_MouseLeave(object sender, MouseEventArgs e)
     {
-      Mouse.OverrideCursor = Cursors.Arrow;
+      Mouse.OverrideCursor = null;
     }
 
     private void btAtualizarProcesso_OnClick(object sender, RoutedEventArgs e)

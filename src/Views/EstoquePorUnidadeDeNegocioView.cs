@@ -107,8 +107,10 @@ namespace PelviZa.Views
         /// </summary>
         public void ConsultaMovimentacao(int idLocalDeArmazenagem, int idItemDeEstoque, string numeroDoLote, DateTime dataInicial, DateTime dataFinal)
         {
-            var view = new GRBase.estoques.Views.FichaDeEstoqueView(idLocalDeArmazenagem, idItemDeEstoque, numeroDoLote, dataInicial, dataFinal);
-            view.ShowDialog();
+            using (var view = new GRBase.estoques.Views.FichaDeEstoqueView(idLocalDeArmazenagem, idItemDeEstoque, numeroDoLote, dataInicial, dataFinal))
+            {
+                view.ShowDialog();
+            }
         }
 
         #endregion methods

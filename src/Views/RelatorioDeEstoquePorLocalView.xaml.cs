@@ -50,13 +50,14 @@ namespace PelviZa.Views
 			string numeroDoLote
 			)
 		{
-			Form form = new FichaDeEstoqueView(
+			using (Form form = new FichaDeEstoqueView(
 				idLocalDeArmazenagem,
 				idItemDeEstoque,
 				idLote,
-				numeroDoLote);
-
-			return form.ShowDialog() == DialogResult.OK;
+				numeroDoLote))
+			{
+				return form.ShowDialog() == DialogResult.OK;
+			}
 		}
 		public bool EditaFiltro(FiltroDoRelatorioDeEstoqueDTO filtro)
 		{
@@ -111,12 +112,14 @@ namespace PelviZa.Views
 					Context.NomeDoAplicativo,
 					"284 - Relatório de estoque por local de armazenamento",
 					viewModel.DescricoesDosFiltros);
-
-				viewServices.ShowDefaultCursor();
 			}
 			catch (Exception ex)
 			{
 				viewServices.ShowError(ex);
+			}
+			finally
+			{
+				viewServices.ShowDefaultCursor();
 			}
 		}
 

@@ -128,16 +128,20 @@ namespace PelviZa.Views {
         {
             try
             {
-                FConfiguraImpressao telaConfiguracao = new FConfiguraImpressao();
-                if (telaConfiguracao.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                int tamanhoDePapel;
+                bool modoPaisagem;
+                using (FConfiguraImpressao telaConfiguracao = new FConfiguraImpressao())
                 {
-                    return;
+                    if (telaConfiguracao.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    {
+                        return;
+                    }
+
+                    showWaitCursor();
+
+                    tamanhoDePapel = telaConfiguracao.cbPapel.SelectedIndex;
+                    modoPaisagem = (telaConfiguracao.cbOrientacao.Text == "Paisagem");
                 }
-
-                showWaitCursor();
-
-                int tamanhoDePapel = telaConfiguracao.cbPapel.SelectedIndex;
-                bool modoPaisagem = (telaConfiguracao.cbOrientacao.Text == "Paisagem");
 
                 Dictionary<string, string> footerLines = new Dictionary<string, string>
                 {
@@ -188,9 +192,11 @@ namespace PelviZa.Views {
 
         private void btSelecionarColunas_Click(object sender, EventArgs e)
         {
-            GRBase.selecao.FSelecionaColunas form = new GRBase.selecao.FSelecionaColunas(this.GetType().Name, this.grid.Columns);
-            if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
-                return;
+            using (GRBase.selecao.FSelecionaColunas form = new GRBase.selecao.FSelecionaColunas(this.GetType().Name, this.grid.Columns))
+            {
+                if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return;
+            }
 
             grid.Refresh(); 
         }
