@@ -98,9 +98,8 @@ namespace PelviZa.ViewModels
                 carregaLocaisDeDestino();
                 // When cross-company transfers are off, a destination from another company is
                 // reset to 0. With the setting on, the list holds every permitted location and the
-                // same company check still clears a destination whose company differs from the new
-                // origin.
-                if (LocalDeDestino != null && LocalDeOrigem != null && LocalDeDestino.IdEmpresa != LocalDeOrigem.IdEmpresa)
+                // destination stays.
+                if (!IsPermitirTransferenciasEntreEmpresas && LocalDeDestino != null && LocalDeOrigem != null && LocalDeDestino.IdEmpresa != LocalDeOrigem.IdEmpresa)
                     IdLocalDeDestino = 0;
 
                 notify(nameof(NomeDoLocalDeOrigem));
