@@ -412,6 +412,9 @@ namespace PelviZa.ViewModels
           // The full cached item is read again by Id so the unit and lot flag match the current
           // cache, not the list entry.
           var itemDeEstoqueDto = ItemDeEstoqueCache.Consulta(selectableItem.Id);
+          // The lot of the previous item does not belong to the new one.
+          if (materiaPrima.ItemDeEstoque.Id != itemDeEstoqueDto.Id)
+            materiaPrima.Lote = null;
           materiaPrima.ItemDeEstoque.Id = itemDeEstoqueDto.Id;
           materiaPrima.ItemDeEstoque.IsControlarEstoquePorLote = itemDeEstoqueDto.ControlarEstoquePorLote;
           materiaPrima.ItemDeEstoque.Nome = itemDeEstoqueDto.Nome;
@@ -419,6 +422,7 @@ namespace PelviZa.ViewModels
           materiaPrima.ItemDeEstoque.UnidadeDeMedida.Abreviatura = itemDeEstoqueDto.Unidade?.Abreviatura;
           materiaPrima.ItemDeEstoque.UnidadeDeMedida.Multiplo = itemDeEstoqueDto.Unidade?.Multiplo ?? 1m;
           notify("NomeDoItemDeEstoque");
+          notify("NumeroDoLote");
         }
         catch (Exception ex)
         {

@@ -233,7 +233,8 @@ namespace PelviZa.ViewModels
                 var id = Itens[indice].Id;
                 view.showWaitCursor();
                 var dto = ContabilidadeGerencial.ConsultaLancamentoContabilPorOrigem(Login.SessionId, "Fabricação", id);
-                // The default cursor is restored here because this method has no finally block.
+                // The default cursor is restored before the result is shown, and by finally if the
+                // service throws.
                 view.showDefaultCursor();
                 // A missing entry is reported through the same message path as any other error.
                 if (dto == null) throw new Exception("Lançamento não encontrado!");
@@ -241,6 +242,7 @@ namespace PelviZa.ViewModels
             }
             catch (ArgumentOutOfRangeException) { }
             catch (Exception ex) { view.showMessage(ex); }
+            finally { view.showDefaultCursor(); }
         }
 
 
@@ -300,7 +302,7 @@ namespace PelviZa.ViewModels
                 // The same permission as inclusion governs importing, so a user who cannot add
                 // runs cannot import them either.
                 if (!IsImportacaoHabilitada) return;
-                var nomeArquivo = view.SelecionaArquivoParaImportacao("Separado por ponto-e-vírgula|*.csv");
+                var nomeArquivo = view.SelecionaArquivoParaImportacao("Separado por vírgula|*.csv");
                 if (nomeArquivo == null) return;
                 var linhas = File.ReadLines(nomeArquivo);
                 // Local de armazenagem de Fabricação
@@ -317,10 +319,9 @@ namespace PelviZa.ViewModels
                 // roughly n times over.
                 for (int i = 1; i < linhas.Count(); i++)
                 {
-                    // Columns are split on commas even though the dialog describes the file as
-                    // semicolon-separated. Every line must have at least 26 columns (indices 0 to
-                    // 25), otherwise indexing throws and the whole import stops before anything is
-                    // sent.
+                    // Columns are split on commas, as the dialog describes the file. Every line must
+                    // have at least 26 columns (indices 0 to 25), otherwise indexing throws and the
+                    // whole import stops before anything is sent.
                     var columns = linhas.ElementAt(i).Split(',');
                     // 0 - Data
                     // 1 - Nota
@@ -408,7 +409,8 @@ namespace PelviZa.ViewModels
                 // Evita constantes reordenações
                 Itens.ClearAll();
                 // Change events stay off while the list is rebuilt and the search reapplied, so
-                // bound controls refresh once, on ResetBindings, instead of once per row.
+                // bound controls refresh once, on ResetBindings, instead of once per row; finally
+                // turns them on again, also after an exception.
                 Itens.RaiseListChangedEvents = false;
 
                 var dto = new BasicPeriodoDTO
@@ -424,11 +426,14 @@ namespace PelviZa.ViewModels
                 // The current search text is reapplied after reloading, so a refresh keeps the
                 // user's filter.
                 if (!string.IsNullOrEmpty(textoBusca)) Itens.Search(textoBusca);
-                Itens.RaiseListChangedEvents = true;
-                Itens.ResetBindings();
             }
             catch (Exception ex) { view.showMessage(ex); }
-            finally { view.showDefaultCursor(); }
+            finally
+            {
+                Itens.RaiseListChangedEvents = true;
+                Itens.ResetBindings();
+                view.showDefaultCursor();
+            }
         }
 
         /// <summary>

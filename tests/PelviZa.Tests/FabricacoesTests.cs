@@ -59,7 +59,7 @@ namespace PelviZa.Tests
         {
             public Action<Dialogo> Preenche = dialogo => { };
             public Dialogo Aberto;
-            public string Arquivo;
+            public string Arquivo, TipoDeArquivo;
 
             public bool EditaFabricacao(FabricacaoDTO fabricacao, bool modoConsulta)
             {
@@ -69,7 +69,11 @@ namespace PelviZa.Tests
                 return !modoConsulta && ConfirmaDialogo(Aberto);
             }
 
-            public string SelecionaArquivoParaImportacao(string tipoDeArquivo) => Arquivo;
+            public string SelecionaArquivoParaImportacao(string tipoDeArquivo)
+            {
+                TipoDeArquivo = tipoDeArquivo;
+                return Arquivo;
+            }
         }
 
         private readonly Tela tela = new Tela();
@@ -145,25 +149,35 @@ namespace PelviZa.Tests
         }
 
         [Fact]
-        public void AMateriaPrimaPorLoteSaiDoLoteEscolhido()
+        public void AMateriaPrimaPorLoteSaiDoLoteEscolhidoQueOutroItemNaLinhaDescarta()
         {
+            var lote = string.Empty;
             tela.Preenche = dialogo =>
             {
                 PreencheFabricacao(dialogo);
-                dialogo.Itens = new[] { Herbicida };
+                dialogo.Itens = new[] { Herbicida, Herbicida };
                 dialogo.Clica("lbIncluir");
                 dialogo.Local = Almoxarifado;
                 dialogo.MateriasPrimas[0].SelecionaLocalDeArmazenagem();
-                dialogo.MateriasPrimas[0].Quantidade = 10;
                 dialogo.Lote = 2;
-                dialogo.MateriasPrimas[0].SelecionaLoteDeEstoque();
+                foreach (var materiaPrima in dialogo.MateriasPrimas)
+                {
+                    materiaPrima.Quantidade = 10;
+                    materiaPrima.SelecionaLoteDeEstoque();
+                }
+                // The second row's item link, whose picker answers the bolts.
+                dialogo.Local = Parafuso;
+                dialogo.MateriasPrimas[1].SelecionaItemDeEstoque();
+                lote = dialogo.MateriasPrimas[1].NumeroDoLote;
             };
             var viewModel = Lista();
 
             viewModel.IncluiFabricacao();
 
-            var saida = Movimentos(viewModel.Itens.Single().Id).Single(m => m.Natureza == Estoque.Saida);
-            Assert.Equal((Herbicida, (int?)2, 460m), (saida.IdItem, saida.IdLote, saida.Valor));
+            Assert.Empty(tela.Aberto.Mensagens);
+            Assert.Null(lote);
+            var saidas = Movimentos(viewModel.Itens.Single().Id).Where(m => m.Natureza == Estoque.Saida);
+            Assert.Equal(new[] { (Herbicida, (int?)2, 460m), (Parafuso, (int?)null, 15m) }, saidas.Select(m => (m.IdItem, m.IdLote, m.Valor)));
             Assert.Empty(tela.Mensagens);
         }
 
@@ -299,6 +313,8 @@ namespace PelviZa.Tests
 
             viewModel.ImportaArquivoLayoutDG8000();
 
+            // The open dialog asks for the comma-separated file that is read.
+            Assert.Equal("Separado por vírgula|*.csv", tela.TipoDeArquivo);
             Assert.Equal(new[] { "21/03/2026 ADUBO NPK 04-14-08 ALMOXARIFADO CENTRAL 2", "22/03/2026 ADUBO NPK 04-14-08 ALMOXARIFADO CENTRAL 1" },
                 viewModel.Itens.Select(i => $"{i.Data:dd/MM/yyyy} {i.NomeDoItemDeEstoque} {i.NomeDoLocalDeArmazenagem} {i.Quantidade:0.##}"));
             Assert.Equal(15.75m, Movimentos(viewModel.Itens[0].Id).Single(m => m.Natureza == Estoque.Entrada).Valor);
