@@ -356,7 +356,7 @@ namespace PelviZa.ViewModels
                     erros.AppendLine("Centro de custos não informado para " + item.NomeDoLocalDeArmazenagem + " " + item.Lote?.Numero);
                 }
 
-                if (item.PercentagemQuebra == decimal.Zero || item.PercentagemQuebra > 100)
+                if (item.PercentagemQuebra <= decimal.Zero || item.PercentagemQuebra > 100)
                 {
                     erros.AppendLine("Percentagem inválida para " + item.NomeDoLocalDeArmazenagem + " " + item.Lote?.Numero);
                 }

@@ -424,8 +424,8 @@ namespace PelviZa.ViewModels
 
                 view.showWaitCursor();
                 LancamentoContabilDTO lancamentoContabilDTO = ContabilidadeGerencial.ConsultaLancamentoContabilPorOrigem(Login.SessionId, "Quebra técnica", id);
-                // Restores the cursor before showing the result; if the service throws, the cursor
-                // is not reset here.
+                // Restores the cursor before showing the result; if the service throws, finally
+                // resets it.
                 view.showDefaultCursor();
 
                 // A missing accounting entry is turned into an exception so it reaches the user
@@ -442,6 +442,10 @@ namespace PelviZa.ViewModels
                 else
                     view.showMessage(exception);
             }
+            finally
+            {
+                view.showDefaultCursor();
+            }
         }
 
         private void carregaQuebrasTecnicas()
@@ -455,8 +459,7 @@ namespace PelviZa.ViewModels
                 Detalhes.ClearAll();
 
                 // Events are paused while rows are loaded and searched, then a single
-                // ResetBindings refreshes the grid once. An exception before line 437 leaves
-                // events paused until the next successful load.
+                // ResetBindings refreshes the grid once, also after an exception.
                 Detalhes.RaiseListChangedEvents = false;
                 var quebrasTecnicas = Estoques.ListaQuebrasTecnicas(
                     Login.SessionId,
@@ -478,9 +481,6 @@ namespace PelviZa.ViewModels
                 // user's filter.
                 if (!string.IsNullOrEmpty(textoBusca))
                     Detalhes.Search(textoBusca);
-
-                Detalhes.RaiseListChangedEvents = true;
-                Detalhes.ResetBindings();
             }
             catch (Exception exception)
             {
@@ -488,6 +488,8 @@ namespace PelviZa.ViewModels
             }
             finally
             {
+                Detalhes.RaiseListChangedEvents = true;
+                Detalhes.ResetBindings();
                 view.showDefaultCursor();
             }
         }

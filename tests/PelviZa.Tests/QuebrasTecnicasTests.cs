@@ -121,18 +121,19 @@ namespace PelviZa.Tests
         }
 
         [Fact]
-        public void UmaLinhaSemCentroDeCustosERecusada()
+        public void UmaLinhaSemCentroDeCustosOuComPercentagemNegativaERecusada()
         {
             tela.Preenche = dialogo =>
             {
                 dialogo.Preenche();
                 dialogo.EscolheCentroDeCusto(0, Soja);
+                dialogo.Itens[0].PercentagemQuebra = -2;
             };
             var viewModel = Lista();
 
             viewModel.IncluiQuebrasTecnicas();
 
-            Assert.Equal(new[] { "Centro de custos não informado para ARMAZÉM DE GRÃOS" }, tela.Aberto.Mensagens);
+            Assert.Equal(new[] { "Percentagem inválida para ALMOXARIFADO CENTRAL", "Centro de custos não informado para ARMAZÉM DE GRÃOS" }, tela.Aberto.Mensagens.Single().Split('\n').Select(l => l.Trim()));
             Assert.Equal(new[] { "TOTAL 0.00" }, viewModel.Detalhes.Select(Linha));
             Assert.Empty(Dados.QuebrasTecnicas);
         }
