@@ -59,6 +59,7 @@ namespace PelviZa.ViewModels
                 // Validation runs on each keystroke so the error shows while typing, before Texto
                 // itself is notified.
                 notify(nameof(NumeroDeCaracteres));
+                notify(nameof(VisibilidadeNumeroDeCaracteres));
 
                 validaTexto();
 

@@ -727,9 +727,9 @@ namespace PelviZa.ViewModels
                     Tipo = proxy.TipoDeMovimentacao == "Expedição" ? "Expedição" : "Recepção de produção de terceiros",
                     Itens = new List<ClassificacaoDeProdutoDTO.Item>()
                 };
-                // Without a table the classification starts with no items. With a table, each
-                // table variable becomes an empty item for the user to fill in.
-                if (tabela != null)
+                // Without a table of the product's crop the classification starts with no items.
+                // With one, each table variable becomes an empty item for the user to fill in.
+                if (tabela != null && tabela.IdCultura == idCultura)
                 {
                     foreach (var variavel in tabela.Variaveis)
                     {
@@ -1125,7 +1125,7 @@ namespace PelviZa.ViewModels
                     RazaoSocial = empresa.RazaoSocial
                 };
                 // Without an ID_FORNECEDOR preference, the first active supplier is used.
-                nota.IdFornecedor = Login.GetPreferenciaAsInt("ID_FORNECEDOR", Cache.ClienteFornecedorCache.FornecedoresAtivos.FirstOrDefault().Id);
+                nota.IdFornecedor = Login.GetPreferenciaAsInt("ID_FORNECEDOR", Cache.ClienteFornecedorCache.FornecedoresAtivos.FirstOrDefault()?.Id ?? 0);
                 nota.IdInscricaoEstadual = inscricaoEstadual?.Id;
                 var fornecedor = Cache.ClienteFornecedorCache.FornecedoresAtivos.FirstOrDefault(f => f.Id == nota.IdFornecedor);
                 nota.NomeDoFornecedor = fornecedor == null ? string.Empty : fornecedor.Nome;

@@ -426,6 +426,30 @@ namespace PelviZa.Tests
         }
 
         [Fact]
+        public void ATabelaPreferidaDeOutraCulturaNaoDaAsVariaveisDaClassificacao()
+        {
+            // The corn table is the preferred one; the soy is weighed.
+            Login.SetPreferencia("ClassificacoesDeProdutosIdTabela", 2);
+            var ticket = Pesa("Recepção", Soja, 45200, 15200);
+            var viewModel = ListaDeAbril();
+            var indice = Indice(viewModel, ticket);
+            var variaveis = new List<string> { "não aberta" };
+            tela.PreencheDocumento = dialogo =>
+            {
+                variaveis = ((IEnumerable<ClassificacaoDeProdutoDTO.Item>)TelaDeTeste.Campo<DataGridView>(dialogo, "gridItens").DataSource).Select(i => i.NomeDaVariavel).ToList();
+                Escolhe<TabelaDeClassificacaoDeGraosDTO>(dialogo, "cbTabela", t => t.Nome == "SOJA - PADRÃO MAPA");
+                foreach (var linha in Enumerable.Range(0, 3))
+                    Celula(dialogo, linha, "Valor").Value = 1m;
+            };
+
+            viewModel.IncluiClassificacaoDeProduto(indice);
+
+            Assert.Empty(variaveis);
+            Assert.NotNull(viewModel.Pesagens[indice].IdClassificacao);
+            Assert.Empty(tela.Mensagens);
+        }
+
+        [Fact]
         public void EmiteANotaFiscalDeSaidaDaExpedicao()
         {
             var ticket = Pesa("Expedição", Soja, 14900, 38900);
