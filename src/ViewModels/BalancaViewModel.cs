@@ -361,9 +361,9 @@ namespace PelviZa.ViewModels
                 decimal pesoLido = balanca.Comunicacao == "Serial"
                     ? new LeitorDeBalancaSerial().LePeso(balanca)
                     : new LeitorDeBalancaTcpIp().LePeso(balanca);
-                // The format "#,###.##" drops trailing zeros, so 1250.5 shows as "1,250.5 Kg". A
-                // zero reading shows as " Kg", with no digits.
-                view.showMessage($"Leitura: {pesoLido:#,###.##} Kg");
+                // The format "#,##0.##" drops trailing zeros, so 1250.5 shows as "1,250.5 Kg", and
+                // a zero reading as "0 Kg".
+                view.showMessage($"Leitura: {pesoLido:#,##0.##} Kg");
             }
             catch (Exception ex)
             {
