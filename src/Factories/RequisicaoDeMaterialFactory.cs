@@ -104,7 +104,7 @@ namespace PelviZa.Factories
 
         public RequisicaoDeMaterialDTO.Ordem CriaOrdem(int idRequisicao, OrdemDeServicoDTO ordemDeServico)
         {
-            var item = new RequisicaoDeMaterialDTO.Ordem()
+            var ordem = new RequisicaoDeMaterialDTO.Ordem()
             {
                 IdRequisicaoDeMaterial = idRequisicao,
                 IdOrdemDeServico = ordemDeServico.Id,
@@ -115,7 +115,7 @@ namespace PelviZa.Factories
                 DataDeEmissao = ordemDeServico.DataDeEmissao
             };
 
-            return item;
+            return ordem;
         }
 
         public List<RequisicaoDeMaterialDTO.Lavoura> CriaLavouras(OrdemDeServicoDTO ordemDeServico)

@@ -25,7 +25,7 @@ namespace PelviZa.ViewModels {
     public class DevolucaoDeMaterialViewModel : VmBase {
 
         private readonly IDevolucaoDeMaterialView view;
-        private bool kg;
+        private bool gerarRecibo;
 
         public bool IsEnderecoDeEstoqueVisivel {
             // The stock address column appears only when at least one movement has an address.
@@ -43,13 +43,13 @@ namespace PelviZa.ViewModels {
 
         public bool GerarRecibo {
             get {
-                return kg;
+                return gerarRecibo;
             }
             set {
-                if (kg == value)
+                if (gerarRecibo == value)
                     return;
 
-                kg = value;
+                gerarRecibo = value;
                 notify(cd.GerarRecibo);
             }
         }

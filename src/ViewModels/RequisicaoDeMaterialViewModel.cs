@@ -309,9 +309,9 @@
 
           var idsDasOrdensSelecionadas = ordensSelecionadas.Select(o => o.Id).ToList();
           view.showWaitCursor();
-          var ordensDeServico2 = WebserviceClients.Services.ControleAgricola.ListaOrdensDeServicoIdentificadas(Login.SessionId, idsDasOrdensSelecionadas.ToArray());
+          var ordensIdentificadas = WebserviceClients.Services.ControleAgricola.ListaOrdensDeServicoIdentificadas(Login.SessionId, idsDasOrdensSelecionadas.ToArray());
           view.showDefaultCursor();
-          foreach (var ordemSelecionada in ordensDeServico2)
+          foreach (var ordemSelecionada in ordensIdentificadas)
           {
             // Orders already linked to the requisition are skipped, so picking one twice does not
             // double its inputs.
@@ -409,17 +409,17 @@
         {
           // New materials start with the destination "Uso geral". They are added only if the user
           // confirms the dialog.
-          var i = new RequisicaoDeMaterialDTO.Item { Destino = "Uso geral" };
-          if (!view.EditaItem(i, requisicao)) return;
+          var item = new RequisicaoDeMaterialDTO.Item { Destino = "Uso geral" };
+          if (!view.EditaItem(item, requisicao)) return;
 
           view.showWaitCursor();
-          var endereco = WebserviceClients.Services.Estoques2.ConsultaEnderecoDeEstoque(Login.SessionId, i.IdItemDeEstoque, requisicao.IdLocalDeArmazenagem);
+          var endereco = WebserviceClients.Services.Estoques2.ConsultaEnderecoDeEstoque(Login.SessionId, item.IdItemDeEstoque, requisicao.IdLocalDeArmazenagem);
           // When no address exists for the item in this location, the address field is left as it
           // is.
-          if (endereco != null) i.EnderecoDeEstoque = endereco.Secao + " - " + endereco.Prateleira;
+          if (endereco != null) item.EnderecoDeEstoque = endereco.Secao + " - " + endereco.Prateleira;
 
-          requisicao.Itens.Add(i);
-          Itens.AddItem(new Item(i));
+          requisicao.Itens.Add(item);
+          Itens.AddItem(new Item(item));
         }
         catch (Exception ex) { view.showMessage(ex); }
         finally { view.showDefaultCursor(); }
