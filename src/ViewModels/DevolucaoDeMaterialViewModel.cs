@@ -207,7 +207,7 @@ namespace PelviZa.ViewModels {
         }
 
         private void valida() {
-            var sb = new StringBuilder(); ;
+            var sb = new StringBuilder();
 
             // Dates at or before the SQL Server minimum are rejected. This also catches the unset
             // DateTime.MinValue that the Data getter shows as empty.

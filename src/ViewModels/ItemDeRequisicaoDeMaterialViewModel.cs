@@ -452,7 +452,7 @@ namespace PelviZa.ViewModels
             try
             {
                 if (ItemDeEstoque == null)
-                    throw new Exception($"Para esta operação, selecione primeiro o item de estoque!");
+                    throw new Exception("Para esta operação, selecione primeiro o item de estoque!");
 
                 DataTransfer.DTO.LoteDeEstoqueDTO lote = view.SelecionaLoteDeEstoque(ItemDeEstoque);
 
@@ -523,9 +523,7 @@ namespace PelviZa.ViewModels
                     // Shows the on-hand balance with the name, e.g. "Óleo - 1.234,5 L" under a
                     // pt-BR culture.
                     string nome = $"{detalhe.NomeDoItemDeEstoque} - {detalhe.Quantidade:#,##0.####} {detalhe.Unidade}";
-                    LookupItem item = new LookupItem(detalhe.IdItemDeEstoque, nome);
-
-                    itens.Add(item);
+                    itens.Add(new LookupItem(detalhe.IdItemDeEstoque, nome));
                 }
 
                 return itens;

@@ -556,10 +556,7 @@ namespace PelviZa.ViewModels
                     dtoRetirada.Movimentos.Add(movimento);
                 }
 
-                var editou = view.EditaRetirada(dto, dtoRetirada);
-
-
-                if (!editou)
+                if (!view.EditaRetirada(dto, dtoRetirada))
                     return;
 
                 view.showWaitCursor();

@@ -73,7 +73,7 @@ namespace PelviZa.Views
         {
             // Each Edita* dialog returns true only for DialogResult.OK. Closing the window counts
             // as cancel.
-            using (var view = (Form)(new FFiltroRequisicoesDeMateriais(filtro)))
+            using (var view = new FFiltroRequisicoesDeMateriais(filtro))
             {
                 view.Owner = this;
                 view.ShowDialog();
@@ -83,7 +83,7 @@ namespace PelviZa.Views
 
         public bool EditaRequisicao(RequisicaoDeMaterialDTO requisicao)
         {
-            using (var view = (Form)(new RequisicaoDeMaterialView(requisicao)))
+            using (var view = new RequisicaoDeMaterialView(requisicao))
             {
                 view.Owner = this;
                 view.ShowDialog();
@@ -93,7 +93,7 @@ namespace PelviZa.Views
 
         public bool EditaRetirada(RequisicaoDeMaterialDTO requisicao,RetiradaDeMaterialDTO retirada)
         {
-            var view = (Form)(new RetiradaDeMaterialView(requisicao,retirada));
+            var view = new RetiradaDeMaterialView(requisicao,retirada);
             view.Owner = this;
             view.ShowDialog();
             return (view.DialogResult == DialogResult.OK);
@@ -101,7 +101,7 @@ namespace PelviZa.Views
 
         public bool EditaDevolucao(RequisicaoDeMaterialDTO requisicao, DevolucaoDeMaterialDTO devolucao)
         {
-            var view = (Form)(new DevolucaoDeMaterialView(requisicao, devolucao));
+            var view = new DevolucaoDeMaterialView(requisicao, devolucao);
             view.Owner = this;
             view.ShowDialog();
             return (view.DialogResult == DialogResult.OK);
@@ -128,7 +128,7 @@ namespace PelviZa.Views
         /// </summary>
         public void ApresentaBalancoDeRequisicao(int idRequisicao)
         {
-            var view = (Form)(new FBalancoDeRequisicaoDeMaterial(idRequisicao));
+            var view = new FBalancoDeRequisicaoDeMaterial(idRequisicao);
             view.Owner = this;
             view.ShowDialog();
         }

@@ -184,9 +184,9 @@ namespace PelviZa.Writers
         {
             // The repeat counts decide how long the rule is and how far apart the app name and the
             // timestamp are. They are tuned to A4 at 8pt.
-            var phraseFooter = new Phrase(($"{string.Empty}".Complete(124, "_")), ARIAL_8_NORMAL);
+            var phraseFooter = new Phrase(string.Empty.Complete(124, "_"), ARIAL_8_NORMAL);
             // The timestamp records when the PDF was generated, not the request's issue date.
-            phraseFooter.Add(new Chunk(Presentation.Infra.Context.Context.NomeDoAplicativo + $"{string.Empty}".Complete(197, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm"), ARIAL_8_NORMAL));
+            phraseFooter.Add(new Chunk(Presentation.Infra.Context.Context.NomeDoAplicativo + string.Empty.Complete(197, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm"), ARIAL_8_NORMAL));
 
             pageFooter = new HeaderFooter(phraseFooter, false);
             pageFooter.BorderWidth = 0;
