@@ -90,16 +90,16 @@ namespace PelviZa.PdfBuilders
       AddCell("Quantidade", HORIZONTAL_ALIGN_RIGHT);
 
       currentFont = ARIAL_8_NORMAL;
-      // Data rows drop their top (1) and bottom (2) borders so rows run together. Only the last
-      // row gets its bottom border back to close the table.
-      table.DefaultCell.DisableBorderSide(1);
-      table.DefaultCell.DisableBorderSide(2);
+      // Data rows drop their top and bottom borders so rows run together. Only the last row gets
+      // its bottom border back to close the table.
+      table.DefaultCell.DisableBorderSide(Rectangle.TOP_BORDER);
+      table.DefaultCell.DisableBorderSide(Rectangle.BOTTOM_BORDER);
 
       foreach (var detalhe in viewModel.Detalhes)
       {
         // Compared by reference with Last(), so if the same detail object repeats, every
         // occurrence gets the bottom border.
-        if (detalhe == viewModel.Detalhes.Last()) table.DefaultCell.EnableBorderSide(2);
+        if (detalhe == viewModel.Detalhes.Last()) table.DefaultCell.EnableBorderSide(Rectangle.BOTTOM_BORDER);
 
         AddCell(detalhe.DataDeReferencia.ToString("dd/MM/yyyy"), HORIZONTAL_ALIGN_CENTER);
         AddCell(detalhe.IdItemDeEstoque.ToString(), HORIZONTAL_ALIGN_CENTER);
