@@ -74,23 +74,23 @@ namespace GRDataLink
         /// </summary>
         public PesagemDTO SalvaPesagem(PesagemDTO pesagem)
         {
-            var salva = pesagem.Clona();
-            var atual = dados.Pesagens.FirstOrDefault(p => p.Guid == salva.Guid && salva.Guid != Guid.Empty);
+            var copia = pesagem.Clona();
+            var atual = dados.Pesagens.FirstOrDefault(p => p.Guid == copia.Guid && copia.Guid != Guid.Empty);
             if (atual == null)
             {
-                salva.Guid = Guid.NewGuid();
-                salva.Id = dados.Pesagens.Select(p => p.Id).DefaultIfEmpty().Max() + 1;
-                dados.UltimosTickets.TryGetValue(salva.IdBalanca, out var ultimo);
-                salva.NumeroDoTicket = Math.Max(ultimo, dados.Pesagens.Where(p => p.IdBalanca == salva.IdBalanca).Select(p => p.NumeroDoTicket).DefaultIfEmpty().Max()) + 1;
+                copia.Guid = Guid.NewGuid();
+                copia.Id = dados.Pesagens.Select(p => p.Id).DefaultIfEmpty().Max() + 1;
+                dados.UltimosTickets.TryGetValue(copia.IdBalanca, out var ultimo);
+                copia.NumeroDoTicket = Math.Max(ultimo, dados.Pesagens.Where(p => p.IdBalanca == copia.IdBalanca).Select(p => p.NumeroDoTicket).DefaultIfEmpty().Max()) + 1;
             }
-            else if (atual.TimeStamp != salva.TimeStamp)
+            else if (atual.TimeStamp != copia.TimeStamp)
                 throw new Exception("O registro foi alterado por outro usuário! Atualize a lista e tente novamente.");
             else
                 dados.Pesagens.Remove(atual);
-            salva.TimeStamp = DateTime.Now;
-            dados.Pesagens.Add(salva);
-            this.salva();
-            return salva.Clona();
+            copia.TimeStamp = DateTime.Now;
+            dados.Pesagens.Add(copia);
+            salva();
+            return copia.Clona();
         }
 
         public List<BalancaProxy> ListaBalancasAutorizadas(int idUsuario)
