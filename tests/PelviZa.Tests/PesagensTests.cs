@@ -116,7 +116,7 @@ namespace PelviZa.Tests
 
         private static int Indice(PesagensViewModel viewModel, int ticket) => viewModel.Pesagens.ToList().FindIndex(p => p.NumeroDoTicket == ticket);
 
-        private static PesagemDTO Salva(int id) => Estoques2.ConsultaPesagem(Login.SessionId, id);
+        private static PesagemDTO PesagemSalva(int id) => Estoques2.ConsultaPesagem(Login.SessionId, id);
 
         /// <summary>
         /// A reception of fertiliser from crop T02 by a known driver, whose plates come with his
@@ -209,7 +209,7 @@ namespace PelviZa.Tests
             viewModel.AlteraPesagem(0);
 
             Assert.Equal(new int?[] { 15030, 27054 }, new[] { linha.PesoNaSaida, linha.PesoLiquido });
-            var salva = Salva(linha.Pesagem.Id);
+            var salva = PesagemSalva(linha.Pesagem.Id);
             Assert.Equal(new object[] { 6, 42084, 15030, 27054, "Recepção", 1, 2, "MILHO 2025/2026 - T02 - DKB 390", "PEDRO SOUZA", "DEF4G56" },
                 new object[] { salva.NumeroDoTicket, salva.PesoNaEntrada, salva.PesoNaSaida, salva.PesoLiquido, salva.TipoDeMovimentacao, salva.IdItemDeEstoque, salva.IdLavoura, salva.DescricaoDaLavoura, salva.NomeDoMotorista, salva.PrimeiraPlaca });
             Assert.Equal(new[] { false, false }, tela.Modos);
@@ -248,7 +248,7 @@ namespace PelviZa.Tests
 
             Assert.NotNull(viewModel.Pesagens[indice].DataEHoraDaEmissaoDoTicket);
             Assert.Equal("Diferença", viewModel.Pesagens[indice].Mensagem);
-            Assert.NotNull(Salva(5).DataEHoraDaEmissaoDoTicket);
+            Assert.NotNull(PesagemSalva(5).DataEHoraDaEmissaoDoTicket);
             var leitor = new PdfReader(Directory.GetFiles(Pasta, "*.pdf").Single());
             var textos = Regex.Matches(Encoding.GetEncoding(1252).GetString(leitor.GetPageContent(1)), @"\((.*?)\)\s*Tj").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.Contains("TICKET DE PESAGEM", textos);
@@ -282,7 +282,7 @@ namespace PelviZa.Tests
             viewModel.ReabrePesagem(indice);
 
             Assert.Equal("Ticket não emitido", viewModel.Pesagens[indice].Mensagem);
-            Assert.Null(Salva(2).DataEHoraDaEmissaoDoTicket);
+            Assert.Null(PesagemSalva(2).DataEHoraDaEmissaoDoTicket);
             Assert.Empty(tela.Mensagens);
         }
 
@@ -296,7 +296,7 @@ namespace PelviZa.Tests
             viewModel.CancelaPesagem(indice);
 
             Assert.Equal("Cancelado", viewModel.Pesagens[indice].Mensagem);
-            var salva = Salva(5);
+            var salva = PesagemSalva(5);
             Assert.NotNull(salva.DataEHoraDoCancelamento);
             Assert.Equal("Carga de adubo - JUSTIFICATIVA CANCELAMENTO: Motorista desistiu da carga", salva.Observacoes);
             Assert.Empty(tela.Mensagens);
@@ -322,10 +322,10 @@ namespace PelviZa.Tests
 
             var mensagem = "Operação não permitida para tickets já vinculados a outros documentos. Para cancelar, é necessário primeiro desvincular!";
             Assert.Equal(new[] { mensagem }, tela.Mensagens);
-            var pesagem = Salva(1);
+            var pesagem = PesagemSalva(1);
             pesagem.DataEHoraDoCancelamento = DateTime.Now;
             Assert.Equal(mensagem, Assert.Throws<Exception>(() => Estoques2.SalvaPesagem(Login.SessionId, pesagem)).Message);
-            Assert.Null(Salva(1).DataEHoraDoCancelamento);
+            Assert.Null(PesagemSalva(1).DataEHoraDoCancelamento);
         }
 
         [Fact]
@@ -418,7 +418,7 @@ namespace PelviZa.Tests
             var linha = viewModel.Pesagens[indice];
             Assert.Equal($"ROMANEIO DE ENTRADA 778: {28000:#,##0} Kg", linha.DocumentosVinculados);
             Assert.Equal(2000, linha.Diferenca);
-            Assert.Equal(2000, Salva(linha.Pesagem.Id).SaldoAVincularEntrada);
+            Assert.Equal(2000, PesagemSalva(linha.Pesagem.Id).SaldoAVincularEntrada);
             var romaneio = Graos.ConsultaRomaneioDeEntrada(Login.SessionId, linha.Pesagem.DocumentosVinculados.Single().Id);
             Assert.Equal(new object[] { 778, 1, 3, 28000m }, new object[] { romaneio.NumeroRomaneioOrigem, romaneio.IdLavoura, romaneio.IdLocalDeArmazenagem, romaneio.PesoLiquido });
             Assert.Equal(linha.IdClassificacao, ListaDeAbril().Pesagens[indice].IdClassificacao);
@@ -466,7 +466,7 @@ namespace PelviZa.Tests
             var linha = viewModel.Pesagens[indice];
             Assert.Equal($"NF DE SAÍDA 1/1: {24000:#,##0} Kg", linha.DocumentosVinculados);
             Assert.Null(linha.Mensagem);
-            Assert.Equal(0, Salva(linha.Pesagem.Id).SaldoAVincularSaida);
+            Assert.Equal(0, PesagemSalva(linha.Pesagem.Id).SaldoAVincularSaida);
             var nota = RestClient.Get<NotaFiscalDeSaidaDTO>("VendasAPI/NotasFiscaisDeSaida/Nota", linha.Pesagem.DocumentosVinculados.Single().Id);
             Assert.Equal(new object[] { "Venda", 24000m, 50400m, 1 }, new object[] { nota.Tipo.Nome, nota.Itens[0].Quantidade, nota.Itens[0].ValorTotal, nota.Itens[0].LavourasDeOrigem.Single().IdLavoura });
             Assert.Empty(tela.Mensagens);
@@ -492,7 +492,7 @@ namespace PelviZa.Tests
             var linha = viewModel.Pesagens[indice];
             Assert.Equal($"NF DE FORNECEDOR 5566/1: {24000:#,##0} Kg", linha.DocumentosVinculados);
             Assert.Equal(2000, linha.Diferenca);
-            Assert.Equal(2000, Salva(linha.Pesagem.Id).SaldoAVincularEntrada);
+            Assert.Equal(2000, PesagemSalva(linha.Pesagem.Id).SaldoAVincularEntrada);
             var nota = Compras.ConsultaNotaFiscalDeCompra(Login.SessionId, linha.Pesagem.DocumentosVinculados.Single().Id);
             Assert.Equal(new object[] { "Cooperativa Agroindustrial do Cerrado", 1 }, new object[] { nota.NomeDoFornecedor, nota.IdInscricaoEstadual });
             nota.Id = 0;
@@ -517,7 +517,7 @@ namespace PelviZa.Tests
 
             Assert.Null(viewModel.Pesagens[indice].Diferenca);
             Assert.Equal((2, $"NF DE FORNECEDOR 5566/1: {24000:#,##0} Kg{Environment.NewLine}JUSTIFICATIVA DE DIFERENÇA {2000:#,##0} Kg"), (viewModel.Pesagens[indice].Pesagem.NumeroDeDocumentosVinculados, viewModel.Pesagens[indice].DocumentosVinculados));
-            Assert.Equal(0, Salva(id).SaldoAVincularEntrada);
+            Assert.Equal(0, PesagemSalva(id).SaldoAVincularEntrada);
             tela.Escolhe = opcoes => opcoes.Single(o => o.Caption.StartsWith("JUSTIFICATIVA DE DIFERENÇA - ENTRADA"));
             tela.PreencheDocumento = dialogo =>
             {
@@ -529,7 +529,7 @@ namespace PelviZa.Tests
 
             viewModel.ConsultaDocumentosVinculados(indice);
 
-            Assert.Equal(2000, Salva(id).SaldoAVincularEntrada);
+            Assert.Equal(2000, PesagemSalva(id).SaldoAVincularEntrada);
             Assert.Equal((2000, 1), (viewModel.Pesagens[indice].Diferenca, viewModel.Pesagens[indice].Pesagem.NumeroDeDocumentosVinculados));
             Assert.Equal(new[] { "NF DE FORNECEDOR" }, Estoques2.ListaVinculosDePesagem(Login.SessionId, id).Select(v => v.TipoDeDocumento));
             Assert.Empty(tela.Mensagens);
@@ -581,7 +581,7 @@ namespace PelviZa.Tests
         {
             var (cancelado, semSaldo) = (Pesa("Recepção", Soja, 38000, 13000), Pesa("Recepção", Soja, 45200, 15200));
             var viewModel = ListaDeAbril();
-            var pesagem = Salva(viewModel.Pesagens[Indice(viewModel, cancelado)].Pesagem.Id);
+            var pesagem = PesagemSalva(viewModel.Pesagens[Indice(viewModel, cancelado)].Pesagem.Id);
             pesagem.DataEHoraDoCancelamento = DateTime.Now;
             Estoques2.SalvaPesagem(Login.SessionId, pesagem);
             var romaneio = new RomaneioDeEntradaDTO { IdPesagem = viewModel.Pesagens[Indice(viewModel, semSaldo)].Pesagem.Id, IdItemDeEstoque = Soja, IdLavoura = 1, IdLocalDeArmazenagem = 3, PesoLiquido = 30000, DataDaEntrada = new DateTime(2026, 4, 6) };
