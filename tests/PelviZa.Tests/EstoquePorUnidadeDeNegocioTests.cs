@@ -50,7 +50,6 @@ namespace PelviZa.Tests
             Login.SetPreferencia("FiltroEstoquePorUnidadeDeNegocio", "{\"Grau\":\"Por unidade, grupo, local e item\",\"Periodo\":{\"DataInicial\":\"2026-02-01\",\"DataFinal\":\"2026-03-31\"}}");
         }
 
-
         private static MovimentoDeEstoque Movimento(string data, string natureza, int idItem, decimal quantidade, decimal valor = 0, int? idLote = null)
         {
             return new MovimentoDeEstoque { Data = DateTime.Parse(data), Natureza = natureza, IdItem = idItem, IdLocal = Deposito, IdLote = idLote, Quantidade = quantidade, Valor = valor, Origem = "COMPRA", IdUsuario = 1 };

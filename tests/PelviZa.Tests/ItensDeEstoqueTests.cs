@@ -49,7 +49,6 @@ namespace PelviZa.Tests
         private readonly Tela tela = new Tela();
         private readonly List<Form> telas = new List<Form>();
 
-
         public override void Dispose()
         {
             telas.ForEach(t => t.Dispose());

@@ -90,7 +90,6 @@ namespace PelviZa.Tests
             Login.SetPreferencia("LISTAR_ITENS_SEM_SALDO", false);
         }
 
-
         private static MovimentoDeEstoque Movimento(string data, string natureza, int idItem, int idLocal, decimal quantidade, decimal valor = 0, int? idLote = null)
         {
             return new MovimentoDeEstoque { Data = DateTime.Parse(data), Natureza = natureza, IdItem = idItem, IdLocal = idLocal, IdLote = idLote, Quantidade = quantidade, Valor = valor, Origem = "TESTE", IdUsuario = 1 };
