@@ -103,11 +103,11 @@ namespace PelviZa.Tests
         [Fact]
         public void TestarLeOPesoDaBalancaVezesOCoeficienteDeCorrecao()
         {
-            using (var suporte = new BalancaTcp(12500m, 0))
+            using (var balancaTcp = new BalancaTcp(12500m, 0))
             {
-                suporte.Inicia();
+                balancaTcp.Inicia();
                 var balanca = Estoques2.ConsultaBalanca(Login.SessionId, 1);
-                balanca.NumeroDaPorta = suporte.Porta;
+                balanca.NumeroDaPorta = balancaTcp.Porta;
 
                 new BalancaViewModel(tela, balanca, true).TestaLeitura();
             }
