@@ -284,7 +284,7 @@ namespace PelviZa.ViewModels
                 if (balancas is not null) return balancas;
                 balancas = CacheLocal
                     .Balancas
-                    .Where(balana => balana.Id != balanca.Id && balana.IdBalancaAuxiliar is null)
+                    .Where(b => b.Id != balanca.Id && b.IdBalancaAuxiliar is null)
                     .OrderBy(b => b.Nome)
                     .ToList();
                 return balancas;
@@ -388,9 +388,9 @@ namespace PelviZa.ViewModels
                 valida();
                 balanca.IdsUsuariosAutorizados = Usuarios.SelectedIds();
                 balanca.IdsFazendasAutorizadas = Fazendas.SelectedIds();
-                var novoBalanca = RestClient.Post<IdentificadorDTO>("EstoquesAPI/Balancas/Salva", balanca);
-                balanca.Id = novoBalanca.Id;
-                balanca.TimeStamp = novoBalanca.TimeStamp;
+                var identificador = RestClient.Post<IdentificadorDTO>("EstoquesAPI/Balancas/Salva", balanca);
+                balanca.Id = identificador.Id;
+                balanca.TimeStamp = identificador.TimeStamp;
                 view.Fecha(true);
             }
             catch (Exception ex)
