@@ -445,15 +445,15 @@ namespace PelviZa.ViewModels
           var localDeArmazenagemDto = LocalDeArmazenagemCache.Consulta(selectableItem.Id);
           // The chosen place fills this row and every row that has no place yet (Id 0). Other
           // rows that already have a place keep it.
-          foreach (var materiasPrima in viewModel.MateriasPrimas)
+          foreach (var linha in viewModel.MateriasPrimas)
           {
-            if (materiasPrima == this || materiasPrima.LocalDeArmazenagem.Id == 0)
+            if (linha == this || linha.LocalDeArmazenagem.Id == 0)
             {
-              materiasPrima.LocalDeArmazenagem.Id = localDeArmazenagemDto.Id;
-              materiasPrima.LocalDeArmazenagem.Nome = localDeArmazenagemDto.Nome;
+              linha.LocalDeArmazenagem.Id = localDeArmazenagemDto.Id;
+              linha.LocalDeArmazenagem.Nome = localDeArmazenagemDto.Nome;
               // The place is changed on the DTO directly, so the row has to be told to refresh all
               // of its bindings.
-              materiasPrima.NotifyAll();
+              linha.NotifyAll();
             }
           }
         }

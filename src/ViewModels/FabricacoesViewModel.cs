@@ -288,13 +288,13 @@ namespace PelviZa.ViewModels
                 // in the stock item cache or the import fails.
                 if (string.IsNullOrWhiteSpace(nome) || quantidade.ToDecimal() == 0) return;
 
-                var item = new FabricacaoDTO.MateriaPrimaDTO
+                var materiaPrima = new FabricacaoDTO.MateriaPrimaDTO
                 {
                     ItemDeEstoque = recuperaItemDeEstoque(nome),
                     LocalDeArmazenagem = fabricacao.Produto.LocalDeArmazenagem.Clona(),
                     Quantidade = quantidade.ToDecimal()
                 };
-                fabricacao.MateriasPrimas.Add(item);
+                fabricacao.MateriasPrimas.Add(materiaPrima);
             }
 
             try
