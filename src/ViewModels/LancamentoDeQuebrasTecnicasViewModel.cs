@@ -130,14 +130,14 @@ namespace PelviZa.ViewModels
         /// </summary>
         public ExtendedBindingList<Sugestion> OpcoesDeItensDeEstoque { get { return new ExtendedBindingList<Sugestion>(new SugestionFactory().Cria(Facilities.Caches.Cache.ItemDeEstoqueCache.ItensAtivos.Where((i) => i.Tipo == TipoDeEstoqueVO.ProdutoAgricola).ToList())); } }
 
-        public ExtendedBindingList<Sugestion> OpcoesdeCentrosDeCustos
+        public ExtendedBindingList<Sugestion> OpcoesDeCentrosDeCustos
         {
             get
             {
                 try
                 {
-                    var lstOrdedada = Facilities.Caches.CacheLocal.CentrosDeCustosAtivos.OrderBy(c => c.Nome);
-                    return new ExtendedBindingList<Sugestion>(new SugestionFactory().Cria(lstOrdedada));
+                    var lstOrdenada = Facilities.Caches.CacheLocal.CentrosDeCustosAtivos.OrderBy(c => c.Nome);
+                    return new ExtendedBindingList<Sugestion>(new SugestionFactory().Cria(lstOrdenada));
                 }
                 catch (Exception ex)
                 {
@@ -155,8 +155,8 @@ namespace PelviZa.ViewModels
             {
                 // Sorts by the formatted year text in descending order, which is a string
                 // comparison.
-                var lstOrdedada = Facilities.Caches.Cache.AnoAgricolaCache.AnosAgricolasAtivos.OrderByDescending(a => a.AnoFormatado);
-                return new ExtendedBindingList<Sugestion>(new SugestionFactory().Cria(lstOrdedada));
+                var lstOrdenada = Facilities.Caches.Cache.AnoAgricolaCache.AnosAgricolasAtivos.OrderByDescending(a => a.AnoFormatado);
+                return new ExtendedBindingList<Sugestion>(new SugestionFactory().Cria(lstOrdenada));
             }
         }
 
