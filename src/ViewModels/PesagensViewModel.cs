@@ -99,18 +99,18 @@ namespace PelviZa.ViewModels
                         var doc = Pesagem.DocumentosVinculados[i];
                         // Difference justifications show only the weight, because they have no
                         // document number.
-                        var exp = doc.Tipo == "JUSTIFICATIVA DE DIFERENÇA - ENTRADA" || doc.Tipo == "JUSTIFICATIVA DE DIFERENÇA - SAÍDA"
+                        var linha = doc.Tipo == "JUSTIFICATIVA DE DIFERENÇA - ENTRADA" || doc.Tipo == "JUSTIFICATIVA DE DIFERENÇA - SAÍDA"
                             ? string.Format("JUSTIFICATIVA DE DIFERENÇA {0:#,##0} Kg", doc.Peso)
                             : string.Format("{0} {1}: {2:#,##0} Kg", doc.Tipo, doc.Numero, doc.Peso);
                         // The last line is written without a line break, so the cell does not end
                         // with a blank line.
                         if (i == Pesagem.DocumentosVinculados.Count - 1)
                         {
-                            sb.Append(exp);
+                            sb.Append(linha);
                         }
                         else
                         {
-                            sb.AppendLine(exp);
+                            sb.AppendLine(linha);
                         }
                     }
 
@@ -279,7 +279,7 @@ namespace PelviZa.ViewModels
         public bool IsEmissaoDeTicketsHabilitada => Login.PodeAcessar(527);
         public bool IsInclusaoDeClassificacoesDeProdutosHabilitada => DataLink.GetType() == typeof(RemoteDataLink) && Login.PodeAcessar(884);
         public bool IsInclusaoDeRomaneiosHabilitada => DataLink.GetType() == typeof(RemoteDataLink) && Login.PodeAcessar(318);
-        public bool IsInclusaodeNotasFiscaisDeSaidaHabilitada => DataLink.GetType() == typeof(RemoteDataLink) && Login.PodeAcessar(517);
+        public bool IsInclusaoDeNotasFiscaisDeSaidaHabilitada => DataLink.GetType() == typeof(RemoteDataLink) && Login.PodeAcessar(517);
         public bool IsInclusaoDeNotasFiscaisDeFornecedoresHabilitada => DataLink.GetType() == typeof(RemoteDataLink) && Login.PodeAcessar(68);
         public bool IsConsultaDeDocumentoVinculadoHabilitada => DataLink.GetType() == typeof(RemoteDataLink);
         public bool IsInclusaoDeDocumentoVinculadoVisivel => !IsOffLine;
@@ -981,7 +981,7 @@ namespace PelviZa.ViewModels
             }
             try
             {
-                if (!IsInclusaodeNotasFiscaisDeSaidaHabilitada)
+                if (!IsInclusaoDeNotasFiscaisDeSaidaHabilitada)
                     throw new Exception("Sem permissão!");
                 view.showWaitCursor();
                 var proxy = Pesagens[indice].Pesagem;

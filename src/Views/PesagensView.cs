@@ -168,7 +168,7 @@ namespace PelviZa.Views
             btEmitirTicket.Enabled = btTicketPdf.Enabled = btImprimirTicket.Enabled = viewModel.IsEmissaoDeTicketsHabilitada;
             btClassificacao.Enabled = viewModel.IsInclusaoDeClassificacoesDeProdutosHabilitada;
             btRomaneio.Enabled = viewModel.IsInclusaoDeRomaneiosHabilitada;
-            btNotaFiscalDeSaida.Enabled = viewModel.IsInclusaodeNotasFiscaisDeSaidaHabilitada;
+            btNotaFiscalDeSaida.Enabled = viewModel.IsInclusaoDeNotasFiscaisDeSaidaHabilitada;
             btNotaFiscalDeFornecedor.Enabled = viewModel.IsInclusaoDeNotasFiscaisDeFornecedoresHabilitada;
             btJustificarDiferenca.Enabled = viewModel.IsJustificacaoDeDiferencaHabilitada;
             btClassificacao.Visible = btRomaneio.Visible = btNotaFiscalDeSaida.Visible = btNotaFiscalDeFornecedor.Visible = btJustificarDiferenca.Visible = viewModel.IsInclusaoDeDocumentoVinculadoVisivel;
