@@ -101,9 +101,9 @@ namespace PelviZa.PdfBuilders
 
 				var cellEmpresa = new PdfPCell(new Phrase(nomeDaEmpresa + "\n" + pesagem.NomeDaBalanca + "\nTICKET DE PESAGEM", ARIAL_10_BOLD));
 				cellEmpresa.HorizontalAlignment = HORIZONTAL_ALIGN_CENTER;
-				// Side 4 in iTextSharp's Rectangle flags is the right border, so the name cell and
-				// the number cell read as one block.
-				cellEmpresa.DisableBorderSide(4);
+				// The name cell leaves out its left side; the logo cell still draws its own right
+				// border between the two.
+				cellEmpresa.DisableBorderSide(Rectangle.LEFT_BORDER);
 				cellEmpresa.PaddingTop = 10;
 				table.AddCell(cellEmpresa);
 
