@@ -172,8 +172,7 @@ namespace PelviZa.PdfBuilders
 				return null;
 			}
 			// iTextSharp reads the image's bytes itself (PNG, JPEG, GIF, BMP).
-			Image img = Image.GetInstance(array);
-			return img;
+			return Image.GetInstance(array);
 		}
 
 		private PdfPTable criaTabela(int[] largurasDasColunas)
