@@ -252,7 +252,7 @@ namespace PelviZa.Tests
             var leitor = new PdfReader(Directory.GetFiles(Pasta, "*.pdf").Single());
             var textos = Regex.Matches(Encoding.GetEncoding(1252).GetString(leitor.GetPageContent(1)), @"\((.*?)\)\s*Tj").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
             Assert.Contains("TICKET DE PESAGEM", textos);
-            Assert.Contains($"      Número: 5", textos);
+            Assert.Contains("      Número: 5", textos);
             Assert.Contains("ADUBO NPK 04-14-08", textos);
             Assert.Contains($"{18400:#,###}", textos);
             Assert.Empty(tela.Mensagens);
