@@ -53,30 +53,30 @@ namespace PelviZa.ViewModels
 			}
 		}
 
-		private ExtendedObservableCollection<ItemVM> im = new ExtendedObservableCollection<ItemVM>();
+		private ExtendedObservableCollection<ItemVM> itens = new ExtendedObservableCollection<ItemVM>();
 
 		public ExtendedObservableCollection<ItemVM> Itens
 		{
-			get { return im; }
+			get { return itens; }
 			set
 			{
-				if (Equals(im, value))
+				if (Equals(itens, value))
 					return;
-				im = value;
+				itens = value;
 				notify();
 			}
 		}
 
-		private List<ItemVM> io;
+		private List<ItemVM> itensSelecionados;
 
 		public List<ItemVM> ItensSelecionados
 		{
-			get { return io; }
+			get { return itensSelecionados; }
 			set
 			{
-				if (Equals(io, value))
+				if (Equals(itensSelecionados, value))
 					return;
-				io = value;
+				itensSelecionados = value;
 				notify();
 			}
 		}
