@@ -38,16 +38,16 @@ namespace PelviZa.ViewModels
         /// Backing field for IsBotoesDoFiltroVisiveis. Any checkbox change turns the apply/cancel
         /// buttons on; applying or cancelling turns them off.
         /// </summary>
-        private bool eb;
+        private bool isBotoesDoFiltroVisiveis;
         public bool IsBotoesDoFiltroVisiveis
         {
-            get { return this.eb; }
+            get { return this.isBotoesDoFiltroVisiveis; }
             set
             {
-                if (this.eb == value)
+                if (this.isBotoesDoFiltroVisiveis == value)
                     return;
 
-                this.eb = value;
+                this.isBotoesDoFiltroVisiveis = value;
                 this.notify(nameof(this.IsBotoesDoFiltroVisiveis));
             }
         }
@@ -117,16 +117,16 @@ namespace PelviZa.ViewModels
         /// Rows shown in the list. Atualiza refills them in place instead of replacing the
         /// collection.
         /// </summary>
-        private ExtendedObservableCollection<ItemVM> ec = new ExtendedObservableCollection<ItemVM>();
+        private ExtendedObservableCollection<ItemVM> itens = new ExtendedObservableCollection<ItemVM>();
         public ExtendedObservableCollection<ItemVM> Itens
         {
-            get => this.ec;
+            get => this.itens;
             set
             {
-                if(Equals(this.ec, value))
+                if(Equals(this.itens, value))
                     return;
 
-                this.ec = value;
+                this.itens = value;
                 this.notify(nameof(this.Itens));
             }
         }
