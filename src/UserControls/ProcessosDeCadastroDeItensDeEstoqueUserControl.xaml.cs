@@ -77,7 +77,7 @@ namespace PelviZa.UserControls
 
     #region Private Events
 
-    private void userControl_OnLoaded_(object sender, RoutedEventArgs e)
+    private void userControl_OnLoaded(object sender, RoutedEventArgs e)
     {
       // Nothing is selected when the list is empty.
       if (viewModel.Itens.Any())
