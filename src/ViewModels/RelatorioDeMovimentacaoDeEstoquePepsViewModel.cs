@@ -299,11 +299,11 @@ namespace PelviZa.ViewModels
                 {
                     // The totals row reads FilteredData on every access, so its sums always follow
                     // the current filters without being rebuilt.
-                    var uns = from i in viewModel.filtroService.FilteredData.Select(i => i.ItemDeEstoque.AbreviaturaDaUnidade).Distinct() select i;
+                    var unidades = from i in viewModel.filtroService.FilteredData.Select(i => i.ItemDeEstoque.AbreviaturaDaUnidade).Distinct() select i;
                     // The quantities are summed only when all filtered rows share one unit
                     // abbreviation. With mixed units, such as kilograms and litres, the total
                     // would be meaningless, so it is left empty.
-                    return uns.Count() > 1 ? (decimal?)null : viewModel.filtroService.FilteredData.Sum(i => i.Movimento.QuantidadeDaMovimentacao);
+                    return unidades.Count() > 1 ? (decimal?)null : viewModel.filtroService.FilteredData.Sum(i => i.Movimento.QuantidadeDaMovimentacao);
                 }
             }
 
