@@ -248,8 +248,8 @@ namespace PelviZa.ViewModels
     {
       try
       {
-        var t = Itens[indice].Item.Clona();
-        view.EditaItem(t, true);
+        var copia = Itens[indice].Item.Clona();
+        view.EditaItem(copia, true);
       }
       catch (ArgumentOutOfRangeException)
       {
