@@ -179,8 +179,8 @@ namespace PelviZa.Views {
 		}
 		
 		private void btFiltrar_DropDownOpening(object sender, EventArgs e) {
-			foreach(var itemVM in btFiltrar.DropDownItems) {
-				var item = (System.Windows.Forms.ToolStripItem)itemVM;
+			foreach(var dropDownItem in btFiltrar.DropDownItems) {
+				var item = (System.Windows.Forms.ToolStripItem)dropDownItem;
 				item.Image = viewModel.FiltroAtivado(item.Tag as string) ? imageList.Images[0] : null;
 			}
 		}
