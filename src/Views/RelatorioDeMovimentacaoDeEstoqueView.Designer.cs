@@ -186,8 +186,7 @@ namespace PelviZa.Views {
 		}
 
 		void btFiltrar_DropDownItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e) {
-			var campos = e.ClickedItem.Tag as string;
-			viewModel.Filtra(campos);
+			viewModel.Filtra(e.ClickedItem.Tag as string);
 		}
 
         private void btSelecionarColunas_Click(object sender, EventArgs e)
