@@ -348,8 +348,8 @@ namespace PelviZa.ViewModels
                 return;
             }
 
-            var locaisLookupItems2 = new LookupItemsFactory().Cria(Cache.LocalDeArmazenagemCache.LocaisPermitidos.Where(l => l.IdEmpresa == LocalDeOrigem.IdEmpresa).OrderBy(l => l.Nome));
-            LocaisDeDestino.Replace(locaisLookupItems2);
+            var locaisDaEmpresaLookupItems = new LookupItemsFactory().Cria(Cache.LocalDeArmazenagemCache.LocaisPermitidos.Where(l => l.IdEmpresa == LocalDeOrigem.IdEmpresa).OrderBy(l => l.Nome));
+            LocaisDeDestino.Replace(locaisDaEmpresaLookupItems);
         }
 
         /// <summary>
