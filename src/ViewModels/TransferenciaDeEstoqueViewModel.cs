@@ -297,7 +297,7 @@ namespace PelviZa.ViewModels
             }
             catch (Exception ex)
             {
-                ((IView)view).showMessage(ex);
+                view.showMessage(ex);
             }
         }
 
@@ -316,7 +316,7 @@ namespace PelviZa.ViewModels
             }
             catch (Exception ex)
             {
-                ((IView)view).showMessage(ex);
+                view.showMessage(ex);
             }
             finally
             {
