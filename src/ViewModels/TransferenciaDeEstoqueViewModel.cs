@@ -297,7 +297,7 @@ namespace PelviZa.ViewModels
             }
             catch (Exception ex)
             {
-                ((IView)view).showMessage(ex);
+                view.showMessage(ex);
             }
         }
 
@@ -316,7 +316,7 @@ namespace PelviZa.ViewModels
             }
             catch (Exception ex)
             {
-                ((IView)view).showMessage(ex);
+                view.showMessage(ex);
             }
             finally
             {
@@ -348,8 +348,8 @@ namespace PelviZa.ViewModels
                 return;
             }
 
-            var locaisLookupItems2 = new LookupItemsFactory().Cria(Cache.LocalDeArmazenagemCache.LocaisPermitidos.Where(l => l.IdEmpresa == LocalDeOrigem.IdEmpresa).OrderBy(l => l.Nome));
-            LocaisDeDestino.Replace(locaisLookupItems2);
+            var locaisDaEmpresaLookupItems = new LookupItemsFactory().Cria(Cache.LocalDeArmazenagemCache.LocaisPermitidos.Where(l => l.IdEmpresa == LocalDeOrigem.IdEmpresa).OrderBy(l => l.Nome));
+            LocaisDeDestino.Replace(locaisDaEmpresaLookupItems);
         }
 
         /// <summary>

@@ -179,15 +179,14 @@ namespace PelviZa.Views {
 		}
 		
 		private void btFiltrar_DropDownOpening(object sender, EventArgs e) {
-			foreach(var itemVM in btFiltrar.DropDownItems) {
-				var item = (System.Windows.Forms.ToolStripItem)itemVM;
+			foreach(var dropDownItem in btFiltrar.DropDownItems) {
+				var item = (System.Windows.Forms.ToolStripItem)dropDownItem;
 				item.Image = viewModel.FiltroAtivado(item.Tag as string) ? imageList.Images[0] : null;
 			}
 		}
 
 		void btFiltrar_DropDownItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e) {
-			var campos = e.ClickedItem.Tag as string;
-			viewModel.Filtra(campos);
+			viewModel.Filtra(e.ClickedItem.Tag as string);
 		}
 
         private void btSelecionarColunas_Click(object sender, EventArgs e)
