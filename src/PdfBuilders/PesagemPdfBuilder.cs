@@ -156,7 +156,7 @@ namespace PelviZa.PdfBuilders
 				strings.Add($"Data: {date:dd/MM/yyyy}");
 				strings.Add($"Hora: {date:HH:mm}");
 				
-				AddCell(strings, 0);
+				AddCell(strings, Rectangle.NO_BORDER);
 				document.Add(table);
 			}
 		}
